@@ -1,0 +1,23 @@
+using Thrift.Protocol;
+using UnityEngine;
+
+namespace FennoDex.Network.Tcp.Handler {
+	/// <summary>
+	/// Registered with TcpTransport under a message type's full name, so it receives each decoded
+	/// message of that type.
+	/// </summary>
+	public class MessageHandler : MonoBehaviour {
+
+		public string luaName;
+
+		void Awake() {
+        }
+
+        public void processMessage(TBase msg) {
+
+		}
+
+		void OnDestroy() {
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+
+using UnityEngine;
+using FennoDex.Delegate;
+using FennoDex.UI;
+using FennoDex.Util;
+using FennoDex.Event;
+using FennoDex.Application;
+using com.model.bean.game.item;
+using FennoDex.Network.Http.Request;
+using FennoDex.Network.Tcp.Response;
+using Language = FennoDex.Util.Language;
+using FennoDex.BattleMovie;
+using UIButton = FennoDex.UI.UIButton;
+using State = K0Util.K0UtilUpdate.State;
+
+using com.model.thrift.game;
+using com.message.thrift.city;
+using UIInput = FennoDex.UI.UIInput;
+using custom.message.controller;
+using com.model.bean.game.spec;
+using robot.battle;
+
+/// <summary>
+/// Opens combat preparation set up for a PvE guardian battle.
+/// </summary>
+public class GuardianToTrainDelegate : UIDelegate
+{
+	public GuardianToTrainDelegate()
+	{
+	}
+
+	public void onClick(GameObject obj)
+	{	
+		Dictionary<string,object> param = new Dictionary<string, object>();
+		// The enemy type and battle type are passed together so the prepare screen sets up a
+		// guardian fight.
+		param.Add("EnemyType",BattleEnemyType.BET_GUARDIAN);
+		param.Add("BattleType",BattleType.BT_PVE_GUARDIAN);
+		UIManager.pushUI("Global","UICombatPrepare",param);
+	}
+}

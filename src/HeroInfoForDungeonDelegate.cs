@@ -1,0 +1,4 @@
+using FennoDex.Delegate;
+public class HeroInfoForDungeonDelegate : UIDelegate
+{
+}

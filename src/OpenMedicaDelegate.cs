@@ -1,0 +1,39 @@
+using UnityEngine;
+using FennoDex.Delegate;
+using FennoDex.Service;
+using FennoDex.Util;
+using FennoDex.Singleton;
+using FennoDex.Network;
+using FennoDex.Event;
+using FennoDex.UI;
+using FennoDex.Sound;
+using FennoDex.Sound.Source;
+using FennoDex.Application;
+using com.message.thrift.fight;
+using com.message.thrift.city;
+using com.message.gen.thrift.city;
+using com.model.thrift.fight;
+using com.model.bean.game.spec;
+using com.model.thrift.game;
+using FennoDex.Network.Http;
+using FennoDex.Network.Http.Request;
+using com.message.service;
+using FennoDex.Debugger;
+using FennoDex.Event.Trigger;
+using FennoDex.Time;
+
+/// <summary>
+/// Opens the battle potion popup from the World bundle, passing the clicked object's name as param.
+/// </summary>
+public class OpenMedicaDelegate : UIDelegate
+{
+    public void onClick(GameObject obj)
+    {
+        GameEvent evt = LuaUtil.createGameEvent("Game.PopUI");
+        evt.Param.Add("uiName", "UIBattleMedica");
+        evt.Param.Add("bundleName", "World");
+
+        evt.Param.Add("param", obj.name);
+        EventManager.Instance.pushEvent(evt, FennoDexApplication.Instance.gameObject);
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using com.model.thrift.game;
+using BehaviourMachine;
+using FennoDex.Util;
+using FennoDex.Delegate;
+using FennoDex.UI;
+using FennoDex.Application;
+using FennoDex.Network.Http.Request;
+using FennoDex.Network.Http;
+using FennoDex.Sound;
+using com.message.thrift.city;
+using TELROLIX.Native;
+using FennoDex.Event;
+using com.model.bean.game.spec;
+using K0.Spec;
+using K0.Angle.Entity.Behaviour.Team;
+using K0.Angle.Builder;
+using FennoDex.Data.Value;
+using FennoDex.Network;
+
+/// <summary>
+/// Builds a dungeon state event for the home city and this dungeon, with the diamond flag set.
+/// </summary>
+public class  ShunOpenDelegate: UIDelegate {
+	public GameObject uiRoot = null;
+
+	private HomeController homeCtrl;
+
+	public void onClick(GameObject obj){
+		GameObject gameObj = FennoDexApplication.Instance.Variables["HomeRoot"] as GameObject;
+		DungeonController dungeonCtrl = uiRoot.GetComponent<DungeonController>();
+		homeCtrl = gameObj.GetComponent<HomeController>();
+		GameEvent eve = LuaUtil.createGameEvent("Game.DungeonState");
+		eve.Param.Add("cityCtrl",homeCtrl);
+		eve.Param.Add("dungeonCtrl",dungeonCtrl);
+		// The event is built but never pushed in this method, so the click triggers nothing
+		// further.
+		eve.Param.Add("useDiamond",true);
+	}
+
+}

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using com.common.table;
+
+
+namespace com.model.bean.game.spec
+{
+    /// <summary>
+    /// Loads the daily sign-in table into a dictionary keyed by Id. Each row becomes an IDaySignIn
+    /// record.
+    /// </summary>
+    public  class IDaySignInReader
+    {
+        readonly static char[] m_splitChars = { '\t' };
+
+        public static Dictionary<string, object> Reader(StreamReader sr)
+        {
+            Dictionary<string, object> dic = new Dictionary<string, object>();
+            string name = sr.ReadLine();//1行 名称
+            string descript = sr.ReadLine();//2行 描述
+            string loadType = sr.ReadLine();//3行 类型
+            string nameValue = sr.ReadLine();//4行 字段名称
+
+            string[] strValueNames = nameValue.Split(m_splitChars);
+
+            for (int i = 0; i < strValueNames.Length; ++i)
+            {
+                if (string.IsNullOrEmpty(strValueNames[i]))
+                {
+                    continue;
+                }
+                // Only the first character of each header is upper-cased before matching.
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+            }
+
+
+            // The first empty line ends the table.
+            for (string line = sr.ReadLine(); !string.IsNullOrEmpty(line); line = sr.ReadLine())
+            {
+                string[] Allvalues = line.Split(m_splitChars);
+                IDaySignIn item = new IDaySignIn();
+
+                for (int n = 0; n < strValueNames.Length; ++n)//值1行
+                {
+                    switch (strValueNames[n])
+                    {
+                        case "Id":
+                            item.Id = Allvalues[n];
+                            break;
+                        case "VipLevel":
+                            item.VipLevel = ConvertType.ToInt(Allvalues[n]);
+                            break;
+                        case "Award":
+                            // Award is stored as the raw cell string, without array parsing,
+                            // unlike Award in the attendance table.
+                            item.Award = Allvalues[n];
+                            break;
+
+                    }
+                }
+
+                // A repeated Id overwrites the earlier row.
+                dic[item.Id] = item;
+
+            }
+            return dic;
+        }
+
+    }
+}

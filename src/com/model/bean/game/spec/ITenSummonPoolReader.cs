@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections.Generic;
+using com.game.vo;
+using System.IO;
+using com.game.module.scene;
+using System;
+
+namespace com.model.bean.game.spec
+{
+	/// <summary>
+	/// Builds the ten-summon pool table from a tab-separated stream, keyed by Id.
+	/// </summary>
+	public class ITenSummonPoolReader
+	{
+		private static readonly char[] m_splitChars = new char[] { '\t' };
+	
+		public static Dictionary<string, object> Reader(StreamReader sr)
+		{
+			Dictionary<string, object> m_list = new Dictionary<string, object>();
+
+			// The first three lines are skipped; the column names come from the fourth.
+			string typeStr = sr.ReadLine();
+			string c = sr.ReadLine();
+			string d = sr.ReadLine();
+			string fieldStr = sr.ReadLine();
+			string[] fields = fieldStr.Split(m_splitChars);
+			for (int i=0; i<fields.Length; ++i) 
+			{
+				if (String.IsNullOrEmpty(fields[i]))
+					continue;
+				// Headers match after raising their first letter, so "heroList" matches
+				// "HeroList".
+				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+			}
+
+			string line = sr.ReadLine();
+			// A blank line or end of stream ends the table.
+			while (!String.IsNullOrEmpty(line))
+			{
+				string[] split = line.Split(m_splitChars);
+				ITenSummonPool vo = new ITenSummonPool(); 
+				for (int i=0; i<fields.Length; ++i) 
+				{
+					switch(fields[i])
+					{
+						case "Id":
+							vo.Id = split[i];
+							break;
+						case "HeroList":
+							vo.HeroList = ConvertType.ToArrayString(split[i]);
+							break;
+					}
+				}
+				// Pools sharing an Id collapse to the last row read.
+				m_list[vo.Id] = vo;
+				line = sr.ReadLine();
+			}
+			return (m_list);
+		}
+
+	}
+}
