@@ -1,7 +1,5 @@
 namespace com.message.thrift.city
 {
-  using Thrift.Protocols;
-  using com.message.thrift.herobuilding;
 
   /// <summary>
   /// Codes shared by client and server; each value must stay equal to the peer's or operations get

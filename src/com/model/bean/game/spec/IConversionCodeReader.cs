@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using com.common.table;
 
 
 namespace com.model.bean.game.spec

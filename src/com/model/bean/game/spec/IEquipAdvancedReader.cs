@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game.utils;
 
 namespace com.model.bean.game.spec
 {

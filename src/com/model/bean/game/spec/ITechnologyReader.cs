@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.game.vo;
 using System.IO;
-using com.game.module.scene;
 using System;
 
 namespace com.model.bean.game.spec

@@ -1,6 +1,5 @@
 namespace com.model.bean.game.spec
 {
-	using com.game.data;
 
 	using System;
 	using System.Collections.Generic;

@@ -1,0 +1,112 @@
+// Stand-in for the Unity engine (a host program, not rebuilt here): asset bundles and loaded
+// assets. Art is not written: an asset loaded from a bundle is a blank GameObject under its name,
+// kept out of the scene until Instantiate clones it (or an empty object of the asked type).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>A loaded bundle of assets.</summary>
+	public class AssetBundle : Object
+	{
+		public AssetBundle() { }
+
+		public AssetBundle(string name) { this.name = name; }
+
+		public Object mainAsset { get { return Blank(name, typeof(GameObject)); } }
+
+		public Object LoadAsset(string assetName) { return Blank(assetName, typeof(GameObject)); }
+
+		public Object LoadAsset(string assetName, Type type) { return Blank(assetName, type); }
+
+		public T LoadAsset<T>(string assetName) where T : Object { return (T)Blank(assetName, typeof(T)); }
+
+		public Object Load(string assetName) { return LoadAsset(assetName); }
+
+		public Object Load(string assetName, Type type) { return LoadAsset(assetName, type); }
+
+		public Object[] LoadAllAssets() { return new Object[0]; }
+
+		public AssetBundleRequest LoadAssetAsync(string assetName, Type type)
+		{
+			AssetBundleRequest r = new AssetBundleRequest();
+			r.asset = Blank(assetName, type);
+			r.isDone = true;
+			return r;
+		}
+
+		public bool Contains(string assetName) { return true; }
+
+		public void Unload(bool unloadAllLoadedObjects) { }
+
+		public static AssetBundle LoadFromFile(string path) { return new AssetBundle(System.IO.Path.GetFileName(path)); }
+
+		public static AssetBundle LoadFromMemory(byte[] binary) { return new AssetBundle("memory"); }
+
+		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return LoadFromMemory(binary); }
+
+		/// <summary>A placeholder asset: a blank GameObject kept out of the scene (a prefab), or an empty object of the type.</summary>
+		internal static Object Blank(string assetName, Type type)
+		{
+			if (type == null || type == typeof(Object) || type == typeof(GameObject))
+			{
+				GameObject go = new GameObject(assetName);
+				Engine.Unroot(go);
+				return go;
+			}
+			Object o = (Object)Activator.CreateInstance(type, true);
+			o.name = assetName;
+			return o;
+		}
+	}
+
+	/// <summary>An asset being loaded from a bundle.</summary>
+	public class AssetBundleRequest : AsyncOperation
+	{
+		public Object asset { get; internal set; }
+	}
+
+	/// <summary>Assets kept with the game, loaded by path.</summary>
+	public static class Resources
+	{
+		public static Object Load(string path) { return AssetBundle.Blank(path, typeof(GameObject)); }
+
+		public static Object Load(string path, Type type) { return AssetBundle.Blank(path, type); }
+
+		public static T Load<T>(string path) where T : Object { return (T)AssetBundle.Blank(path, typeof(T)); }
+
+		public static Object LoadAssetAtPath(string path, Type type) { return AssetBundle.Blank(path, type); }
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			AsyncOperation op = new AsyncOperation();
+			op.isDone = true;
+			return op;
+		}
+
+		public static void UnloadAsset(Object asset) { }
+	}
+
+	/// <summary>An image.</summary>
+	public class Texture : Object
+	{
+		public int width { get; set; }
+		public int height { get; set; }
+	}
+
+	/// <summary>An image with pixels.</summary>
+	public class Texture2D : Texture
+	{
+		public Texture2D() { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public bool LoadImage(byte[] data) { return data != null; }
+		public void Apply() { }
+	}
+
+	/// <summary>A text asset.</summary>
+	public class TextAsset : Object
+	{
+		public string text { get; set; } = "";
+		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
+	}
+}

@@ -1,0 +1,166 @@
+// Stand-in for the Unity engine (a host program, not rebuilt here): components, behaviours and the
+// MonoBehaviour's coroutines and Invoke timers, run by the frame loop in Engine.cs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>A part of a GameObject.</summary>
+	public class Component : Object
+	{
+		internal GameObject owner;
+
+		public GameObject gameObject { get { return owner; } }
+
+		public Transform transform { get { return owner == null ? null : owner.transform; } }
+
+		public override string name
+		{
+			get { return owner == null ? base.name : owner.name; }
+			set { if (owner == null) base.name = value; else owner.name = value; }
+		}
+
+		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+
+		public bool CompareTag(string t) { return owner.tag == t; }
+
+		public T GetComponent<T>() { return owner.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return owner.GetComponent(type); }
+		public Component GetComponent(string type) { return owner.GetComponent(type); }
+		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
+		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
+		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
+		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
+		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
+		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
+		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
+		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
+		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
+		public void BroadcastMessage(string methodName, object parameter) { owner.BroadcastMessage(methodName, parameter); }
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { owner.BroadcastMessage(methodName, parameter, options); }
+		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { owner.SendMessageUpwards(methodName, value, options); }
+	}
+
+	/// <summary>A component that can be switched on and off.</summary>
+	public class Behaviour : Component
+	{
+		private bool enabledFlag = true;
+
+		public bool enabled
+		{
+			get { return enabledFlag; }
+			set
+			{
+				if (enabledFlag == value)
+					return;
+				enabledFlag = value;
+				if (owner != null && owner.activeInHierarchy)
+					Engine.EnabledChanged(this, value);
+			}
+		}
+
+		internal void SetEnabledQuiet(bool value) { enabledFlag = value; }
+
+		public bool isActiveAndEnabled { get { return enabledFlag && owner != null && owner.activeInHierarchy; } }
+	}
+
+	/// <summary>A handle on a running coroutine.</summary>
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal object waitingOn;
+		internal MonoBehaviour host;
+		internal bool done;
+		internal string methodName;
+	}
+
+	/// <summary>A script component: frame messages by name, coroutines and timers.</summary>
+	public class MonoBehaviour : Behaviour
+	{
+		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal readonly List<Engine.Invocation> invocations = new List<Engine.Invocation>();
+		internal bool awoken;
+		internal bool started;
+
+		public bool useGUILayout { get; set; }
+
+		/// <summary>Starts a coroutine: its first step runs now, the rest frame by frame.</summary>
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			Coroutine c = new Coroutine();
+			c.host = this;
+			c.stack.Push(routine);
+			coroutines.Add(c);
+			Engine.StepCoroutine(c);
+			return c;
+		}
+
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			object result = Engine.Invoke(this, methodName, value);
+			IEnumerator routine = result as IEnumerator;
+			if (routine == null)
+				return null;
+			Coroutine c = StartCoroutine(routine);
+			c.methodName = methodName;
+			return c;
+		}
+
+		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+
+		public void StopCoroutine(IEnumerator routine)
+		{
+			foreach (Coroutine c in coroutines)
+				if (c.stack.Count > 0 && c.stack.ToArray()[c.stack.Count - 1] == routine)
+					c.done = true;
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null)
+				routine.done = true;
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in coroutines)
+				if (c.methodName == methodName)
+					c.done = true;
+		}
+
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine c in coroutines)
+				c.done = true;
+		}
+
+		/// <summary>Calls the named method after time seconds.</summary>
+		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			Engine.Invocation i = new Engine.Invocation();
+			i.method = methodName;
+			i.due = Time.time + time;
+			i.repeat = repeatRate;
+			invocations.Add(i);
+		}
+
+		public void CancelInvoke() { invocations.Clear(); }
+
+		public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
+
+		public bool IsInvoking() { return invocations.Count > 0; }
+
+		public bool IsInvoking(string methodName) { return invocations.Exists(i => i.method == methodName); }
+
+		public static void print(object message) { Debug.Log(message); }
+	}
+}
