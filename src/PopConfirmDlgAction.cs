@@ -3,8 +3,6 @@ using LitJson;
 
 using FennoDex.Action;
 using FennoDex.Event;
-using FennoDex.Exception;
-
 using FennoDex.Application;
 using FennoDex.Util;
 
@@ -13,8 +11,6 @@ using FennoDex.UI;
 using com.model.thrift.game;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using com.model.thrift.chat;
-
 /// <summary>
 /// Generic confirm dialog whose text comes from string keys and whose buttons run optional
 /// callbacks passed in the event.

@@ -3,10 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using FennoDex.Controller;
 using FennoDex.Cache;
-using FennoDex.Localization;
 using FennoDex.Util;
-using FennoDex.GameEntry;
-
 public class SkillEffectController : FrameController {
 	public List<ParticleSystem> psList;	//粒子特效
 	public List<tk2dSpriteAnimator> tkList;	//2d动画

@@ -1,6 +1,4 @@
 using FennoDex.Cache;
-using FennoDex.Model.Framework;
-
 public class SoundAudioController : ReloadableController
 {
     public UnityEngine.AudioSource audioSource;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using FennoDex.Controller;
-using FennoDex.GameEntry;
 using FennoDex.UI;
 using FennoDex.Network;
 using FennoDex.Util;

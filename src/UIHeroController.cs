@@ -7,9 +7,6 @@ using FennoDex.Util;
 using System.Collections.Generic;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.model.bean.game.vo;
-
-
 /// <summary>
 /// Poses a hero avatar with optional HP/MP bars and a bond effect; the avatar is built on load and
 /// returned to the cache on unload.

@@ -4,10 +4,6 @@ using FennoDex.Util;
 using FennoDex.Loader;
 using FennoDex.Application;
 using com.model.thrift.game;
-using com.model.thrift.personalctr;
-using FennoDex.Core;
-using FennoDex.Model.Framework;
-
 /// <summary>
 /// 聊天滚动项Controller
 /// </summary>

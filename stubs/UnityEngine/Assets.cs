@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>A loaded bundle of assets.</summary>
-	public class AssetBundle : Object
+	public partial class AssetBundle : Object
 	{
 		public AssetBundle() { }
 
@@ -45,9 +45,28 @@ namespace UnityEngine
 
 		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return LoadFromMemory(binary); }
 
-		/// <summary>A placeholder asset: a blank GameObject kept out of the scene (a prefab), or an empty object of the type.</summary>
+		private static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
+
+		/// <summary>
+		/// Gives an asset name a prefab of the caller's (a test's) making, in place of the blank
+		/// one: the bundles' real content is art and scene data that this repository lacks.
+		/// </summary>
+		public static void RegisterAsset(string assetName, Object asset)
+		{
+			GameObject go = asset as GameObject;
+			if (go != null)
+				Engine.Unroot(go);
+			registered[assetName] = asset;
+		}
+
+		internal static void ClearRegisteredAssets() { registered.Clear(); }
+
+		/// <summary>A registered asset, else a placeholder: a blank GameObject kept out of the scene (a prefab), or an empty object of the type.</summary>
 		internal static Object Blank(string assetName, Type type)
 		{
+			Object known;
+			if (registered.TryGetValue(assetName, out known))
+				return known;
 			if (type == null || type == typeof(Object) || type == typeof(GameObject))
 			{
 				GameObject go = new GameObject(assetName);
@@ -61,13 +80,13 @@ namespace UnityEngine
 	}
 
 	/// <summary>An asset being loaded from a bundle.</summary>
-	public class AssetBundleRequest : AsyncOperation
+	public partial class AssetBundleRequest : AsyncOperation
 	{
 		public Object asset { get; internal set; }
 	}
 
 	/// <summary>Assets kept with the game, loaded by path.</summary>
-	public static class Resources
+	public static partial class Resources
 	{
 		public static Object Load(string path) { return AssetBundle.Blank(path, typeof(GameObject)); }
 
@@ -88,14 +107,14 @@ namespace UnityEngine
 	}
 
 	/// <summary>An image.</summary>
-	public class Texture : Object
+	public partial class Texture : Object
 	{
 		public int width { get; set; }
 		public int height { get; set; }
 	}
 
 	/// <summary>An image with pixels.</summary>
-	public class Texture2D : Texture
+	public partial class Texture2D : Texture
 	{
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
@@ -104,7 +123,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A text asset.</summary>
-	public class TextAsset : Object
+	public partial class TextAsset : Object
 	{
 		public string text { get; set; } = "";
 		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }

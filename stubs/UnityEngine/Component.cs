@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>A part of a GameObject.</summary>
-	public class Component : Object
+	public partial class Component : Object
 	{
 		internal GameObject owner;
 
@@ -34,6 +34,8 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
 		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
+		public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return owner.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
@@ -47,7 +49,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A component that can be switched on and off.</summary>
-	public class Behaviour : Component
+	public partial class Behaviour : Component
 	{
 		private bool enabledFlag = true;
 
@@ -70,7 +72,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A handle on a running coroutine.</summary>
-	public sealed class Coroutine : YieldInstruction
+	public sealed partial class Coroutine : YieldInstruction
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingOn;
@@ -80,7 +82,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A script component: frame messages by name, coroutines and timers.</summary>
-	public class MonoBehaviour : Behaviour
+	public partial class MonoBehaviour : Behaviour
 	{
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal readonly List<Engine.Invocation> invocations = new List<Engine.Invocation>();

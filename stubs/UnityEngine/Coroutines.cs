@@ -2,12 +2,12 @@
 namespace UnityEngine
 {
 	/// <summary>Base of the values a coroutine yields to wait.</summary>
-	public class YieldInstruction
+	public partial class YieldInstruction
 	{
 	}
 
 	/// <summary>Resumes the coroutine once t seconds of game time have passed.</summary>
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed partial class WaitForSeconds : YieldInstruction
 	{
 		internal readonly float seconds;
 		internal float until = -1f;
@@ -15,17 +15,17 @@ namespace UnityEngine
 	}
 
 	/// <summary>Resumes the coroutine in the next frame.</summary>
-	public sealed class WaitForEndOfFrame : YieldInstruction
+	public sealed partial class WaitForEndOfFrame : YieldInstruction
 	{
 	}
 
 	/// <summary>Resumes the coroutine in the next frame.</summary>
-	public sealed class WaitForFixedUpdate : YieldInstruction
+	public sealed partial class WaitForFixedUpdate : YieldInstruction
 	{
 	}
 
 	/// <summary>A wait that holds while keepWaiting is true.</summary>
-	public abstract class CustomYieldInstruction : System.Collections.IEnumerator
+	public abstract partial class CustomYieldInstruction : System.Collections.IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
 		public object Current { get { return null; } }
@@ -34,7 +34,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>An operation that finishes later; coroutines wait until isDone.</summary>
-	public class AsyncOperation : YieldInstruction
+	public partial class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }

@@ -7,7 +7,7 @@ namespace UnityEngine
 	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
 
 	/// <summary>The engine's log: each call prints one line to the console.</summary>
-	public static class Debug
+	public static partial class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }

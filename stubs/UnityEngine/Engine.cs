@@ -10,7 +10,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	/// <summary>The engine's main loop and scene registry.</summary>
-	public static class Engine
+	public static partial class Engine
 	{
 		internal class Invocation
 		{
@@ -63,6 +63,7 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			PlayerPrefs.DeleteAll();
+			AssetBundle.ClearRegisteredAssets();
 		}
 
 		private static void RunFrame()

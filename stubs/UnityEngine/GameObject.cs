@@ -10,7 +10,7 @@ namespace UnityEngine
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
 	/// <summary>An object in the scene: a name, an active flag, components and children.</summary>
-	public sealed class GameObject : Object
+	public sealed partial class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		private bool activeSelfFlag = true;
@@ -145,6 +145,16 @@ namespace UnityEngine
 		}
 
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+
+		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
+
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+		{
+			List<Component> found = new List<Component>();
+			foreach (GameObject go in trans.SelfAndDescendants(includeInactive))
+				found.AddRange(go.GetComponents(type));
+			return found.ToArray();
+		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{

@@ -5,7 +5,7 @@ using System;
 namespace UnityEngine
 {
 	/// <summary>A point or direction in 3D.</summary>
-	public struct Vector3
+	public partial struct Vector3
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -21,6 +21,7 @@ namespace UnityEngine
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+		public void Normalize() { this = normalized; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
@@ -52,7 +53,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A point or direction in 2D.</summary>
-	public struct Vector2
+	public partial struct Vector2
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
@@ -72,7 +73,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A rotation, kept as Euler angles (nothing is rendered).</summary>
-	public struct Quaternion
+	public partial struct Quaternion
 	{
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -88,7 +89,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A colour with float channels.</summary>
-	public struct Color
+	public partial struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -111,7 +112,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A colour with byte channels.</summary>
-	public struct Color32
+	public partial struct Color32
 	{
 		public byte r, g, b, a;
 		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -119,7 +120,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A rectangle.</summary>
-	public struct Rect
+	public partial struct Rect
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
@@ -132,7 +133,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Float math helpers.</summary>
-	public static class Mathf
+	public static partial class Mathf
 	{
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
@@ -166,7 +167,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Random numbers for the game.</summary>
-	public static class Random
+	public static partial class Random
 	{
 		private static System.Random rng = new System.Random();
 		public static float value { get { return (float)rng.NextDouble(); } }

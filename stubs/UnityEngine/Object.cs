@@ -7,7 +7,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	/// <summary>Base of GameObjects, components and assets.</summary>
-	public class Object
+	public partial class Object
 	{
 		private static int nextId = 1;
 		private readonly int instanceId = nextId++;

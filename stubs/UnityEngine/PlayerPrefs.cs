@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>Saved key/value settings.</summary>
-	public static class PlayerPrefs
+	public static partial class PlayerPrefs
 	{
 		private static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 

@@ -3,7 +3,7 @@
 namespace UnityEngine
 {
 	/// <summary>The game's clock.</summary>
-	public static class Time
+	public static partial class Time
 	{
 		/// <summary>Seconds each frame advances the clock by.</summary>
 		public static float frameLength = 0.02f;

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>Place of a GameObject in the tree, with its position, rotation and scale.</summary>
-	public class Transform : Component, IEnumerable
+	public partial class Transform : Component, IEnumerable
 	{
 		private Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();

@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
 	/// <summary>A download or upload of one URL.</summary>
-	public class WWW : IDisposable
+	public partial class WWW : IDisposable
 	{
 		private static readonly HttpClient client = new HttpClient();
 		private static int pending;
@@ -104,7 +104,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Form fields for a POST.</summary>
-	public class WWWForm
+	public partial class WWWForm
 	{
 		private readonly StringBuilder body = new StringBuilder();
 

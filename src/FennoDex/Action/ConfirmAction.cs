@@ -25,7 +25,7 @@ namespace FennoDex.Action {
             dlg.GetComponent<ConfirmDialogue>().Text = text;
         }
 
-        public void hide(bool all) {
+        public void hide(bool all = false) {
             if (dlg != null) {
                 if (all) {
                     UIManager.Instance.popAllUI();

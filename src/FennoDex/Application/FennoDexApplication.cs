@@ -7,7 +7,6 @@ using FennoDex.Log;
 using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;
-using FennoDex.Sound;
 using FennoDex;
 using TELROLIX.Native;
 

@@ -4,8 +4,6 @@ using System.IO;
 using UnityEngine;
 
 using FennoDex.Log;
-using FennoDex.Debug.Error;
-using FennoDex.Debug.Assert;
 
 namespace FennoDex.Util
 {

@@ -16,7 +16,7 @@ using FennoDex.Util;
 using UnityEngine;
 namespace FennoDex.Util
 {
-public class LuaUtil
+public static class LuaUtil
 {
 	/// <summary>
 	/// Set when updateSortTable finds a source list missing. It is cleared only after a full
@@ -509,7 +509,7 @@ public class LuaUtil
 	/// <summary>
 	/// set dictionary
 	/// </summary>
-	public static void setValueWithStringKeyToDictionary(System.Collections.IDictionary dic,string key,object value){
+	public static void setValueWithStringKeyToDictionary(this System.Collections.IDictionary dic,string key,object value){
 		if(dic == null) return;
 		if(dic.Contains(key)){
 			dic[key] = value;
@@ -521,7 +521,7 @@ public class LuaUtil
 	/// <summary>
 	/// set dictionary
 	/// </summary>
-	public static void setValueWithKeyToDictionary<T>(System.Collections.IDictionary dic,T key,object value){
+	public static void setValueWithKeyToDictionary<T>(this System.Collections.IDictionary dic,T key,object value){
 		if(dic == null) return;
 		if(dic.Contains(key)){
 			dic[key] = value;
@@ -625,7 +625,7 @@ public class LuaUtil
 	/// <summary>
 	/// 初始化GameObject方法
 	/// </summary>
-	public static void initGameObject(GameObject obj,Transform parent,string name){
+	public static void initGameObject(this GameObject obj,Transform parent,string name = null){
 		if(parent != null){
 			obj.transform.parent = parent;
 			obj.layer = parent.gameObject.layer;
@@ -662,7 +662,7 @@ public class LuaUtil
 	/// <summary>
 	/// 转换层数
 	/// </summary>
-	public static void exchangeLayer(GameObject go,int mask){
+	public static void exchangeLayer(this GameObject go,int mask){
 		go.layer = mask;
 		for(int i = go.transform.childCount;i>=1;i--){
 			exchangeLayer(go.transform.GetChild(i-1).gameObject,mask);
@@ -672,7 +672,7 @@ public class LuaUtil
 	/// <summary>
 	/// 初始化GameObject方法
 	/// </summary>
-	public static void initGameObject(GameObject obj,Transform parent,object name){
+	public static void initGameObject(this GameObject obj,Transform parent,object name){
 		initGameObject(obj,parent,name.ToString());
 	}
 	
@@ -709,7 +709,7 @@ public class LuaUtil
 	/// <summary>
 	/// 修改reate频率
 	/// </summary>
-	public static void changeAnimationRate(Animation a, string name, float rate) {
+	public static void changeAnimationRate(UnityEngine.Animation a, string name, float rate) {
 		a[name].speed = rate;
 	}
 
@@ -1245,7 +1245,7 @@ public class LuaUtil
 			return;
 		}
 
-		IList<IHero> specList = FennoDexApplication.getAllSpecItem<IHero>();
+		ICollection<object> specList = FennoDexApplication.getAllSpecItem<IHero>();
 		if(specList == null){
 			needUpdateSortTable = true;
 			return;

@@ -6,10 +6,7 @@ using UnityEngine;
 using FennoDex.Log;
 using FennoDex.Util;
 using FennoDex.Action;
-using FennoDex.Debug.Error;
 using FennoDex.Application;
-using FennoDex.Debug.Assert;
-using FennoDex.Action.Handler;
 
 namespace FennoDex.Util
 {

@@ -141,7 +141,8 @@ namespace FennoDex.Network.Tcp {
 				IPEndPoint serverEnd = new IPEndPoint(ipAddress, port);
 				socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 				socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, true);
-				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontLinger, true);
+				// Closing without lingering; set as a LingerState, since Linux sockets refuse the DontLinger option.
+				socket.LingerState = new LingerOption(false, 0);
 				
 				// sync connect
 				try {
@@ -333,10 +334,19 @@ namespace FennoDex.Network.Tcp {
 							break;
 						}
 					}
+				} else {
+					// The peer closed the connection: nothing more will arrive.
+					close();
+					return;
 				}
 				socket.BeginReceive(byteBuffer, 0, byteBuffer.Length, SocketFlags.None, new AsyncCallback(recvData), null);
 			} catch (Exception) {
-				socket.BeginReceive(byteBuffer, 0, byteBuffer.Length, SocketFlags.None, new AsyncCallback(recvData), null);
+				// A socket closed meanwhile takes no further receive.
+				try {
+					if (socket != null)
+						socket.BeginReceive(byteBuffer, 0, byteBuffer.Length, SocketFlags.None, new AsyncCallback(recvData), null);
+				} catch (Exception) {
+				}
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace FennoDex.Network.Tcp.Handler {
 		void Awake() {
         }
 
-        public void processMessage(TBase msg) {
+        public virtual void processMessage(TBase msg) {
 
 		}
 

@@ -1,0 +1,22 @@
+using System.Reflection;
+using FennoDex.Lua;
+using UnityEngine;
+
+namespace FennoDex.Delegate
+{
+    /// <summary>
+    /// The click handler of a widget: the click the UI sends (OnClick) reaches the subclass's own
+    /// onClick(GameObject), which the subclasses declare without override.
+    /// </summary>
+    public class UIDelegate : LuaWrapper
+    {
+        private void OnClick()
+        {
+            MethodInfo handler = GetType().GetMethod("onClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(GameObject) }, null);
+            if (handler != null)
+            {
+                handler.Invoke(this, new object[] { gameObject });
+            }
+        }
+    }
+}
