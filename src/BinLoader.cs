@@ -28,6 +28,16 @@ public class BinLoader : FennoDex.Loader.BaseLoader
         }  
     }
 
+    // The config and setting actions hand every loader a stream; its bytes are the Thrift struct.
+    public override void loadFromStream(Stream stream)
+    {
+        using (var ms = new MemoryStream())
+        {
+            stream.CopyTo(ms);
+            LoadFromBytes(ms.ToArray());
+        }
+    }
+
     public override void LoadFromBytes(byte[] datas)
     {
         TProtocol tp = new TBinaryProtocol(new TMemoryBuffer(datas));

@@ -5,10 +5,8 @@ using FennoDex.Application;
 using FennoDex.Network.Http;
 using FennoDex.UI;
 using FennoDex.Util;
-using com.message.thrift.world;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.message.thrift.room;
 
 public class SwitchLanguageDelegate : UIDelegate {
 

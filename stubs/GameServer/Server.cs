@@ -20,7 +20,8 @@ namespace GameServer
 	/// overlaid with the fields of <c>&lt;data&gt;/&lt;Type&gt;_&lt;OpType&gt;.json</c> or
 	/// <c>&lt;data&gt;/&lt;Type&gt;.json</c>, and code 200. A data file holding
 	/// <c>{"error": {"code": ..., "message": ...}}</c> turns the whole reply into that error.
-	/// A GET serves the file of the data folder at that path. The data folder is the only input:
+	/// A GET serves the file of the data folder at that path (with <c>?fileName=X</c> or
+	/// <c>?resName=X</c>, the file X in the folder of that path). The data folder is the only input:
 	/// no game rules or data live here.
 	/// </summary>
 	public class Server
@@ -184,7 +185,10 @@ namespace GameServer
 			}
 			else if (request.HttpMethod == "GET" || request.HttpMethod == "HEAD")
 			{
-				string file = FilePath(request.Url.AbsolutePath);
+				// A download service names its file in the query (fileName=, or resName= for
+				// resources): that file is served from the folder of the service's path.
+				string named = request.QueryString["fileName"] ?? request.QueryString["resName"];
+				string file = FilePath(named == null ? request.Url.AbsolutePath : request.Url.AbsolutePath.TrimEnd('/') + "/" + named);
 				if (file == null || !File.Exists(file))
 				{
 					Reply(context.Response, 404, "text/plain", System.Text.Encoding.UTF8.GetBytes("Not found"));

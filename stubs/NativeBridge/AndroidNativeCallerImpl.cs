@@ -42,7 +42,12 @@ public static class AndroidNativeCallerImpl
 
 	public static void accountSwitch() { Log("accountSwitch"); }
 
-	public static void quit() { Log("quit"); }
+	/// <summary>The native quit ends the application.</summary>
+	public static void quit()
+	{
+		Log("quit");
+		Application.Quit();
+	}
 
 	public static void requestProducts() { Log("requestProducts"); }
 

@@ -23,6 +23,9 @@ namespace UnityEngine
 
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
+		/// <summary>The object's Renderer (the engine's old shortcut), or null.</summary>
+		public Renderer renderer { get { return owner.GetComponent<Renderer>(); } }
+
 		public bool CompareTag(string t) { return owner.tag == t; }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }

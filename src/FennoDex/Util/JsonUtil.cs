@@ -36,7 +36,7 @@ namespace FennoDex.Util
 			try {
 				JsonData text = FennoDexApplication.Instance.Config ["string"] as JsonData;
 				if (text != null) {
-					object uion = text [key];
+					JsonData uion = text [key];
 					key = (string)uion;
 				}
 				// With no matching entry the key itself is formatted, so "Hi {0}" with "Ann" gives
