@@ -3,16 +3,11 @@ using com.model.bean.game.spec;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using UnityEngine;
-using UnityEngine.UI;
-using K0;
 using FennoDex.Application;
 using FennoDex.UI;
-using FennoDex.DataBind;
 using FennoDex.Event;
 using FennoDex.Util;
 using FennoDex.Delegate;
-using FennoDex.Network.Socket;
-
 /// <summary>
 /// Toggles the Animator's "clickSwitch" between 2 and the value 1 on each click.
 /// </summary>

@@ -6,11 +6,8 @@ using UnityEngine;
 using FennoDex.Util;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
-using com.model.enumconst;
 using FennoDex.Application;
 using LitJson;
-using FennoDex.Time;
-
 /// <summary>
 /// Notice that a function is not open yet. Both buttons only close the dialog and finish the
 /// action.

@@ -1,14 +1,11 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using FennoDex.Driver;
 using FennoDex.Util;
-using FennoDex.Resources;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.Application;
 using FennoDex.Event;
-using FennoDex.Model;
 using FennoDex.UI;
 using FennoDex.Controller;
 using TELROLIX.Native;

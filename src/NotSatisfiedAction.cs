@@ -6,12 +6,9 @@ using UnityEngine;
 using FennoDex.Util;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
-using com.model.enumconst;
 using System;
 using FennoDex.Application;
 using LitJson;
-using FennoDex.Time;
-
 public class NotSatisfiedAction: ConfirmAction {
 
 	public NotSatisfiedAction() {

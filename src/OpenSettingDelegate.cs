@@ -1,9 +1,6 @@
 using UnityEngine;
-using FennoDex.Debugger;
 using FennoDex.Event;
-using FennoDex.Sound.Source;
 using FennoDex.UI;
-using FennoDex.Sound;
 using FennoDex.Util;
 using FennoDex.Application;
 using FennoDex.Delegate;

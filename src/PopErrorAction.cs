@@ -3,8 +3,6 @@ using LitJson;
 
 using FennoDex.Action;
 using FennoDex.Event;
-using FennoDex.Exception;
-
 using FennoDex.Application;
 using FennoDex.Util;
 

@@ -5,8 +5,6 @@ using FennoDex.Event;
 using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
-using FennoDex.Exception;
-
 using com.model.thrift.game;
 
 

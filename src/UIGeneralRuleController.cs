@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.Application;
-using FennoDex.Constant;
 using FennoDex.UI;
 using FennoDex.Event;
 using FennoDex.Network.Http;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.Application;
 using FennoDex.Controller;
-using FennoDex.Localization;
 using FennoDex.Util;
 using com.model.thrift.game;
 

@@ -4,30 +4,13 @@ using FennoDex.Cache;
 using FennoDex.Resource;
 using FennoDex.Util;
 using FennoDex.UI;
-using FennoDex.Audio;
 using FennoDex.Application;
 
 using LitJson;
 
 using com.model.thrift.game;
 using com.model.bean.game.spec;
-
-
-using Assets.script.FennoDex.Net;
-using Assets.script.Global.script.utils;
-using Assets.script.Assets.script.ui.alert;
-using Assets.script.Assets.script.ui.loading;
-using Assets.script.Assets.script.Event;
-using Assets.script.Assets.script.ui.error;
-
 using FennoDex.Event;
-
-using Assets.script.FennoDex.Event.impl;
-using com.game.vo.template.spec;
-
-using Assets.script.FennoDex.script.data;
-using Assets.script.FennoDex.Event;
-
 /// <summary>
 /// Language settings list; one item is made for each code in the comma-separated
 /// "local.languages.select" string.

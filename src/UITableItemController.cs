@@ -5,8 +5,6 @@ using com.model.thrift.game;
 using FennoDex.Util;
 using FennoDex.Application;
 using LitJson;
-using Spriter2UnityDLL;
-using FennoDex.Command;
 
 /// <summary>
 /// Shows one dining table slot in one of several visual states, each driven by a named animation on
