@@ -52,7 +52,7 @@ public static class Program
 	/// </summary>
 	public static GameObject CreateEntry()
 	{
-		GameObject entry = new GameObject("FennoDexApplication");
+		GameObject entry = new GameObject("Scene");
 		entry.SetActive(false);
 		entry.AddComponent<FennoDexApplication>();
 		Launcher launcher = entry.AddComponent<Launcher>();

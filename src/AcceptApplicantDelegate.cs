@@ -10,7 +10,6 @@ using com.model.thrift.game;
 using com.model.bean.game;
 using com.model.bean.game.spec;
 using com.message.thrift.city;
-using ProtoBuf;
 using FennoDex.Delegate;
 
 

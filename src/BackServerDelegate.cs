@@ -1,7 +1,5 @@
 using FennoDex.Delegate;
 using UnityEngine;
-using Lib.Core;
-using Lib.MVC;
 using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;

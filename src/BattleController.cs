@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using FennoDex.Action;
 using FennoDex.Application;
 using com.model.thrift.game;
-using FennoDex.Model;
 using FennoDex.Event;
 using FennoDex.Util;
 using FennoDex.Controller;

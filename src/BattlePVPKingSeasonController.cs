@@ -9,9 +9,7 @@ using FennoDex.Log;
 using FennoDex.StateMachine;
 using FennoDex.Event;
 using Ranking;
-using FennoDex.Audio.Event;
 using System.Linq;
-using Uniblockly;
 using FennoDex.Resource;
 using FennoDex.Util;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
 using FennoDex.Util;
 using FennoDex.Application;
 using FennoDex.Event;

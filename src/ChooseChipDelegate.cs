@@ -9,7 +9,6 @@ using com.model.thrift.game;
 using com.model.bean.game.spec;
 using FennoDex.UI;
 using FennoDex.Event;
-using FennoDex.Sound;
 
 /// <summary>
 /// Opens the chip synthesis popup for the chip in the clicked icon, in the current scene.

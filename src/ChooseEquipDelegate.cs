@@ -9,7 +9,6 @@ using com.message.thrift.city;
 using com.model.thrift.game;
 using FennoDex.UI;
 using FennoDex.Event;
-using FennoDex.Sound;
 
 /// <summary>
 /// Runs a shop draw: sends the summon request, then animates a highlight frame hopping over the

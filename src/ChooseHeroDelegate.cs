@@ -9,7 +9,6 @@ using com.message.thrift.city;
 using com.model.thrift.game;
 using FennoDex.UI;
 using FennoDex.Event;
-using FennoDex.Sound;
 
 /// <summary>
 /// From the home scene opens the bag hero list in food-hero mode; other scenes do nothing.

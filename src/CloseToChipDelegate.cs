@@ -1,4 +1,3 @@
-using BestHTTP.JSON;
 using com.message.thrift.common;
 using com.model.bean;
 using com.model.bean.game.spec;

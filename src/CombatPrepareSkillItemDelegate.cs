@@ -11,7 +11,6 @@ using UnityEngine;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using FennoDex.Audio;
 
 public class CombatPrepareSkillItemDelegate : UIDelegate
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using FennoDex.Action;
 using FennoDex.Event;
 using FennoDex.Util;
-using FennoDex.Model;
 using FennoDex.Application;
 using com.message.thrift.battle;
 using com.model.bean.game.spec;

@@ -12,7 +12,6 @@ using com.model.thrift.game;
 using com.message.thrift.city;
 using com.message.thrift.battle;
 using com.model.bean.game.spec;
-using FennoDex.Audio;
 
 /// <summary>
 /// Sweeps the current level ten times; same checks as a single sweep, scaled by ten, plus a VIP

@@ -1,7 +1,5 @@
 using FennoDex.Delegate;
 using com.model.thrift.game;
-using FennoDex.Model.Framework;
-using FennoDex.Core;
 using FennoDex.UI;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;

@@ -2,7 +2,6 @@ using FennoDex.Application;
 using FennoDex.Delegate;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Structure;
 using FennoDex.UI;
 using FennoDex.User;
 using FennoDex.Util;

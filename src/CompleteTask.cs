@@ -6,8 +6,6 @@ using com.message.thrift.global;
 using com.message.thrift.game;
 using com.model.thrift.game;
 using FennoDex.Network.Http.Request;
-using FennoDex.Core;
-using FennoDex.Model.Framework;
 using FennoDex.Util;
 
 /// <summary>

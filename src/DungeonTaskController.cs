@@ -10,7 +10,6 @@ using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Util;
 using FennoDex.Resource;
-using K0;
 using TELROLIX.Native;
 
 /// <summary>

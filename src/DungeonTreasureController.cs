@@ -10,7 +10,6 @@ using com.message.thrift.battle;
 using com.message.thrift.city;
 using FennoDex.Resource;
 using FennoDex.Util;
-using K0;
 using TELROLIX.Native;
 using com.model.bean.game.spec;
 using com.model.thrift.game;

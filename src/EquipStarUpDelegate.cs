@@ -1,11 +1,9 @@
 using fastJSON;
 using UnityEngine;
-using UnityEngine.UI;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
 using FennoDex.StateMachine;
-using FennoDex.DataBind;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Util;

@@ -24,8 +24,9 @@ public class ErrorInfoAction : ConfirmAction {
 			strData = (LitJson.JsonData)temp;
 			show(JsonUtil.getString("ui.playerInfo.error"));
 		}
-		// Runs even after the localized prompt above, showing the raw key.
-		show("ui.playerInfo.error");
+		// Without strings loaded, the key itself is shown.
+		else
+			show("ui.playerInfo.error");
 	}
 	
 	protected override void onConfirm ()

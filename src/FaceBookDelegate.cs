@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using fastJSON;
 using UnityEngine;
-using UnityEngine.UI;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using com.message.thrift.city;
-using K0;
 using TELROLIX.Native;
 using FennoDex.StateMachine;
 using FennoDex.UI;
-using FennoDex.DataBind;
 using FennoDex.Event;
 using FennoDex.Util;
 using FennoDex.Delegate;

@@ -7,7 +7,6 @@ using com.message.thrift.city;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 using FennoDex.Application;
-using K0;
 using FennoDex.Util;
 
 /// <summary>

@@ -1,12 +1,10 @@
 using UnityEngine;
 using FennoDex.UI;
-using UnityEngine.UI;
 using com.message.thrift.city;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 using FennoDex.Delegate;
 using FennoDex.Application;
-using K0;
 using fastJSON;
 
 /// <summary>

@@ -8,11 +8,9 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
-using custom.message.controller;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using com.model.bean.game.item;
 using State = K0Util.K0UtilUpdate.State;
 using HttpTransport = FennoDex.Network.Http.HttpTransport;
 

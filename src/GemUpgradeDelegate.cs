@@ -6,7 +6,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
-using com.model.bean.game.item;
 
 /// <summary>
 /// 宝石详细界面宝石升级(UIGemDetail)，宝石是否可以升级，可以就popUI升级

@@ -6,8 +6,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
-using com.model.bean.game.item;
-using custom.message.controller;
 
 using com.model.thrift.game;
 using com.message.thrift.city;

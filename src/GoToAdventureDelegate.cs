@@ -9,8 +9,6 @@ using FennoDex.Application;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using com.model.bean.game.item;
-using custom.message.controller;
 using HttpTransport = FennoDex.Network.Http.HttpTransport;
 
 /// <summary>

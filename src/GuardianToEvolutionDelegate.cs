@@ -6,7 +6,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
-using com.model.bean.game.item;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Tcp.Response;
 using Language = FennoDex.Util.Language;
@@ -18,7 +17,6 @@ using State = K0Util.K0UtilUpdate.State;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using UIInput = FennoDex.UI.UIInput;
-using custom.message.controller;
 using com.model.bean.game.spec;
 
 

@@ -6,10 +6,8 @@ using UnityEngine;
 using FennoDex.Util;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
-using com.model.enumconst;
 using FennoDex.Application;
 using LitJson;
-using FennoDex.Time;
 
 /// <summary>
 /// Notice that the hero bag is full. Confirm and cancel behave the same: both close the dialog and

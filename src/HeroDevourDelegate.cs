@@ -5,7 +5,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
-using com.model.bean.game.item;
 
 /// <summary>
 /// 湖入界面消耗魂石界面(UIHeroChip)，魂石是否足够进化/升级按钮

@@ -6,7 +6,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
-using com.model.bean.game.item;
 
 /// <summary>
 /// 赠送装备界面按品级排序(UIEquipGive),都没选择，选择一样

@@ -4,7 +4,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
-using com.model.bean.game.item;
 
 public class HeroInfoForBackpackDelegate : UIDelegate
 {

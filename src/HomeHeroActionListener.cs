@@ -2,7 +2,6 @@ using FennoDex.Action;
 using FennoDex.Event;
 using UnityEngine;
 using FennoDex.Util;
-using FennoDex.Time;
 using FennoDex.UI;
 using FennoDex.StateMachine;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using com.model.thrift.game;
 using FennoDex.Event;
 using FennoDex.Application;
 using FennoDex.Util;
-using FennoDex.Audio;
 using FennoDex;
 using com.sos.platform;
 

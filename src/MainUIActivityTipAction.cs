@@ -1,5 +1,4 @@
 using FennoDex.Action;
-using FennoDex.Time;
 using UnityEngine;
 using FennoDex.Util;
 using FennoDex.Event;

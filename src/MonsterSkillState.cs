@@ -5,7 +5,6 @@ using FennoDex.Util;
 using FennoDex.Log;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using FennoDex.Sound;
 using FennoDex.Application;
 
 public class MonsterSkillState : MonsterState {

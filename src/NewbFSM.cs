@@ -1,6 +1,11 @@
 using System.Collections.Generic;
 using System.Reflection;
+using com.model.bean.game.spec;
+using com.model.thrift.game;
+using FennoDex.Application;
+using FennoDex.Event;
 using FennoDex.StateMachine;
+using FennoDex.Util;
 
 /// <summary>
 /// The tutorial's state machine: its states are the tutorial steps (NewbStep), and the UI reports
@@ -27,6 +32,20 @@ public class NewbFSM : FSM
 	}
 
 	private static NewbFSM _instance;
+	private readonly List<INewb> pending = new List<INewb>();
+
+	/// <summary>
+	/// True from startNewb on: the tutorial has the player.
+	/// </summary>
+	public bool isRunning { get; private set; }
+
+	/// <summary>
+	/// True when init found tutorial steps still ahead of the player.
+	/// </summary>
+	public bool shouldBeRun
+	{
+		get { return pending.Count > 0; }
+	}
 
 	public static NewbFSM instance
 	{
@@ -38,6 +57,48 @@ public class NewbFSM : FSM
 			}
 			return _instance;
 		}
+	}
+
+	/// <summary>
+	/// Collects the tutorial steps still ahead of the player, in order: the INewb rows after the
+	/// player's NewbRecord, when the tutorial is switched on (Constant "execute_newb").
+	/// </summary>
+	public void init()
+	{
+		pending.Clear();
+		object on;
+		if (!FennoDexApplication.Instance.Constant.TryGetValue("execute_newb", out on) || !(bool)on)
+		{
+			return;
+		}
+		object profile;
+		FennoDexApplication.Instance.Variables.TryGetValue("DPlayerProfile", out profile);
+		int done = profile is DPlayerProfile ? ((DPlayerProfile)profile).NewbRecord : 0;
+		ICollection<object> rows = FennoDexApplication.getAllSpecItem<INewb>();
+		if (rows == null)
+		{
+			return;
+		}
+		foreach (INewb row in rows)
+		{
+			if (row.Idx > done)
+			{
+				pending.Add(row);
+			}
+		}
+		pending.Sort((a, b) => a.Idx.CompareTo(b.Idx));
+	}
+
+	/// <summary>
+	/// Starts the tutorial: it runs from now on, and the game goes to the scene its first step
+	/// takes place in.
+	/// </summary>
+	public void startNewb()
+	{
+		isRunning = true;
+		GameEvent evt = LuaUtil.createGameEvent("Game.SwitchScene");
+		evt.Param.Add("sceneName", pending[0].Scene);
+		EventManager.Instance.pushEvent(evt, FennoDexApplication.Instance.gameObject);
 	}
 
 	/// <summary>

@@ -11,7 +11,6 @@ using FennoDex.Util;
 using UnityEngine;
 using FennoDex.Resource;
 using FennoDex.Application;
-using FennoDex.Time;
 
 /// <summary>
 /// Switches a dungeon to normal on the server and hides the swap behind a mask. The mask fades in

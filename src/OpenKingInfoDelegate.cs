@@ -4,7 +4,6 @@ using com.model.thrift.game;
 using com.message.thrift.city;
 using FennoDex.Application;
 using FennoDex.Util;
-using FennoDex.Singleton;
 using FennoDex.Network;
 using FennoDex.Event;
 using FennoDex.UI;

@@ -3,7 +3,6 @@ using FennoDex.Delegate;
 
 using FennoDex.Application;
 using FennoDex.Util;
-using FennoDex.Singleton;
 using FennoDex.Event;
 using FennoDex.UI;
 using FennoDex.Network;

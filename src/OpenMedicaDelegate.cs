@@ -2,12 +2,9 @@ using UnityEngine;
 using FennoDex.Delegate;
 using FennoDex.Service;
 using FennoDex.Util;
-using FennoDex.Singleton;
 using FennoDex.Network;
 using FennoDex.Event;
 using FennoDex.UI;
-using FennoDex.Sound;
-using FennoDex.Sound.Source;
 using FennoDex.Application;
 using com.message.thrift.fight;
 using com.message.thrift.city;
@@ -18,9 +15,7 @@ using com.model.thrift.game;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using com.message.service;
-using FennoDex.Debugger;
 using FennoDex.Event.Trigger;
-using FennoDex.Time;
 
 /// <summary>
 /// Opens the battle potion popup from the World bundle, passing the clicked object's name as param.

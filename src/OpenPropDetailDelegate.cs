@@ -1,12 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FennoDex.Debugger;
 using com.message.gen.thrift.city;
 using FennoDex.Application;
 using FennoDex.Network.Http;
 using FennoDex.Network;
 using com.message.thrift.city;
-using FennoDex.Time;
 using FennoDex.Event.Trigger;
 using com.message.thrift.fight;
 using com.model.thrift.fight;

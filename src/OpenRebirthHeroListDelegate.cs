@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using FennoDex.Application;
 using FennoDex.Delegate;
 using com.model.thrift.game;
-using FennoDex.Debugger;
 using FennoDex.Event;
-using FennoDex.Sound.Source;
 using FennoDex.UI;
-using FennoDex.Sound;
 using FennoDex.Util;
 
 /// <summary>

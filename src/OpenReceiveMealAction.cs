@@ -1,7 +1,6 @@
 using FennoDex.Action;
 using FennoDex.Application;
 using FennoDex.Event;
-using FennoDex.Time;
 using FennoDex.Util;
 using UnityEngine;
 using com.model.thrift.global;

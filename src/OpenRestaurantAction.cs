@@ -3,14 +3,12 @@ using System.Collections.Generic;
 
 using FennoDex.Event;
 using FennoDex.Util;
-using FennoDex.Exception;
 using FennoDex.Action;
 
 
 using FennoDex.Application;
 
 using com.model.thrift.game;
-using com.model.thrift.chat;
 using com.model.bean.game;
 using com.message.thrift.city;
 using com.model.thrift.@global;

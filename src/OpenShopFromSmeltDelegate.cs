@@ -4,7 +4,6 @@ using FennoDex.Service;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.UI;
-using FennoDex.Debugger;
 using FennoDex.Application;
 using FennoDex.Network;
 using FennoDex.Network.Http;

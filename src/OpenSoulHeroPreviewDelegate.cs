@@ -4,7 +4,6 @@ using com.model.bean.game.spec;
 using System.Collections.Generic;
 using FennoDex.UI;
 using FennoDex.Universal;
-using FennoDex.Localization;
 using com.model.thrift.game;
 using FennoDex.Util;
 using FennoDex.Event;

@@ -3,7 +3,6 @@ using LitJson;
 
 using FennoDex.Action;
 using FennoDex.Event;
-using FennoDex.Exception;
 
 using FennoDex.Application;
 using FennoDex.Util;
@@ -16,7 +15,6 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using com.message.thrift.city;
 using com.model.bean.game;
-using com.model.thrift.chat;
 using com.model.thrift.@global;
 
 /// <summary>

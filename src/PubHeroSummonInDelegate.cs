@@ -2,7 +2,6 @@ using System;
 using com.message.thrift.city;
 using com.model.thrift.game;
 using FennoDex.Application;
-using FennoDex.Constant;
 using FennoDex.Delegate;
 using FennoDex.Event;
 using FennoDex.Network.Http;

@@ -8,7 +8,6 @@ using com.model.thrift.game;
 using System;
 using com.message.thrift.city;
 using FennoDex.Util;
-using FennoDex.Constant;
 using FennoDex.Network.Http.Request;
 
 /// <summary>

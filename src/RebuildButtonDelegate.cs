@@ -4,7 +4,6 @@ using com.message.thrift.city;
 using com.model.thrift.game;
 using com.model.thrift.global;
 using FennoDex.Application;
-using FennoDex.Constant;
 using FennoDex.Delegate;
 using FennoDex.Event;
 using FennoDex.Network.Http;

@@ -6,7 +6,6 @@ using FennoDex.Network.Http.Request;
 using com.message.thrift.flexible;
 using com.model.thrift.flexible;
 using FennoDex.UI;
-using FennoDex.Sound;
 using FennoDex.Util;
 using com.model.thrift.game;
 using com.model.thrift.global;

@@ -5,12 +5,10 @@ using FennoDex.UI;
 using FennoDex.Application;
 using com.model.thrift.game;
 using FennoDex.Util;
-using FennoDex.Exception;
 
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using com.message.thrift.city;
-using com.model.thrift.chat;
 
 /// <summary>
 /// Per-frame countdown of a tired hero's recovery time, shown on a building info item.

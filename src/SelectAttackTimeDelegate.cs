@@ -5,9 +5,7 @@ using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Log;
 using FennoDex.Data.Value;
-using K0.Spec;
 using com.model.thrift.game;
-using BehaviourMachine;
 using FennoDex.Event.Constant;
 
 /// <summary>

@@ -5,7 +5,6 @@ using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Log;
 using FennoDex.Data.Value;
-using FennoDex.Sound;
 using FennoDex.Event;
 using FennoDex.Event.Constant;
 using com.message.thrift.city;

@@ -7,7 +7,6 @@ using FennoDex.Application;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using K0.Spec;
 using TELROLIX.Native;
 using FennoDex.Network;
 using FennoDex.Network.Http;

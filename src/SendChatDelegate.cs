@@ -13,7 +13,6 @@ using FennoDex.Event;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using System.Collections.Generic;
-using FennoDex.Audio;
 using System;
 using System.Text.RegularExpressions;
 

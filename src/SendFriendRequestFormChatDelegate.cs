@@ -11,7 +11,6 @@ using FennoDex.Event;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using FennoDex.Audio;
 using FennoDex.Delegate;
 using com.sos.platform;
 

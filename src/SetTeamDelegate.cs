@@ -6,7 +6,6 @@ using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Log;
 using FennoDex.Data.Value;
-using FennoDex.Sound;
 using FennoDex.Event;
 using FennoDex.Event.Constant;
 

@@ -6,7 +6,6 @@ using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
-using FennoDex.Sound;
 using com.message.thrift.city;
 using com.model.thrift.game;
 using TELROLIX.Native;

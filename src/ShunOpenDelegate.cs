@@ -1,20 +1,15 @@
 using UnityEngine;
 using com.model.thrift.game;
-using BehaviourMachine;
 using FennoDex.Util;
 using FennoDex.Delegate;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
-using FennoDex.Sound;
 using com.message.thrift.city;
 using TELROLIX.Native;
 using FennoDex.Event;
 using com.model.bean.game.spec;
-using K0.Spec;
-using K0.Angle.Entity.Behaviour.Team;
-using K0.Angle.Builder;
 using FennoDex.Data.Value;
 using FennoDex.Network;
 

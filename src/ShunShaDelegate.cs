@@ -1,21 +1,16 @@
 using UnityEngine;
 using com.model.thrift.game;
-using BehaviourMachine;
 using FennoDex.Util;
 using FennoDex.Delegate;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
-using FennoDex.Sound;
 using com.message.thrift.city;
 using TELROLIX.Native;
 using FennoDex.Event;
 using FennoDex.Event.Constant;
-using K0.Angle.Builder;
-using K0.Angle.Entity.Behaviour.Team;
 using FennoDex.Data.Value;
-using K0.Spec;
 using com.model.bean.game.spec;
 
 /// <summary>

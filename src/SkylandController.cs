@@ -3,14 +3,11 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using TouchScript;
-using TouchScript.Gestures;
 using FennoDex.Application;
 using FennoDex.Event;
 using FennoDex.Action;
 using FennoDex.Delegate;
 using FennoDex.Util;
-using FennoDex.Time;
 using FennoDex.UI;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;

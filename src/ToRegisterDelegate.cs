@@ -3,10 +3,7 @@ using FennoDex.Delegate;
 using FennoDex.Util;
 using FennoDex.Resource;
 using FennoDex.UI;
-using FennoDex.Network.Socket;
 using FennoDex.Application;
-using Commons.Collections;
-using FennoDex.Structure;
 
 /// <summary>
 /// Shows the registration screen.

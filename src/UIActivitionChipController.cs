@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 using com.model.thrift.game;
-using FennoDex.Core;
 using FennoDex.Application;
-using FennoDex.Model.Framework;
 using FennoDex.Util;
 using com.model.bean.game.spec;
 

@@ -4,7 +4,6 @@ using FennoDex.UI;
 using UnityEngine;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using FennoDex.Model;
 using LitJson;
 using FennoDex.Application;
 using FennoDex.Util;

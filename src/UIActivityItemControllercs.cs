@@ -4,7 +4,6 @@ using UnityEngine;
 using FennoDex.UI;
 using com.model.thrift.@global;
 using FennoDex.Application;
-using FennoDex.Model;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Util;

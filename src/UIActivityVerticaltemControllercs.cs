@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.UI;
 using LitJson;
-using FennoDex.Model;
 using FennoDex.Application;
 using FennoDex.Util;
 using com.model.bean.game.spec;

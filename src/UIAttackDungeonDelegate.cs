@@ -8,7 +8,6 @@ using FennoDex.UI;
 using FennoDex.Event;
 using FennoDex.Util;
 using FennoDex.Delegate.Base.K0;
-using FennoDex.Structure;
 using com.model.thrift.game;
 using System.Collections.Generic;
 using com.model.thrift.global;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using FennoDex.Action;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
-using FennoDex.Ressys;
 using LitJson;
 using FennoDex.Util;
 using FennoDex.Application;

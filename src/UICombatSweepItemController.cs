@@ -1,23 +1,6 @@
 using System;
 using System.Collections;
-using com.game.util;
-using com.game.module.test;
 using System.Collections.Generic;
-using com.game.module;
-using Ixlarel.Asset;
-using com.game.module.effect;
-using com.game.vo;
-using com.game.sound;
-using com.game.data;
-using com.u3d.bases.consts;
-using com.game.consts;
-using com.u3d.bases.display.character;
-using com.u3d.bases.display;
-using com.game.manager;
-using com.game.module.userProfile;
-using com.u3d.bases.display.vfx;
-using com.game.Public.Confirm;
-using FennoDex.MiniJSON;
 
 using com.model.thrift.game;
 using com.model.bean.game.spec;

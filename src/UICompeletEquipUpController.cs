@@ -6,26 +6,10 @@ using FennoDex.Util;
 
 using LitJson;
 
-using Ixlarel.Asset;
 
 
-using com.game.util;
-using com.game.module.test;
-using com.game.module;
-using com.game.vo;
-using com.game.sound;
-using com.game.data;
-using com.u3d.bases.consts;
-using com.game.consts;
-using com.u3d.bases.display.character;
-using com.u3d.bases.display;
-using com.game.manager;
-using com.game.module.userProfile;
-using com.u3d.bases.display.vfx;
-using com.game.Public.Confirm;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
-using com.game.Public.Message;
 
 using UnityEngine;
 

@@ -7,7 +7,6 @@ using FennoDex.Network;
 using FennoDex.Network.Action;
 using FennoDex.Log;
 using FennoDex.Resource;
-using FennoDex.Net.Action;
 using FennoDex.Model.Service;
 using FennoDex.Network.Transport;
 using FennoDex.Graphic.Specify;

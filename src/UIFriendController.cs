@@ -6,7 +6,6 @@ using FennoDex.Event;
 using FennoDex.Action;
 using FennoDex.Delegate;
 using FennoDex.Util;
-using FennoDex.Time;
 using FennoDex.UI;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;

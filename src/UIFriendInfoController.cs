@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using com.model.thrift.game;
 using FennoDex.Application;
 using FennoDex.Assets;
-using FennoDex.Network.Socket.Messsage;
-using FennoDex.Network.Socket.Messsage.Game;
 using FennoDex.Util;
 using LitJson;
 using UnityEngine;

@@ -4,8 +4,6 @@ using com.message.thrift.social;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Application;
-using FennoDex.Network.Socket.Messsage;
-using FennoDex.Network.Socket.Messsage.Game;
 using FennoDex.Util;
 using UnityEngine;
 

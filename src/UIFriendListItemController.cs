@@ -6,7 +6,6 @@ using com.model.thrift.game;
 using FennoDex.Application;
 using FennoDex.Network.Http.Handler;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Socket.Messsage;
 using FennoDex.Util;
 using LitJson;
 using UnityEngine;

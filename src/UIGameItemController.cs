@@ -2,7 +2,6 @@ using System;   // IS-36929-1 For int.Parse() 1,000,000,000
 using UnityEngine;
 using FennoDex.Util;
 using FennoDex.Cache;
-using FennoDex.Localization;
 using FennoDex.Application;
 using LitJson;
 using Thrift.Collections;

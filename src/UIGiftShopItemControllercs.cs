@@ -3,7 +3,6 @@ using com.model.bean.game.spec;
 using FennoDex.UI;
 using FennoDex.Application;
 using LitJson;
-using FennoDex.Model;
 using com.model.bean.i18n;
 using com.ralvimex.iap;
 using FennoDex.Util;

@@ -1,5 +1,4 @@
 using com.model.thrift.game;
-using Lorsadex.Game.Language;
 using FennoDex.Util;
 using FennoDex.Application;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.Application;
-using LuaInterface;
 using LitJson;
 using com.model.logic.action.guild;
 

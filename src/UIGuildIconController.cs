@@ -4,7 +4,6 @@ using com.model.bean.game.spec;
 using System.Collections.Generic;
 using UnityEngine;
 using com.model.thrift.game;
-using LuaInterface;
 using com.model.logic.action.guild;
 
 /// <summary>

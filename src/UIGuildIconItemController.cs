@@ -1,6 +1,5 @@
 using UnityEngine;
 using FennoDex.Application;
-using LuaInterface;
 
 /// <summary>
 /// Displays a single icon sprite; the sprite name is the icon spec id.

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using FennoDex.Application;
-using LuaInterface;
 using com.model.bean.game.spec;
 using FennoDex.Util;
 

@@ -1,6 +1,5 @@
 using FennoDex.Application;
 using FennoDex.Util;
-using LuaInterface;
 using LitJson;
 
 using UnityEngine;

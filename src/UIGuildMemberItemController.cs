@@ -1,5 +1,4 @@
 using FennoDex.Application;
-using LuaInterface;
 using LitJson;
 using UnityEngine;
 using com.model.thrift.game;

@@ -1,6 +1,5 @@
 using FennoDex.Application;
 using FennoDex.Cache;
-using FennoDex.Model.Spec;
 using FennoDex.Resource;
 using FennoDex.Util;
 using UnityEngine;
@@ -8,7 +7,6 @@ using LitJson;
 using System.Collections.Generic;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.model.bean.game.vo;
 
 /// <summary>
 /// 伙伴列表通用item b8p

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using com.model.thrift.game;
-using com.u3d.bases.debug;
 using com.model.bean.game.spec;
 using FennoDex.Application;
 using FennoDex.Ui;

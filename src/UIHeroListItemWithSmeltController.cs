@@ -3,10 +3,7 @@ using UnityEngine;
 using ICSharpCode.SharpZipLib.Zip;
 
 using com.model.thrift.game;
-using com.u3d.bases.debug;
 using com.model.bean.game.spec;
-using com.u3d.bases.display.character;
-using com.u3d.bases.display.controler;
 
 using FennoDex.Ui;
 using FennoDex.Application;

@@ -4,7 +4,6 @@ using ICSharpCode.SharpZipLib.Zip;
 
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.u3d.bases.debug;
 
 using FennoDex.Ui;
 using FennoDex.Application;

@@ -3,7 +3,6 @@ using UnityEngine;
 using ICSharpCode.SharpZipLib.Zip;
 
 using com.model.thrift.game;
-using com.u3d.bases.debug;
 using com.model.bean.game.spec;
 
 using FennoDex.Ui;

@@ -9,7 +9,6 @@ using ICSharpCode.SharpZipLib.Zip.Compression;
 using com.message.thrift.common;
 using com.model.bean.game.spec;
 using com.model.thrift.City;
-using FennoDex.Audio;
 using com.message.thrift.city;
 using com.model.thrift.City.BloodMax;
 using com.model.thrift.City.WildBossCopy;

@@ -6,7 +6,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using System;
 using System.Collections.Generic;
-using UMeng;
 using UnityEngine;
 using com.model.bean.game.spec;
 using com.model.thrift.game;

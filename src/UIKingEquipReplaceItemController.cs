@@ -5,7 +5,6 @@ using FennoDex.Cache;
 using FennoDex.Resource;
 using FennoDex.Util;
 using FennoDex.UI;
-using FennoDex.Audio;
 using FennoDex.Application;
 
 using com.model.thrift.game;

@@ -5,9 +5,7 @@ using FennoDex.Cache;
 using FennoDex.Resource;
 using FennoDex.Util;
 using FennoDex.UI;
-using FennoDex.Audio;
 using FennoDex.Application;
-using Assets.script.FennoDex.Net;
 
 using com.model.bean.game.spec;
 using com.model.thrift.game;

@@ -4,17 +4,11 @@ using FennoDex.Cache;
 using FennoDex.Resource;
 using FennoDex.Util;
 using FennoDex.UI;
-using FennoDex.Audio;
 using FennoDex.Application;
 
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 
-using Assets.script.FennoDex.Event;
-using Assets.script.FennoDex.Net;
-using Assets.script.Assets.script.Event;
-using Assets.script.Assets.script.ui.alert;
-using Assets.script.Assets.script.ui.error;
 using LitJson;
 /// <summary>
 /// Ruler gender pick screen; the confirm button stays disabled until one side is chosen.

@@ -49,10 +49,12 @@ public class UILanguageController : UIController
 
 
 	/// <summary>
-	/// Stores the picked language only; nothing here applies it.
+	/// Keeps the picked language for the next start and switches the game to it.
 	/// </summary>
 	public void setLanguangeMethod(String str) {
 		currentChoose = str;
+		UnityEngine.PlayerPrefs.SetString("language", str);
+		UnityEngine.Object.FindObjectOfType<Launcher>().SwitchLanguage(str);
 	}
 
 	public String getLanguageMethod() {

@@ -4,7 +4,6 @@ using FennoDex.Cache;
 using FennoDex.Resource;
 using FennoDex.Util;
 using FennoDex.UI;
-using FennoDex.Audio;
 using FennoDex.Application;
 
 using LitJson;
@@ -12,19 +11,10 @@ using LitJson;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 
-using FennoDex.Net;
-using Assets.script.Global.script.utils;
-using Assets.script.Assets.script.ui.alert;
-using Assets.script.Assets.script.ui.loading;
-using Assets.script.Assets.script.Event;
-using Assets.script.Assets.script.ui.error;
 
 using FennoDex.Event;
 
-using Assets.script.FennoDex.Event.impl;
-using com.game.vo.template.spec;
 
-using Assets.script.FennoDex.script.data;
 
 /// <summary>
 /// One language option; its toggle starts on when the code equals the current K0Util.language.

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using TouchScript.Gestures;
 
 using LitJson;
 
@@ -19,7 +18,6 @@ using com.model.bean;
 using FennoDex.Action;
 using FennoDex.Application;
 using FennoDex.Event;
-using FennoDex.Time;
 using FennoDex.Util;
 using FennoDex.UI;
 using FennoDex.Delegate;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using FennoDex.Core;
 using FennoDex.Util;
 using FennoDex.Application;
 using com.model.thrift.game;
-using FennoDex.Model.Framework;
 using com.model.bean.game.spec;
 
 public class UIMyFriendListItemController : UIFriendListItemController

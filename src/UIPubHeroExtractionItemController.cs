@@ -6,7 +6,6 @@ using com.model.thrift.game;
 using com.model.thrift.status;
 using com.model.bean.game.spec;
 
-using FennoDex.Manager;
 using FennoDex.Util;
 using FennoDex.Application;
 

@@ -1,6 +1,5 @@
 using System;
 
-using FennoDex.Manager;
 using FennoDex.Util;
 using FennoDex.Application;
 using LitJson;

@@ -1,4 +1,3 @@
-using FennoDex.Manager;
 using FennoDex.Util;
 using FennoDex.Application;
 using LitJson;

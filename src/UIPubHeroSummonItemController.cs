@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FennoDex.Manager;
 using FennoDex.Util;
 using FennoDex.Application;
 using LitJson;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using FennoDex.Manager;
 using FennoDex.Util;
 using FennoDex.Scene;
 using FennoDex.Application;
-using FennoDex.Net;
 using LitJson;
 using com.model.bean.game.spec;
 using com.model.thrift.game;

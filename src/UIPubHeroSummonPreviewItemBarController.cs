@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using FennoDex.Manager;
 using FennoDex.Util;
 using FennoDex.Application;
 using LitJson;

@@ -5,7 +5,6 @@ using LitJson;
 using com.model.thrift.game;
 using com.model.thrift.status;
 using com.model.bean.game.spec;
-using FennoDex.Manager;
 using FennoDex.Util;
 using FennoDex.Application;
 

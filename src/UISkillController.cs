@@ -5,7 +5,6 @@ using com.model.bean.game.spec;
 using FennoDex.Application.serializable;
 using FennoDex.Application;
 using FennoDex.Application.animation;
-using AnimationOrTween;
 
 /// <summary>
 /// Drives one skill slot on the hero info screen: level, upgrade cost, lock state and which upgrade

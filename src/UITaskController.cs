@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.model.bean.game.spec;
 using FennoDex.Application;
-using FennoDex.Command;
 using FennoDex.Util;
 using com.model.thrift.game;
 using LitJson;

@@ -6,8 +6,6 @@ using com.model.thrift.game;
 using FennoDex.Util;
 using FennoDex.Application;
 using LitJson;
-using Spriter2UnityDLL;
-using FennoDex.Command;
 
 
 /// <summary>

@@ -8,7 +8,6 @@ using com.model.thrift.game;
 using LitJson;
 using FennoDex.UI;
 using com.message.thrift.city;
-using FennoDex.Sound;
 using com.model.bean.game.spec;
 using com.model.thrift.global;
 using com.message.thrift.hero;

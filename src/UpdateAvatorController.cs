@@ -5,7 +5,6 @@ using FennoDex.Util;
 using System;
 using FennoDex.Application;
 using FennoDex.Resource;
-using FennoDex.Model;
 using FennoDex.Cache;
 using UIUtil;
 using FennoDex.Controller;

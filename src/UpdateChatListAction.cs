@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using TouchScript;
-using TouchScript.Gestures;
 
 using LitJson;
 
@@ -18,7 +16,6 @@ using com.model.bean;
 using FennoDex.Action;
 using FennoDex.Application;
 using FennoDex.Event;
-using FennoDex.Time;
 using FennoDex.Util;
 using FennoDex.UI;
 using FennoDex.Network.Http;

@@ -8,7 +8,6 @@ using FennoDex.Action;
 using FennoDex.UI;
 using com.model.bean.game.spec;
 
-using thrift4net;
 using FennoDex.Util;
 using com.model.thrift.game;
 using com.message.thrift.city;

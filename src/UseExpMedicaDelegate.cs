@@ -9,7 +9,6 @@ using FennoDex.Util;
 using FennoDex.Resource;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Sound;
 
 using com.model.thrift.city;
 using com.model.thrift.game;

@@ -28,7 +28,7 @@ namespace Game.Tests
 			UnityEngine.Application.streamingAssetsPath = Path.Combine(dir, "StreamingAssets");
 			UnityEngine.Application.persistentDataPath = Path.Combine(dir, "persistent");
 			Directory.CreateDirectory(UnityEngine.Application.streamingAssetsPath);
-			appObject = new GameObject("FennoDexApplication");
+			appObject = new GameObject("Scene");
 			app = appObject.AddComponent<FennoDexApplication>();
 		}
 

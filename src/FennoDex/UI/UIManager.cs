@@ -14,7 +14,6 @@ namespace FennoDex.UI
     /// </summary>
     public class UIManager : MonoBehaviour
     {
-        public const string POP_ERROR_DLG = "Game.PopErrorDlg";
         public const string POP_CONFIRM_DLG = "Game.PopConfirmDlg";
 
         private static UIManager _instance;
@@ -263,7 +262,7 @@ namespace FennoDex.UI
         /// </summary>
         public void popErrorDlg(string message, params object[] param)
         {
-            GameEvent e = LuaUtil.createGameEvent(POP_ERROR_DLG);
+            GameEvent e = LuaUtil.createGameEvent(FrameworkEventType.COMMON_ERROR);
             e.Param.Add("message", message);
             if (param != null && param.Length > 0)
             {

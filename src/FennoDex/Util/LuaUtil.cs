@@ -415,7 +415,7 @@ public static class LuaUtil
 	/// get value from list
 	/// which will be used in getting object from share variable
 	/// </summary>
-	public static object getValueWithIdFromList(System.Collections.IList list,string idField,string id){
+	public static object getValueWithIdFromList(this System.Collections.IList list,string idField,string id){
 		PropertyInfo temp = null;
 		foreach(object obj in list){
 			// The PropertyInfo is taken from the first item and reused, so all items are assumed
