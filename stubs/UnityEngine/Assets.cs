@@ -15,35 +15,13 @@ namespace UnityEngine
 
 		public Object mainAsset { get { return Blank(name, typeof(GameObject)); } }
 
-		public Object LoadAsset(string assetName) { return Blank(assetName, typeof(GameObject)); }
-
-		public Object LoadAsset(string assetName, Type type) { return Blank(assetName, type); }
-
-		public T LoadAsset<T>(string assetName) where T : Object { return (T)Blank(assetName, typeof(T)); }
-
-		public Object Load(string assetName) { return LoadAsset(assetName); }
-
-		public Object Load(string assetName, Type type) { return LoadAsset(assetName, type); }
-
-		public Object[] LoadAllAssets() { return new Object[0]; }
-
-		public AssetBundleRequest LoadAssetAsync(string assetName, Type type)
-		{
-			AssetBundleRequest r = new AssetBundleRequest();
-			r.asset = Blank(assetName, type);
-			r.isDone = true;
-			return r;
-		}
+		public Object Load(string assetName) { return Blank(assetName, typeof(GameObject)); }
 
 		public bool Contains(string assetName) { return true; }
 
 		public void Unload(bool unloadAllLoadedObjects) { }
 
-		public static AssetBundle LoadFromFile(string path) { return new AssetBundle(System.IO.Path.GetFileName(path)); }
-
 		public static AssetBundle LoadFromMemory(byte[] binary) { return new AssetBundle("memory"); }
-
-		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return LoadFromMemory(binary); }
 
 		private static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
 
@@ -77,12 +55,6 @@ namespace UnityEngine
 			o.name = assetName;
 			return o;
 		}
-	}
-
-	/// <summary>An asset being loaded from a bundle.</summary>
-	public partial class AssetBundleRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
 	}
 
 	/// <summary>Assets kept with the game, loaded by path.</summary>

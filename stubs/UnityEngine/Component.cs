@@ -26,8 +26,6 @@ namespace UnityEngine
 		/// <summary>The object's Renderer (the engine's old shortcut), or null.</summary>
 		public Renderer renderer { get { return owner.GetComponent<Renderer>(); } }
 
-		public bool CompareTag(string t) { return owner.tag == t; }
-
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
@@ -45,10 +43,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object parameter) { owner.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { owner.BroadcastMessage(methodName, parameter, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { owner.SendMessageUpwards(methodName, value, options); }
 	}
 
 	/// <summary>A component that can be switched on and off.</summary>
@@ -71,7 +65,6 @@ namespace UnityEngine
 
 		internal void SetEnabledQuiet(bool value) { enabledFlag = value; }
 
-		public bool isActiveAndEnabled { get { return enabledFlag && owner != null && owner.activeInHierarchy; } }
 	}
 
 	/// <summary>A handle on a running coroutine.</summary>
@@ -91,8 +84,6 @@ namespace UnityEngine
 		internal readonly List<Engine.Invocation> invocations = new List<Engine.Invocation>();
 		internal bool awoken;
 		internal bool started;
-
-		public bool useGUILayout { get; set; }
 
 		/// <summary>Starts a coroutine: its first step runs now, the rest frame by frame.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -118,28 +109,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines)
-				if (c.stack.Count > 0 && c.stack.ToArray()[c.stack.Count - 1] == routine)
-					c.done = true;
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null)
-				routine.done = true;
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in coroutines)
-				if (c.methodName == methodName)
-					c.done = true;
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in coroutines)
@@ -147,24 +116,17 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the named method after time seconds.</summary>
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		public void Invoke(string methodName, float time)
 		{
 			Engine.Invocation i = new Engine.Invocation();
 			i.method = methodName;
 			i.due = Time.time + time;
-			i.repeat = repeatRate;
 			invocations.Add(i);
 		}
 
 		public void CancelInvoke() { invocations.Clear(); }
 
 		public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
-
-		public bool IsInvoking() { return invocations.Count > 0; }
-
-		public bool IsInvoking(string methodName) { return invocations.Exists(i => i.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
 		public float orthographicSize { get; set; } = 1f;
 		public bool orthographic { get; set; } = true;
-		public float fieldOfView { get; set; } = 60f;
 		public float depth { get; set; }
 		public int cullingMask { get; set; } = -1;
 		public Color backgroundColor { get; set; }
@@ -18,8 +17,6 @@ namespace UnityEngine
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		public Vector3 WorldToScreenPoint(Vector3 position) { return position - transform.position; }
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position + transform.position; }
-		public Vector3 WorldToViewportPoint(Vector3 position) { return WorldToScreenPoint(position); }
-		public Vector3 ViewportToWorldPoint(Vector3 position) { return ScreenToWorldPoint(position); }
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(ScreenToWorldPoint(position), Vector3.forward); }
 	}
 
@@ -35,7 +32,6 @@ namespace UnityEngine
 		public Vector3 origin;
 		public Vector3 direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	/// <summary>What a ray hit.</summary>
@@ -92,7 +88,6 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public Material material { get; set; } = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public int sortingOrder { get; set; }
 		public string sortingLayerName { get; set; }
 	}
@@ -111,8 +106,6 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public Material() { }
 		public Material(Shader shader) { this.shader = shader; }
-		public void SetColor(string property, Color value) { color = value; }
-		public void SetFloat(string property, float value) { }
 	}
 
 	/// <summary>A shader, found by name.</summary>
@@ -134,14 +127,9 @@ namespace UnityEngine
 		public void Play(string stateName) { currentState = stateName; }
 		public void Play(string stateName, int layer) { currentState = stateName; }
 		public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters.Remove(name); }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 	}
 
 	/// <summary>One clip of a legacy Animation.</summary>
@@ -176,7 +164,6 @@ namespace UnityEngine
 		public bool Play() { return true; }
 		public bool Play(string name) { playing = name; return true; }
 		public void Stop() { playing = null; }
-		public bool IsPlaying(string name) { return playing == name; }
 		public System.Collections.IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 	}
 
@@ -185,16 +172,12 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 		public bool isStopped { get { return !isPlaying; } }
-		public bool isPaused { get; private set; }
 		public float duration { get; set; } = 1f;
 		public bool loop { get; set; }
-		public float playbackSpeed { get; set; } = 1f;
-		public float startDelay { get; set; }
-		public void Play() { isPlaying = true; isPaused = false; }
+		public void Play() { isPlaying = true; }
 		public void Play(bool withChildren) { Play(); }
 		public void Stop() { isPlaying = false; }
 		public void Stop(bool withChildren) { Stop(); }
-		public void Pause() { isPaused = true; }
 		public void Clear() { }
 		public void Simulate(float t) { }
 		public void Simulate(float t, bool withChildren, bool restart) { }
@@ -207,7 +190,6 @@ namespace UnityEngine
 	public partial struct Touch
 	{
 		public Vector2 position { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	/// <summary>Keyboard, mouse and touch input; nothing is pressed unless a test sets it.</summary>
@@ -216,9 +198,7 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; set; }
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch[] touches { get; set; } = new Touch[0];
-		public static bool anyKeyDown { get { return false; } }
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
@@ -233,8 +213,6 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 1280;
 		public static int height { get; set; } = 720;
-		public static float dpi { get { return 96f; } }
-		public static int sleepTimeout { get; set; }
 	}
 }
 
@@ -246,6 +224,5 @@ namespace UnityEngine
 		public string text { get; set; } = "";
 		public Color color { get; set; } = Color.white;
 		public int fontSize { get; set; }
-		public float characterSize { get; set; } = 1f;
 	}
 }

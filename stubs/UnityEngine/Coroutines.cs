@@ -24,21 +24,10 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>A wait that holds while keepWaiting is true.</summary>
-	public abstract partial class CustomYieldInstruction : System.Collections.IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
-	}
-
 	/// <summary>An operation that finishes later; coroutines wait until isDone.</summary>
 	public partial class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; }
-		public int priority { get; set; }
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		{
 			internal string method;
 			internal float due;
-			internal float repeat;
 		}
 
 		private class PendingDestroy
@@ -123,10 +122,7 @@ namespace UnityEngine
 			{
 				if (i.due > Time.time || !b.invocations.Contains(i))
 					continue;
-				if (i.repeat > 0)
-					i.due += i.repeat;
-				else
-					b.invocations.Remove(i);
+				b.invocations.Remove(i);
 				Call(b, i.method, null, false);
 			}
 		}

@@ -68,8 +68,6 @@ namespace UnityEngine
 				Engine.ActiveChanged(this, now);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		internal void SetActiveQuiet(bool value) { activeSelfFlag = value; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -192,22 +190,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			foreach (GameObject go in trans.SelfAndDescendants(false))
-				go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			for (Transform t = trans; t != null; t = t.parent)
-				t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
-
 		/// <summary>Finds an active object by name, or by a path such as "/Root/Child".</summary>
 		public static GameObject Find(string name)
 		{
@@ -234,23 +216,5 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Engine.AllGameObjects())
-				if (go.tag == tag && go.activeInHierarchy)
-					return go;
-			return null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in Engine.AllGameObjects())
-				if (go.tag == tag && go.activeInHierarchy)
-					found.Add(go);
-			return found.ToArray();
-		}
 	}
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { return instanceId; }
 
@@ -145,7 +144,4 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Editor flags on an object; kept only as a value.</summary>
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 }

@@ -13,10 +13,7 @@ namespace UnityEngine
 		public static float unscaledTime { get; internal set; }
 		public static float unscaledDeltaTime { get { return frameLength; } }
 		public static float fixedDeltaTime { get { return frameLength; } set { frameLength = value; } }
-		public static float fixedTime { get { return time; } }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 	}

@@ -27,10 +27,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-
-		public Vector3 lossyScale { get { return localScale; } }
-
 		public Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public Vector3 right { get { return new Vector3(1, 0, 0); } }
@@ -111,47 +107,9 @@ namespace UnityEngine
 
 		public Transform FindChild(string path) { return Find(path); }
 
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform)
-				if (t == p)
-					return true;
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in children.ToArray())
-				c.SetParent(null);
-		}
-
-		public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
-
-		public void SetSiblingIndex(int index)
-		{
-			if (parentTransform == null)
-				return;
-			parentTransform.children.Remove(this);
-			parentTransform.children.Insert(Math.Max(0, Math.Min(index, parentTransform.children.Count)), this);
-		}
-
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
 		public void Translate(Vector3 translation) { localPosition = localPosition + translation; }
 
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-		public void Rotate(Vector3 eulers) { localRotation = Quaternion.Euler(localRotation.eulerAngles + eulers); }
-
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
-		public void LookAt(Transform target) { }
-
-		public void LookAt(Vector3 worldPosition) { }
-
-		public Vector3 TransformPoint(Vector3 p) { return position + p; }
 
 		public Vector3 InverseTransformPoint(Vector3 p) { return p - position; }
 

@@ -27,7 +27,6 @@ namespace UnityEngine
 
 		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
-		public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data, null) { }
 
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
@@ -79,7 +78,6 @@ namespace UnityEngine
 
 		public float progress { get { return done ? 1f : 0f; } }
 
-		public float uploadProgress { get { return done ? 1f : 0f; } }
 
 		public string error { get { return done ? err : null; } }
 
@@ -94,29 +92,10 @@ namespace UnityEngine
 
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
 
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
 		public void Dispose() { }
 	}
 
-	/// <summary>Form fields for a POST.</summary>
-	public partial class WWWForm
-	{
-		private readonly StringBuilder body = new StringBuilder();
-
-		public void AddField(string fieldName, string value)
-		{
-			if (body.Length > 0)
-				body.Append('&');
-			body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value));
-		}
-
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-		public byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
-	}
 }
