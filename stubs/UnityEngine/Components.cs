@@ -17,6 +17,7 @@ namespace UnityEngine
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		public Vector3 WorldToScreenPoint(Vector3 position) { return position - transform.position; }
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position + transform.position; }
+		public Vector3 ViewportToWorldPoint(Vector3 position) { return ScreenToWorldPoint(position); }
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(ScreenToWorldPoint(position), Vector3.forward); }
 	}
 
