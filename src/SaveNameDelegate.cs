@@ -11,7 +11,6 @@ using FennoDex.Network.Http;
 using com.message.thrift.city;
 using com.model.thrift.game;
 using FennoDex.Event;
-using FennoDex.Event.Constant;
 using TELROLIX.Native;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.Application;
 using LitJson;
-using com.model.logic.action.guild;
 
 using com.model.thrift.game;
 using com.model.bean.game.spec;

@@ -82,6 +82,17 @@ namespace UnityEngine
 	{
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
+		public Bounds bounds { get { return new Bounds(transform.position + center, size); } }
+	}
+
+	/// <summary>An axis-aligned box in world space.</summary>
+	public partial struct Bounds
+	{
+		public Vector3 center;
+		public Vector3 size;
+		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+		public Vector3 min { get { return center - size / 2; } }
+		public Vector3 max { get { return center + size / 2; } }
 	}
 
 	/// <summary>Draws an object; here only its switches and material are kept.</summary>

@@ -1,12 +1,13 @@
-// Stand-in for the fastJSON library (outside code that no registry serves): only the call the game
-// makes, JSON.Instance.ToObject(text), reading JSON into dictionaries, lists and plain values. The
-// parsing itself is handed to the SDK's System.Text.Json.
+// Stand-in for the fastJSON library (outside code that no registry serves): only the calls the game
+// makes, JSON.Instance.ToObject(text), reading JSON into dictionaries, lists and plain values, and
+// JSON.Instance.ToJSON(obj), writing an object as JSON text. The work itself is handed to the SDK's
+// System.Text.Json.
 using System.Collections.Generic;
 using System.Text.Json;
 
 namespace fastJSON
 {
-	/// <summary>Reads JSON text into plain .NET objects.</summary>
+	/// <summary>Reads JSON text into plain .NET objects and writes objects as JSON text.</summary>
 	public class JSON
 	{
 		private static readonly JSON instance = new JSON();
@@ -21,6 +22,12 @@ namespace fastJSON
 		{
 			using (JsonDocument doc = JsonDocument.Parse(json))
 				return Convert(doc.RootElement);
+		}
+
+		/// <summary>The object as JSON text: a dictionary becomes a JSON object.</summary>
+		public string ToJSON(object obj)
+		{
+			return JsonSerializer.Serialize(obj);
 		}
 
 		private static object Convert(JsonElement e)

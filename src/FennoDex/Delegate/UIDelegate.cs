@@ -6,10 +6,14 @@ namespace FennoDex.Delegate
 {
     /// <summary>
     /// The click handler of a widget: the click the UI sends (OnClick) reaches the subclass's own
-    /// onClick(GameObject), which the subclasses declare without override.
+    /// onClick(GameObject), which the subclasses declare with or without override.
     /// </summary>
     public class UIDelegate : LuaWrapper
     {
+        public virtual void onClick(GameObject obj)
+        {
+        }
+
         private void OnClick()
         {
             MethodInfo handler = GetType().GetMethod("onClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(GameObject) }, null);

@@ -1342,7 +1342,7 @@ public static class LuaUtil
 	/// <summary>
 	/// 获取一个毫秒格式下时间，时间戳
 	/// </summary>
-	public static DateTime GetTime(long timeStamp)
+	public static DateTime GetTime(this long timeStamp)
 	{
 		// The timestamp is in milliseconds since 1970 and is returned in local time.
 		DateTime dt = new DateTime(1970, 1, 1).AddMilliseconds(timeStamp);
