@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using com.model.thrift.global;
+using FennoDex.Action;
+using FennoDex.Event;
+using FennoDex.Util;
 using FennoDex.Application;
 using UnityEngine;
 using Xunit;
@@ -17,6 +22,7 @@ namespace Game.Tests
 		protected readonly string dir;
 		protected readonly GameObject appObject;
 		protected readonly FennoDexApplication app;
+		protected GameServer.Server server;
 
 		protected GameTestBase()
 		{
@@ -61,6 +67,60 @@ namespace Game.Tests
 			return path;
 		}
 
+		/// <summary>
+		/// Starts the game server stand-in on a free loopback port with the test's own data files
+		/// and points the client at it.
+		/// </summary>
+		protected void StartServer(params (string file, string json)[] data)
+		{
+			Directory.CreateDirectory(Path.Combine(dir, "server"));
+			foreach (var (file, json) in data)
+				WriteFile("server/" + file, json);
+			server = new GameServer.Server(Path.Combine(dir, "server"));
+			server.Start(0);
+			PointClientAt(server.Url);
+		}
+
+		/// <summary>The server address as the client reads it: the "url" variable and the root config's first entry.</summary>
+		protected void PointClientAt(string url)
+		{
+			DRootConfig root = new DRootConfig();
+			DServer entry = new DServer();
+			entry.Url = "";
+			root.Server = new List<DServer> { entry };
+			app.Config["DRootConfig"] = root;
+			app.Variables["url"] = url;
+		}
+
+		/// <summary>Records the parameters of the events it is fired by.</summary>
+		protected class RecordingAction : NormalAction
+		{
+			public readonly List<Dictionary<string, object>> got = new List<Dictionary<string, object>>();
+			public override void execute(IEvent e)
+			{
+				base.execute(e);
+				got.Add(new Dictionary<string, object>(e.Param));
+				finish();
+			}
+		}
+
+		/// <summary>Puts the action on a processor of the application object, fired by fireKey, as the scenes wire the game's actions.</summary>
+		protected T OnApplication<T>(string fireKey) where T : AbstractAction
+		{
+			ActionProcessor processor = appObject.AddComponent<ActionProcessor>();
+			T action = new GameObject(typeof(T).Name).AddComponent<T>();
+			action.fireKey = fireKey;
+			action.actionType = ActionType.AT_REPEAT;
+			processor.actionList = new ActionCollection();
+			processor.actionList.Param.Add(new ActionCollectionItem { Action = action });
+			return action;
+		}
+
+		protected void Strings(string json)
+		{
+			app.Config["string"] = LitJson.JsonMapper.ToObject(json);
+		}
+
 		protected static void RunUntil(Func<bool> done, int maxFrames = 3000)
 		{
 			Assert.True(Engine.RunFramesUntil(done, maxFrames), "condition not reached in " + maxFrames + " frames");
@@ -68,6 +128,8 @@ namespace Game.Tests
 
 		public virtual void Dispose()
 		{
+			if (server != null)
+				server.Stop();
 			Engine.Reset();
 			try
 			{

@@ -25,58 +25,6 @@ namespace Game.Tests
 	/// <summary>The HTTP transport against the game server stand-in, and the TCP transport against a loopback peer.</summary>
 	public class NetworkTests : GameTestBase
 	{
-		private GameServer.Server server;
-
-		private void StartServer(params (string file, string json)[] data)
-		{
-			foreach (var (file, json) in data)
-				WriteFile("server/" + file, json);
-			Directory.CreateDirectory(Path.Combine(dir, "server"));
-			server = new GameServer.Server(Path.Combine(dir, "server"));
-			server.Start(0);
-			PointClientAt(server.Url);
-		}
-
-		private void PointClientAt(string url)
-		{
-			DRootConfig root = new DRootConfig();
-			DServer entry = new DServer();
-			entry.Url = "";
-			root.Server = new List<DServer> { entry };
-			app.Config["DRootConfig"] = root;
-			app.Variables["url"] = url;
-		}
-
-		public override void Dispose()
-		{
-			if (server != null)
-				server.Stop();
-			base.Dispose();
-		}
-
-		/// <summary>Records the parameters of the events it is fired by.</summary>
-		private class RecordingAction : NormalAction
-		{
-			public readonly List<Dictionary<string, object>> got = new List<Dictionary<string, object>>();
-			public override void execute(IEvent e)
-			{
-				base.execute(e);
-				got.Add(new Dictionary<string, object>(e.Param));
-				finish();
-			}
-		}
-
-		private RecordingAction ListenOnApplication(string fireKey)
-		{
-			ActionProcessor processor = appObject.AddComponent<ActionProcessor>();
-			RecordingAction action = new GameObject("Recorder").AddComponent<RecordingAction>();
-			action.fireKey = fireKey;
-			action.actionType = ActionType.AT_REPEAT;
-			processor.actionList = new ActionCollection();
-			processor.actionList.Param.Add(new ActionCollectionItem { Action = action });
-			return action;
-		}
-
 		[Fact]
 		public void TwoRequestsGoOutInOneContainerAndEachReplyReachesItsHandler()
 		{
@@ -107,7 +55,7 @@ namespace Game.Tests
 		public void ErrorReplyRaisesCommonErrorWithCodeAndMessage()
 		{
 			StartServer(("MGemOperation.json", "{\"error\": {\"code\": \"1001\", \"message\": \"ui.error.gem\"}}"));
-			RecordingAction errors = ListenOnApplication(FrameworkEventType.COMMON_ERROR);
+			RecordingAction errors = OnApplication<RecordingAction>(FrameworkEventType.COMMON_ERROR);
 			bool handled = false;
 			HttpRequest gem = HttpRequest.createInstance(typeof(MGemOperation));
 			gem.HandleMessage = req => handled = true;

@@ -19,15 +19,6 @@ namespace Game.Tests
 	/// </summary>
 	public class UIScreenTests : GameTestBase
 	{
-		private GameServer.Server server;
-
-		public override void Dispose()
-		{
-			if (server != null)
-				server.Stop();
-			base.Dispose();
-		}
-
 		/// <summary>A screen's controller that keeps the params it is given.</summary>
 		private class RecordingScreen : UIController
 		{
@@ -69,23 +60,6 @@ namespace Game.Tests
 			UILabel text = Widget<UILabel>(prefab, "Text");
 			prefab.AddComponent<ConfirmDialogue>().textLabel = text;
 			AssetBundle.RegisterAsset("CommonConfirm", prefab);
-		}
-
-		/// <summary>Puts the action on a processor of the application object, fired by fireKey.</summary>
-		private T OnApplication<T>(string fireKey) where T : AbstractAction
-		{
-			ActionProcessor processor = appObject.AddComponent<ActionProcessor>();
-			T action = new GameObject(typeof(T).Name).AddComponent<T>();
-			action.fireKey = fireKey;
-			action.actionType = ActionType.AT_REPEAT;
-			processor.actionList = new ActionCollection();
-			processor.actionList.Param.Add(new ActionCollectionItem { Action = action });
-			return action;
-		}
-
-		private void Strings(string json)
-		{
-			app.Config["string"] = LitJson.JsonMapper.ToObject(json);
 		}
 
 		private static RecordingScreen Screen(GameObject ui)
@@ -202,26 +176,13 @@ namespace Game.Tests
 
 		// Job 3: error and confirm dialogs.
 
-		private void StartServer(string file, string json)
-		{
-			WriteFile("server/" + file, json);
-			server = new GameServer.Server(Path.Combine(dir, "server"));
-			server.Start(0);
-			DRootConfig root = new DRootConfig();
-			DServer entry = new DServer();
-			entry.Url = "";
-			root.Server = new List<DServer> { entry };
-			app.Config["DRootConfig"] = root;
-			app.Variables["url"] = server.Url;
-		}
-
 		[Fact]
 		public void ServerErrorReachesThePlayerAsTheLocalizedMessageAndConfirmClosesIt()
 		{
 			LoadBundles("Global");
 			RegisterConfirmDialog();
 			Strings("{\"ui.error.gem\": \"Not enough gems\"}");
-			StartServer("MGemOperation.json", "{\"error\": {\"code\": \"1001\", \"message\": \"ui.error.gem\"}}");
+			StartServer(("MGemOperation.json", "{\"error\": {\"code\": \"1001\", \"message\": \"ui.error.gem\"}}"));
 			OnApplication<PopErrorAction>(FrameworkEventType.COMMON_ERROR);
 			RecordingListener listener = appObject.AddComponent<RecordingListener>();
 			bool handled = false;
