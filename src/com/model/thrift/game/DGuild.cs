@@ -40,6 +40,7 @@ namespace com.model.thrift.game
     private List<string> _haveIconList;
     private int _ranking;
     private List<com.model.thrift.game.DTask> _timeLimitTaskList;
+    private long _mark;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -69,6 +70,7 @@ namespace com.model.thrift.game
       public bool haveIconList;
       public bool ranking;
       public bool timeLimitTaskList;
+      public bool mark;
     }
 
     public DGuild() {
@@ -373,6 +375,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -625,6 +640,13 @@ namespace com.model.thrift.game
                 }
                 iprot.ReadListEnd();
               }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 24:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -883,6 +905,14 @@ namespace com.model.thrift.game
         }
         oprot.WriteFieldEnd();
       }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 24;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -935,6 +965,8 @@ namespace com.model.thrift.game
       __sb.Append(Ranking);
       __sb.Append(",TimeLimitTaskList: ");
       __sb.Append(TimeLimitTaskList);
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
       __sb.Append(")");
       return __sb.ToString();
     }
