@@ -8,9 +8,7 @@ using FennoDex.Event;
 using FennoDex.Util;
 using FennoDex.Controller;
 using FennoDex.Resource;
-using com.model.thrift.field;
 using FennoDex.Scene;
-using UIUtil;
 using com.model.bean.game.spec;
 using FennoDex.UI;
 
@@ -107,7 +105,7 @@ public abstract class BattleController : SceneController
             }
         }
 
-		// BET_NONE opens the "Battle-Newb" scene; BET_NEWBIE matches no branch and switches
+		// BET_NEWBIE opens the "Battle-Newb" scene; BET_NONE matches no branch and switches
 		// nothing.
 		if (beType == BattleEnemyType.BET_PVP) {
 			FennoDexApplication.switchScene ("Battle-PVP", sceneParam);
@@ -117,7 +115,7 @@ public abstract class BattleController : SceneController
             FennoDexApplication.switchScene ("Battle-King", sceneParam);
         } else if (beType == BattleEnemyType.BET_GUARDIAN) {
             FennoDexApplication.switchScene ("Battle-Guardian", sceneParam);
-        } else if (beType == BattleEnemyType.BET_NONE) {
+        } else if (beType == BattleEnemyType.BET_NEWBIE) {
             FennoDexApplication.switchScene("Battle-Newb", sceneParam);
         } else if (beType == BattleEnemyType.BET_KING_SEASON) {
             FennoDexApplication.switchScene ("Battle-KingSeason", sceneParam);

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using FennoDex.View;
 using UnityEngine;
 using FennoDex.Util;
 using FennoDex.Application;
 using FennoDex.Cache;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using FennoDex.Animate;
 
 /// <summary>
 /// battle guardian controller.

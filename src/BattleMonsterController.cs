@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.StateMachine;
-using FennoDex.Skill;
 using FennoDex.Util;
 using com.model.bean.game.spec;
 

@@ -1,6 +1,5 @@
 using FennoDex;
 using FennoDex.StateMachine;
-using FennoDex.Common;
 using FennoDex.Util;
 using FennoDex.Application;
 using com.model.thrift.game;
@@ -9,7 +8,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using com.model.bean.proxy;
 
 /// <summary>
 /// Base controller for PVE fights against a single enemy. It times the enemy's skill rotation,

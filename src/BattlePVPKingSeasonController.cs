@@ -1,14 +1,12 @@
 using UnityEngine;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using Ranking;
 using System.Collections.Generic;
 using com.model.thrift.game;
 using FennoDex.Application;
 using FennoDex.Log;
 using FennoDex.StateMachine;
 using FennoDex.Event;
-using Ranking;
 using System.Linq;
 using FennoDex.Resource;
 using FennoDex.Util;

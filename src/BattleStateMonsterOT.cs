@@ -5,7 +5,6 @@ using FennoDex.StateMachine;
 using FennoDex.Resource;
 using System;
 using FennoDex.Util;
-using FennoDex.EnumDefine;
 
 
 /// <summary>

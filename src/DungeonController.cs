@@ -1,12 +1,117 @@
+using System.Collections.Generic;
+using FennoDex.Application;
 using FennoDex.Controller;
 using FennoDex.UI;
 using UnityEngine;
+using com.model.bean.game.spec;
+using com.model.thrift.game;
 
 /// <summary>
-/// The controller of one dungeon layer under the home scene: shows what the layer drops.
+/// The controller of one dungeon layer under the home scene (a child of the underground named
+/// after its layer): holds the layer's data, its monsters and the heroes sent in to fight, shows
+/// what the layer drops and the buff put on it.
 /// </summary>
 public class DungeonController : FrameController
 {
+	/// <summary>
+	/// Parent of the layer's monsters; each HomeMonsterController below it is named after its
+	/// slot ("1", "2" ...).
+	/// </summary>
+	public Transform monsterRoot;
+
+	/// <summary>
+	/// Parent of the heroes fighting in the layer.
+	/// </summary>
+	public Transform roleRoot;
+
+	/// <summary>
+	/// Shown while a buff is on the layer; hideBuff hides it.
+	/// </summary>
+	public GameObject buff;
+
+	/// <summary>
+	/// Distance from the camera to the middle of the part of the underground it shows.
+	/// </summary>
+	public float cameraPosOffset = 160;
+
+	/// <summary>
+	/// Height of the part of the underground the camera shows.
+	/// </summary>
+	public float cameraViewPortHeight = 689;
+
+	/// <summary>
+	/// The layer's data: the last one given to setData.
+	/// </summary>
+	public DDungeon data { get; set; }
+
+	/// <summary>
+	/// Heroes waiting to enter the layer, keyed 1 to Count; EmitHeroAction takes the highest key
+	/// each tick and gives it to insertRole.
+	/// </summary>
+	public Dictionary<int, HeroController> emitTable = new Dictionary<int, HeroController>();
+
+	/// <summary>
+	/// The layer's monsters keyed by slot from 1, in the order of the dungeon's MonsterList; the
+	/// monster fought is the one at MonsterIdx + 1.
+	/// </summary>
+	public Dictionary<int, HomeMonsterController> monsterTable = new Dictionary<int, HomeMonsterController>();
+
+	/// <summary>
+	/// Takes the layer's data. The first time, the monsters under monsterRoot are put in
+	/// monsterTable by slot and given their rows of the dungeon's MonsterList.
+	/// </summary>
+	public void setData(DDungeon data)
+	{
+		this.data = data;
+		if (monsterTable.Count == 0)
+		{
+			initMonsters();
+		}
+	}
+
+	/// <summary>
+	/// Whether trans lies in the part of the underground the home camera shows, measured along
+	/// the vertical.
+	/// </summary>
+	public bool isDungeonVisible(Transform trans)
+	{
+		UndergroundController underground = GetComponentInParent<UndergroundController>();
+		float camPosY = underground.CameraTrans.position.y + cameraPosOffset;
+		float minViewY = camPosY - cameraViewPortHeight * 0.5f;
+		float maxViewY = camPosY + cameraViewPortHeight * 0.5f;
+		float posY = trans.position.y;
+		return posY >= minViewY && posY <= maxViewY;
+	}
+
+	/// <summary>
+	/// Hides the buff shown on the layer.
+	/// </summary>
+	public void hideBuff()
+	{
+		if (buff != null)
+		{
+			buff.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Puts a hero into the layer's fight: it moves under roleRoot, shows, and targets the monster
+	/// being fought.
+	/// </summary>
+	public void insertRole(HeroController role)
+	{
+		if (roleRoot != null && role.transform.parent != roleRoot)
+		{
+			role.transform.parent = roleRoot;
+		}
+		role.gameObject.SetActive(true);
+		HomeMonsterController monster;
+		if (data != null && monsterTable.TryGetValue(data.MonsterIdx + 1, out monster))
+		{
+			role.curTargetCtrl = monster;
+		}
+	}
+
 	/// <summary>
 	/// Shows a dropped item over anchor: its icon and its count text ("X5").
 	/// </summary>
@@ -28,5 +133,32 @@ public class DungeonController : FrameController
 			label.text = text;
 		}
 		return coin;
+	}
+
+	/// <summary>
+	/// Fills monsterTable from the monsters under monsterRoot: slot n takes the n-th entry of the
+	/// dungeon's MonsterList.
+	/// </summary>
+	private void initMonsters()
+	{
+		if (monsterRoot == null)
+		{
+			return;
+		}
+		IDungeon spec = FennoDexApplication.getSpecItem<IDungeon>(data.RefId);
+		HomeMonsterController[] monsters = monsterRoot.GetComponentsInChildren<HomeMonsterController>(true);
+		foreach (HomeMonsterController monster in monsters)
+		{
+			int slot;
+			if (!int.TryParse(monster.name, out slot) || slot < 1)
+			{
+				continue;
+			}
+			if (spec != null && spec.MonsterList != null && slot <= spec.MonsterList.Length)
+			{
+				monster.setData(FennoDexApplication.getSpecItem<IMonster>(spec.MonsterList[slot - 1]));
+			}
+			monsterTable[slot] = monster;
+		}
 	}
 }

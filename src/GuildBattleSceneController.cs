@@ -5,8 +5,6 @@ using com.model.bean.game.spec;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.UI;
-using FennoDex.ResourceManager;
-using FennoDex.AssetBundle;
 using com.model.thrift.game;
 using FennoDex.Scene;
 using FennoDex.Application;

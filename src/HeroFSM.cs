@@ -4,7 +4,7 @@ using FennoDex.StateMachine;
 /// The state machine of a HeroController: each hero state pushed gets this FSM, and through it the
 /// controller it drives.
 /// </summary>
-public class HeroFSM : FSM
+public class HeroFSM : BattleRoleFSM
 {
 	public HeroController ctrl { get; set; }
 

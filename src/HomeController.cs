@@ -45,6 +45,16 @@ public class HomeController : SceneController
 	/// </summary>
 	public float cameraSizeY;
 
+	/// <summary>
+	/// The building slot whose label shows when a new building can be built.
+	/// </summary>
+	public BuildingController buildMark;
+
+	/// <summary>
+	/// Each underground layer's dungeon, by its layer.
+	/// </summary>
+	public Dictionary<int, DungeonController> underTable = new Dictionary<int, DungeonController>();
+
 	private DCity _data;
 
 	/// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Application;
@@ -33,6 +32,7 @@ public class NewbFSM : FSM
 
 	private static NewbFSM _instance;
 	private readonly List<INewb> pending = new List<INewb>();
+	private CallBack finishCallBack;
 
 	/// <summary>
 	/// True from startNewb on: the tutorial has the player.
@@ -90,6 +90,55 @@ public class NewbFSM : FSM
 	}
 
 	/// <summary>
+	/// Collects the given steps (such as a level's dialogue), in their order, and what to call
+	/// once they are done.
+	/// </summary>
+	public void init(string[] stepIds, CallBack finished)
+	{
+		pending.Clear();
+		finishCallBack = finished;
+		if (stepIds == null)
+		{
+			return;
+		}
+		foreach (string id in stepIds)
+		{
+			INewb row = FennoDexApplication.getSpecItem<INewb>(id);
+			if (row != null)
+			{
+				pending.Add(row);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Ends the current step and starts the next one; with none left the tutorial is over and
+	/// the callback given to init runs.
+	/// </summary>
+	public void executeNextStep(bool runEnter)
+	{
+		State current = getCurState();
+		if (current != null)
+		{
+			popState(current.name);
+		}
+		if (pending.Count == 0)
+		{
+			isRunning = false;
+			CallBack finished = finishCallBack;
+			finishCallBack = null;
+			if (finished != null)
+			{
+				finished();
+			}
+			return;
+		}
+		INewb next = pending[0];
+		pending.RemoveAt(0);
+		pushState(new NewbStep(next, this), runEnter);
+	}
+
+	/// <summary>
 	/// Starts the tutorial: it runs from now on, and the game goes to the scene its first step
 	/// takes place in.
 	/// </summary>
@@ -106,14 +155,10 @@ public class NewbFSM : FSM
 	/// </summary>
 	public void processEvent(NewbEvent e)
 	{
-		State step = getCurState();
+		NewbStep step = getCurState() as NewbStep;
 		if (step != null)
 		{
-			MethodInfo handler = step.GetType().GetMethod("processEvent", new[] { typeof(NewbEvent) });
-			if (handler != null)
-			{
-				handler.Invoke(step, new object[] { e });
-			}
+			step.processEvent(e);
 		}
 	}
 }

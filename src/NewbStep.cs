@@ -92,7 +92,7 @@ public class NewbStep : State
                 param.Add("BattleElementType", level.Elemnent);
                 string bg = "b-" + level.Elemnent;
 
-                BattleController.EnterBattle(BattleEnemyType.BET_NEWB, BattleType.BT_PVE_NEWB, heros, level.BossList, bg,
+                BattleController.EnterBattle(BattleEnemyType.BET_NEWBIE, BattleType.BT_PVE_NEWB, heros, level.BossList, bg,
                     level.BubbleProbability, true, 0, param);
             }
             else

@@ -10,9 +10,6 @@ using com.message.thrift.city;
 using FennoDex.UI;
 using com.model.bean.game.spec;
 using FennoDex.Application;
-using com.model.daoImpl;
-using com.model.thrift.item;
-using com.model.bean.item.spec;
 
 public class RestartBattleDelegate : UIDelegate
 {

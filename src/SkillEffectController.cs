@@ -91,7 +91,7 @@ public class SkillEffectController : FrameController {
 	/// <summary>
 	/// The flip argument is not used here.
 	/// </summary>
-	public void play(bool flip) {
+	public void play(bool flip = false) {
 		foreach(ParticleSystem e in psList) {
 			if (e.isStopped) e.Play(false);	//暂停状态调用Play会继续播放，不会从头播放
 		}

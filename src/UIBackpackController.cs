@@ -6,7 +6,6 @@ using UnityEngine;
 using FennoDex.Event;
 using FennoDex.Application;
 using FennoDex.Util;
-using FennoDex.Economy;
 
 using com.model.bean.game.spec;
 using com.model.thrift.game;

@@ -9,7 +9,6 @@ using FennoDex.Util;
 using FennoDex;
 using FennoDex.Application;
 using FennoDex.UI;
-using com.model.signals;
 
 public class UIBattleController : UIController
 {

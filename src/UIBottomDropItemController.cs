@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using com.model.validate;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 

@@ -5,7 +5,6 @@ using FennoDex.Cache;
 using FennoDex.Resource;
 using FennoDex.Application;
 using Object = System.Object;
-using FennoDex.Extension;
 using String = System.String;
 using com.model.thrift.game;
 using com.model.bean.game.spec;

@@ -12,7 +12,6 @@ using com.model.bean.game.spec;
 using FennoDex.Network.Http;
 using com.message.thrift.city;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 /// <summary>
 /// Shows guild guardians: stats, model, skills, revival price and one toggle per element.
 /// </summary>

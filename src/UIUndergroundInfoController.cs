@@ -2,7 +2,6 @@ using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Application;
 using FennoDex.Event;
-using FennoDex.Notification;
 using FennoDex.UI;
 using FennoDex.Util;
 using System;

@@ -6,7 +6,6 @@ using System;
 using FennoDex.Application;
 using FennoDex.Resource;
 using FennoDex.Cache;
-using UIUtil;
 using FennoDex.Controller;
 
 public class UpdateAvatorController : NormalController

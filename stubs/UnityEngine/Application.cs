@@ -16,6 +16,8 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = 30;
 		public static bool runInBackground { get; set; }
 		public static bool isPlaying { get { return true; } }
+		/// <summary>No editor here: the game runs as a player.</summary>
+		public static bool isEditor { get { return false; } }
 
 		/// <summary>Set by Quit; the start stops running frames once it is set.</summary>
 		public static bool quitRequested;

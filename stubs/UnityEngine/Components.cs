@@ -118,6 +118,8 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public Material() { }
 		public Material(Shader shader) { this.shader = shader; }
+		/// <summary>Only the main texture ("_MainTex") is kept.</summary>
+		public void SetTexture(string name, Texture value) { if (name == "_MainTex") mainTexture = value; }
 	}
 
 	/// <summary>A shader, found by name.</summary>
@@ -186,6 +188,7 @@ namespace UnityEngine
 		public bool isStopped { get { return !isPlaying; } }
 		public float duration { get; set; } = 1f;
 		public bool loop { get; set; }
+		public Color startColor { get; set; } = Color.white;
 		public void Play() { isPlaying = true; }
 		public void Play(bool withChildren) { Play(); }
 		public void Stop() { isPlaying = false; }

@@ -11,6 +11,12 @@ namespace FennoDex.StateMachine
 	{
 		protected Stack<State> stateStack = new Stack<State>();
 
+		/// <summary>Pushes the state and enters it at once.</summary>
+		public void pushState(State s)
+		{
+			pushState(s, true);
+		}
+
 		public virtual void pushState(State s, bool runEnter)
 		{
 			if (stateStack.Count != 0)

@@ -609,6 +609,13 @@ public static class LuaUtil
 	}
 
 	/// <summary>
+	/// The table row whose id is this string, e.g. "level-3".getSpecItem&lt;ILevel&gt;().
+	/// </summary>
+	public static T getSpecItem<T>(this string id){
+		return FennoDexApplication.getSpecItem<T>(id);
+	}
+
+	/// <summary>
 	/// 将vec转化为thrift格式
 	/// </summary>
 	public static List<double> createThriftVector3(double x, double y, double z) {

@@ -29,6 +29,7 @@ namespace com.model.thrift.game
     private bool _refreshBox;
     private long _mark;
     private Dictionary<string, long> _totalCollect;
+    private List<int> _boxType;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -47,6 +48,7 @@ namespace com.model.thrift.game
       public bool refreshBox;
       public bool mark;
       public bool totalCollect;
+      public bool boxType;
     }
 
     public DDungeon() {
@@ -208,6 +210,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public List<int> BoxType
+    {
+      get
+      {
+        return _boxType;
+      }
+      set
+      {
+        __isset.boxType = true;
+        this._boxType = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -322,6 +337,21 @@ namespace com.model.thrift.game
                   TotalCollect[_key6] = _val7;
                 }
                 iprot.ReadMapEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 13:
+            if (field.Type == TType.List) {
+              {
+                BoxType = new List<int>();
+                TList _list = iprot.ReadListBegin();
+                for( int _i = 0; _i < _list.Count; ++_i)
+                {
+                  BoxType.Add(iprot.ReadI32());
+                }
+                iprot.ReadListEnd();
               }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
@@ -451,6 +481,21 @@ namespace com.model.thrift.game
         }
         oprot.WriteFieldEnd();
       }
+      if (BoxType != null && __isset.boxType) {
+        field.Name = "boxType";
+        field.Type = TType.List;
+        field.ID = 13;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.I32, BoxType.Count));
+          foreach (int _iter in BoxType)
+          {
+            oprot.WriteI32(_iter);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -481,6 +526,8 @@ namespace com.model.thrift.game
       __sb.Append(Mark);
       __sb.Append(",TotalCollect: ");
       __sb.Append(TotalCollect);
+      __sb.Append(",BoxType: ");
+      __sb.Append(BoxType);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -1,0 +1,28 @@
+/// <summary>
+/// Runs the hero to param "position" (world space): sends "Game.RunTo" to the hero's own actions,
+/// at param "newSpeed" when it was pushed with one, else at the run action's own speed. The hero's
+/// action listener pops this state when the run ends, so the state below it goes on.
+/// </summary>
+public class HeroRunState : HeroState
+{
+	public HeroRunState()
+	{
+		name = "RUN";
+	}
+
+	public override void onEnter()
+	{
+		// Actions that fired during an earlier state may fire again for this event.
+		fsm.ctrl.gameObject.GetComponent<FennoDex.Action.ActionProcessor>().reset();
+
+		FennoDex.Event.GameEvent evt = FennoDex.Util.LuaUtil.createGameEvent("Game.RunTo");
+		evt.Param.Add("roleCtrl", fsm.ctrl);
+		// The point arrives in world space; the move works in the parent's local space.
+		evt.Param.Add("targetPos", fsm.ctrl.transform.parent.InverseTransformPoint((UnityEngine.Vector3)param["position"]));
+		if (param.ContainsKey("newSpeed"))
+		{
+			evt.Param.Add("newSpeed", param["newSpeed"]);
+		}
+		FennoDex.Event.EventManager.Instance.pushEventAndExcute(evt, fsm.ctrl.gameObject);
+	}
+}
