@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using com.model.bean.player.profile;
 using com.model.thrift.game;
 using FennoDex.Delegate;
-using FennoDex.IExtension;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.UI;
 using FennoDex.Util;
-using FennoDex.Vo;
 using UnityEngine;
 using FennoDex.Application;
 using FennoDex.Action;
@@ -84,8 +80,8 @@ public class AutoAllocateDelegate : UIDelegate
         float[] HeroAttribute_L = LuaUtil.getBattleAttribute(left,string.Empty);
         float[] HeroAttribute_R = LuaUtil.getBattleAttribute(right,string.Empty);
 
-        float LeftPower = left.BattleBuff[0] + HeroAttribute_L[0];
-        float RightPower = right.BattleBuff[0] + HeroAttribute_R[0];
+        float LeftPower = (float)left.BattleBuff[0] + HeroAttribute_L[0];
+        float RightPower = (float)right.BattleBuff[0] + HeroAttribute_R[0];
 
         if(LeftPower == RightPower)
         {
@@ -106,8 +102,8 @@ public class AutoAllocateDelegate : UIDelegate
     {
         float[] HeroAttribute_L = LuaUtil.getBattleAttribute(left,string.Empty);
         float[] HeroAttribute_R = LuaUtil.getBattleAttribute(right,string.Empty);
-        float LeftDefend = left.BattleBuff[1] + HeroAttribute_L[1];
-        float RightDefend = right.BattleBuff[1] + HeroAttribute_R[1];
+        float LeftDefend = (float)left.BattleBuff[1] + HeroAttribute_L[1];
+        float RightDefend = (float)right.BattleBuff[1] + HeroAttribute_R[1];
 
         if(LeftDefend == RightDefend)
         {

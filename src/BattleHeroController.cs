@@ -655,6 +655,9 @@ public class BattleHeroController : HeroController {
 	}
 	
 
+	// The id the next buff attached gets.
+	private int buffIdSeed;
+
 	/// <summary>
 	/// A buff of the same id replaces the old one rather than stacking. When isActive is false, the
 	/// new controller is still created but is never tracked in buffTable.
@@ -678,9 +681,9 @@ public class BattleHeroController : HeroController {
 		newBuffCtrl.targetCtrl = this;
 		newBuffCtrl.origCtrl = origCtrl;
 		newBuffCtrl.lv = lv;
-		// The id is the table count, so ids can repeat after removals. onRemoveBuff removes only
-		// the first match.
-		newBuffCtrl.id = buffTable.Count;
+		// Each buff gets an id of its own: the table count would repeat after removals, and a buff
+		// ending would then make onRemoveBuff drop another buff still running.
+		newBuffCtrl.id = buffIdSeed++;
 		newBuffCtrl.consumeBubbleNum = consumeBubbleNum;
 		newBuffCtrl.extraParam = extraParam;
 		

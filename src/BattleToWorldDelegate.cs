@@ -6,7 +6,6 @@ using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Util;
 using UnityEngine;
-using com.message.thrift.@base;
 
 public class BattleToWorldDelegate : UIDelegate
 {

@@ -9,9 +9,7 @@ using FennoDex.Util;
 using UnityEngine;
 using com.model.thrift.game;
 using com.message.thrift.city;
-using com.model.thrift.error;
 using com.model.bean.game.spec;
-using com.message.thrift.common;
 using com.message.thrift.battle;
 /// <summary>
 /// Sends the chosen king skill to the server: adds it to an empty slot, or swaps it with the skill

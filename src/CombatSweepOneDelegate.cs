@@ -1,5 +1,4 @@
 using FennoDex.Application;
-using FennoDex.Data.GameData;
 using FennoDex.Delegate;
 using FennoDex.Event;
 using FennoDex.Network.Http;

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using FennoDex.Application;
 using FennoDex.Controller;
+using FennoDex.Event;
 using FennoDex.UI;
+using FennoDex.Util;
 using UnityEngine;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
@@ -28,6 +30,11 @@ public class DungeonController : FrameController
 	/// Shown while a buff is on the layer; hideBuff hides it.
 	/// </summary>
 	public GameObject buff;
+
+	/// <summary>
+	/// The figure a hero sent into the layer is made from (a HomeHeroController).
+	/// </summary>
+	public GameObject rolePrefab;
 
 	/// <summary>
 	/// Distance from the camera to the middle of the part of the underground it shows.
@@ -109,6 +116,34 @@ public class DungeonController : FrameController
 		if (data != null && monsterTable.TryGetValue(data.MonsterIdx + 1, out monster))
 		{
 			role.curTargetCtrl = monster;
+		}
+	}
+
+	/// <summary>
+	/// Sends one of the player's heroes into the layer: its figure is made, hidden, and waits in
+	/// emitTable until updateContent lets the waiting heroes in.
+	/// </summary>
+	public void emitHero(DHero hero)
+	{
+		GameObject obj = Instantiate(rolePrefab) as GameObject;
+		obj.initGameObject(transform, hero.Id_I);
+		HomeHeroController ctrl = obj.GetComponent<HomeHeroController>();
+		ctrl.setData(hero);
+		obj.SetActive(false);
+		emitTable.Add(emitTable.Count + 1, ctrl);
+	}
+
+	/// <summary>
+	/// Brings the layer up to date after its data changed: the heroes waiting in emitTable enter
+	/// one by one (EmitHeroAction on this object, fired by "Game.EmitHero").
+	/// </summary>
+	public void updateContent()
+	{
+		if (emitTable.Count > 0)
+		{
+			GameEvent emit = LuaUtil.createGameEvent("Game.EmitHero");
+			emit.Param.Add("delay", "0");
+			EventManager.Instance.pushEvent(emit, gameObject);
 		}
 	}
 

@@ -77,6 +77,12 @@ public class HomeController : SceneController
 		_data = city;
 	}
 
+	/// <summary>The player's own profile.</summary>
+	public static DPlayerProfile getPlayerProfile()
+	{
+		return getPlayerProfile(false);
+	}
+
 	public static DPlayerProfile getPlayerProfile(bool isFriend)
 	{
 		return getVariable(isFriend ? "F-DPlayerProfile" : "DPlayerProfile") as DPlayerProfile;

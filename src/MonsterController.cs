@@ -566,6 +566,9 @@ public class MonsterController : RoleController
 		onUnload();
 	}
 
+	// The id the next buff attached gets.
+	private int buffIdSeed;
+
 	/// <summary>
 	/// Destroys any buff with the same spec id first, so each buff type is held at most once.
 	/// </summary>
@@ -595,9 +598,9 @@ public class MonsterController : RoleController
 		buffController.targetCtrl = this;
 		buffController.origCtrl = origCtrl;
 		buffController.lv = lv;
-		// ids come from the list count, so they can repeat after removals. onRemoveBuff removes
-		// only the first match.
-		buffController.id = this.buffTable.Count;
+		// Each buff gets an id of its own: the list count would repeat after removals, and a buff
+		// ending would then make onRemoveBuff drop another buff still running.
+		buffController.id = buffIdSeed++;
 		buffController.consumeBubbleNum = consumeBubbleNum;
 		buffController.extraParam = extraParam;
 

@@ -8,7 +8,6 @@ using com.message.thrift.city;
 using FennoDex;
 using FennoDex.Delegate;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.Util;
 using FennoDex.Event;
 

@@ -7,7 +7,6 @@ using FennoDex.Network;
 using FennoDex.Network.Http.Request;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
-using com.localization;
 using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Event;

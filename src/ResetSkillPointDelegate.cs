@@ -7,7 +7,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Application;
 using FennoDex.Event;
-using com.model.daoImpl;
 using com.model.bean.game.spec;
 using com.message.thrift.city;
 

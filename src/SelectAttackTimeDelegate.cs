@@ -4,9 +4,7 @@ using FennoDex.Delegate;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Log;
-using FennoDex.Data.Value;
 using com.model.thrift.game;
-using FennoDex.Event.Constant;
 
 /// <summary>
 /// Shows the bottom panel of the underground info screen.

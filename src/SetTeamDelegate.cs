@@ -5,9 +5,7 @@ using FennoDex.Delegate;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Log;
-using FennoDex.Data.Value;
 using FennoDex.Event;
-using FennoDex.Event.Constant;
 
 /// <summary>
 /// Takes the hero out of this team slot and redraws the team.

@@ -6,9 +6,7 @@ using FennoDex.Delegate;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Log;
-using FennoDex.Data.Value;
 using FennoDex.Event;
-using FennoDex.Event.Constant;
 
 /// <summary>
 /// Opens combat preparation with the enemy and battle type taken from the current scene.

@@ -10,7 +10,6 @@ using FennoDex.Network.Http.Request;
 using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
-using FennoDex.Gesture.Input;
 /// <summary>
 /// Handles the sweep-training button: checks the VIP level and remaining train times locally, then
 /// sends one sweep request to the server.

@@ -9,7 +9,6 @@ using FennoDex.Application;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.Event;
-using FennoDex.Network.Utils;
 using TELROLIX.Native;
 
 using com.message.thrift.battle;

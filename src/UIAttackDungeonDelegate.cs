@@ -7,7 +7,6 @@ using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Event;
 using FennoDex.Util;
-using FennoDex.Delegate.Base.K0;
 using com.model.thrift.game;
 using System.Collections.Generic;
 using com.model.thrift.global;

@@ -5,9 +5,7 @@ using LitJson;
 using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Application;
-using FennoDex.Const;
 using com.model.bean.game.spec;
-using com.model.define.GameDefine;
 using com.model.thrift.game;
 
 /// <summary>

@@ -1,11 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using com.model.thrift.game;
+using com.model.bean.game.spec;
 using FennoDex.UI;
 using LitJson;
 using FennoDex.Application;
-using FennoDex.Const;
-using com.model.define.GameDefine;
 using FennoDex.Util;
 
 /// <summary>

@@ -10,7 +10,6 @@ using Object = System.Object;
 using String = System.String;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using UserService = com.model.service.game.UserService;
 
 /// <summary>
 /// Lists the levels that drop the chip passed in transData.

@@ -1,11 +1,8 @@
 using UnityEngine;
 using FennoDex.Util;
-using FennoDex.Extension;
-using FennoDex.Graphic.Specify;
 using FennoDex.Application;
 using FennoDex.Model.Service;
 using com.model.bean.game.spec;
-using com.model.constant.nums;
 using LevelService = FennoDex.Model.Service.LevelService;
 
 public class UIDropDetailsItemController : UIController

@@ -6,7 +6,6 @@ using FennoDex.Resource;
 using FennoDex.Application;
 using FennoDex.Model.Service;
 using com.model.bean.game.spec;
-using com.model.constant.nums;
 using System.Collections.Generic;
 using com.model.thrift.game;
 

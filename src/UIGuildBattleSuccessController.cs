@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
-using FennoDex.GUI;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
 using com.model.thrift.game;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using FennoDex.Application;
 using FennoDex.UI;
 using LitJson;
-using FennoDex.GUI;
 using FennoDex.Util;
 using com.model.thrift.game;
 using com.model.bean.game.spec;

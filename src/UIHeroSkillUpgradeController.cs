@@ -5,7 +5,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 
-using FennoDex.Ui;
 using FennoDex.Application;
 using FennoDex.Util;
 
@@ -106,7 +105,7 @@ public class UIHeroSkillUpgradeController : UIController
 			}
 		}
 		
-		if (skillUnlockState != UIHeroInfoController.SkillState.SS_Unlock)
+		if (skillUnlockState != UIHeroInfoController.SkillState.SS_CanUpgrade)
 		{
 			confirmButton.isEnabled = false;
 			

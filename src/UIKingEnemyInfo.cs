@@ -1,5 +1,4 @@
 using FennoDex.Application;
-using FennoDex.DB;
 using FennoDex.Event;
 using FennoDex.Resource;
 using FennoDex.UI;

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using FennoDex.Util;
 using com.model.bean.game.spec;
-using FennoDex.Application.serializable;
 using FennoDex.Application;
-using FennoDex.Application.animation;
 
 /// <summary>
 /// Drives one skill slot on the hero info screen: level, upgrade cost, lock state and which upgrade

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using FennoDex.Task;
 using FennoDex.Application;
 using FennoDex.Event;
 using FennoDex.Action;

@@ -884,7 +884,7 @@ public static class LuaUtil
 	/// <summary>
 	/// 得到英雄的基础战斗属性（不含羁绊、称号等加成）
 	/// </summary>
-	public static float[] getBattleAttributeWithKing(DHero heroData,string typeNum=""){
+	public static float[] getBattleAttributeWithKing(this DHero heroData,string typeNum=""){
 
 		IHero heroSpec = FennoDexApplication.getSpecItem<IHero>(heroData.RefId);
 

@@ -21,6 +21,7 @@ namespace com.model.thrift.game
     private int _ranking_K;
     private List<com.model.thrift.game.DHero> _heroList;
     private int _challentNum;
+    private int _fightingCapacity;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -31,6 +32,7 @@ namespace com.model.thrift.game
       public bool ranking_K;
       public bool heroList;
       public bool challentNum;
+      public bool fightingCapacity;
     }
 
     public DArena() {
@@ -88,6 +90,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public int FightingCapacity
+    {
+      get
+      {
+        return _fightingCapacity;
+      }
+      set
+      {
+        __isset.fightingCapacity = true;
+        this._fightingCapacity = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -135,6 +150,13 @@ namespace com.model.thrift.game
           case 4:
             if (field.Type == TType.I32) {
               ChallentNum = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.I32) {
+              FightingCapacity = iprot.ReadI32();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -191,6 +213,14 @@ namespace com.model.thrift.game
         oprot.WriteI32(ChallentNum);
         oprot.WriteFieldEnd();
       }
+      if (__isset.fightingCapacity) {
+        field.Name = "fightingCapacity";
+        field.Type = TType.I32;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(FightingCapacity);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -205,6 +235,8 @@ namespace com.model.thrift.game
       __sb.Append(HeroList);
       __sb.Append(",ChallentNum: ");
       __sb.Append(ChallentNum);
+      __sb.Append(",FightingCapacity: ");
+      __sb.Append(FightingCapacity);
       __sb.Append(")");
       return __sb.ToString();
     }
