@@ -7,7 +7,6 @@ using FennoDex.Resource;
 using FennoDex.UI;
 using FennoDex.Util;
 using UnityEngine;
-using com.model.thrift.error;
 
 
 public class CloseGoHomeHeroDelegate : UIDelegate

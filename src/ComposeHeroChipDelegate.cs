@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.model.thrift.game;
 using FennoDex.Delegate;
 using FennoDex.Network.Http;
-using FennoDex.Network.Http.Response;
 using com.message.thrift.city;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;

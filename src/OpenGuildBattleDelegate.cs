@@ -32,7 +32,7 @@ public class OpenGuildBattleDelegate : UIDelegate
         // Battle data and the point list must be stored before the scene switch so the new scene
         // can read them.
         LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "DGuildBattle", guildBattle);
-        LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "pointList", list);
+        LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "guildBattlePointList", list);
         var ge = LuaUtil.createGameEvent("Game.SwitchScene");
         ge.Param.Add("sceneName", "GuildCombat");
         EventManager.Instance.pushEvent(ge, FennoDexApplication.Instance.gameObject);

@@ -3,7 +3,6 @@ using FennoDex.Delegate;
 using com.model.bean.game.spec;
 using System.Collections.Generic;
 using FennoDex.UI;
-using FennoDex.Universal;
 using com.model.thrift.game;
 using FennoDex.Util;
 using FennoDex.Event;

@@ -16,10 +16,10 @@ public class RoleController : ReloadableController, IPropertyObject
 	/// <summary>Which avatar anchor each attack effect plays on, shared by all roles.</summary>
 	public static Dictionary<string, string> AttackAnchorTable = new Dictionary<string, string>();
 
-	public float[] battleProperty = new float[6];
-	public float[] curBattle = new float[6];
-	public float[] percentBattle = new float[6];
-	public float[] fixedBattle = new float[6];
+	public float[] battleProperty = new float[8];
+	public float[] curBattle = new float[8];
+	public float[] percentBattle = new float[8];
+	public float[] fixedBattle = new float[8];
 	public float[] extendProperty = new float[15];
 	public float[] percentExtend = new float[15];
 	public float[] fixedExtend = new float[15];

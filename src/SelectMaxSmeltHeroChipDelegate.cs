@@ -5,9 +5,7 @@ using FennoDex.Delegate;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Log;
-using FennoDex.Data.Value;
 using FennoDex.Event;
-using FennoDex.Event.Constant;
 using com.message.thrift.city;
 using com.model.thrift.game;
 

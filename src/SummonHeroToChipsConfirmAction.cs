@@ -7,7 +7,6 @@ using FennoDex.Cache;
 using FennoDex.Application;
 using FennoDex.Util;
 using UnityEngine;
-using com.google.thrift;
 
 /// <summary>
 /// Confirmation that only closes itself. Confirm and cancel both close it and finish, and neither

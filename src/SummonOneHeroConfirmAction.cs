@@ -7,7 +7,6 @@ using FennoDex.Cache;
 using FennoDex.Application;
 using FennoDex.Util;
 using UnityEngine;
-using com.google.thrift;
 
 public class SummonOneHeroConfirmAction : ConfirmAction
 {	

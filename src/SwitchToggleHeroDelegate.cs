@@ -4,11 +4,8 @@ using FennoDex.Event;
 using FennoDex.Delegate;
 using FennoDex.Util;
 using FennoDex.Application;
-using com.message.thrift.world;
 using com.model.bean.game.spec;
-using FennoDex.Gesture;
 using com.model.thrift.game;
-using FennoDex.Gesture.Input;
 
 public class SwitchToggleHeroDelegate : UIDelegate {
 	public UIPubHeroSummonPreviewController uiRoot;

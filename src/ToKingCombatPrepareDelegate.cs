@@ -47,7 +47,7 @@ public class ToKingCombatPrepareDelegate : UIDelegate
                 // HeroList leaves a gap at its slot instead of shifting later heroes down.
                 while (i < count)
                 {
-                    DHero dhero = LuaUtil.getValueWithIdFromList(dheroList, "id_I", enemy.KingFightTeam[i]) as DHero;
+                    DHero dhero = LuaUtil.getValueWithIdFromList(dheroList, "Id_I", enemy.KingFightTeam[i]) as DHero;
                     if (dhero != null)
                     {
                         dictionary[i.ToString()] = dhero.Id_I;

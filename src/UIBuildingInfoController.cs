@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using com.model.validate;
 using UnityEngine;
 using LitJson;
 

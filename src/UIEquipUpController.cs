@@ -11,7 +11,6 @@ using FennoDex.Network.Http.Request;
 using com.model.thrift.game;
 using com.model.thrift.@global;
 using com.message.thrift.city;
-using com.message.thrift.wish;
 using com.model.bean.game.spec;
 
 public class UIEquipUpController : UIController {

@@ -3,7 +3,6 @@ using UnityEngine;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 using FennoDex.Application;
-using FennoDex.Ui;
 using FennoDex.Util;
 
 
@@ -337,11 +336,11 @@ public class UIHeroListController : UIController
 		
 		float[] tempProp = LuaUtil.getBattleAttribute(left, string.Empty);
 		for (int i = 0; i < leftProp.Length; ++i)
-			leftProp[i] = tempProp[i] + left.BattleBuff[i];
+			leftProp[i] = tempProp[i] + (float)left.BattleBuff[i];
 		
 		tempProp = LuaUtil.getBattleAttribute(right, string.Empty);
 		for (int i = 0; i < rightProp.Length; ++i)
-			rightProp[i] = tempProp[i] + right.BattleBuff[i];
+			rightProp[i] = tempProp[i] + (float)right.BattleBuff[i];
 		
 		if (leftSpecData.Quality == rightSpecData.Quality)
 		{
@@ -439,11 +438,11 @@ public class UIHeroListController : UIController
 		
 		float[] tempProp = LuaUtil.getBattleAttribute(left, string.Empty);
 		for (int i = 0; i < leftProp.Length; ++i)
-			leftProp[i] = tempProp[i] + left.BattleBuff[i];
+			leftProp[i] = tempProp[i] + (float)left.BattleBuff[i];
 		
 		tempProp = LuaUtil.getBattleAttribute(right, string.Empty);
 		for (int i = 0; i < rightProp.Length; ++i)
-			rightProp[i] = tempProp[i] + right.BattleBuff[i];
+			rightProp[i] = tempProp[i] + (float)right.BattleBuff[i];
 
 		int leftLayer = (int)(10000);
 		int rightLayer = (int)(10000);

@@ -5,7 +5,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 
-using FennoDex.Ui;
 using FennoDex.Application;
 using FennoDex.Util;
 

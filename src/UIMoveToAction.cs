@@ -43,13 +43,13 @@ public class UIMoveToAction : FrameAction
 
         targetPos = (Vector3)e.Param["targetPos"];
 
-        initMove();
-
         //修复 roleObject为空的情况
         if (roleObject == null)
         {
             roleObject = roleCtrl.gameObject;
         }
+
+        initMove();
 
         //修复坐标超过终点的bug
         Vector3 localPos = roleObject.transform.localPosition;

@@ -3,7 +3,6 @@ using System;
 using LitJson;
 
 using com.model.thrift.game;
-using com.model.thrift.status;
 using com.model.bean.game.spec;
 
 using FennoDex.Util;

@@ -7,7 +7,6 @@ using FennoDex.Application;
 using LitJson;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.model.thrift.service;
 
 /// <summary>
 /// Lists the heroes that can be obtained, either as one bar for the "UIPubHeroHunXia" source or

@@ -75,7 +75,7 @@ public abstract class UIRoleController : ReloadableController {
 		}
 	}
 		
-	public void setBaseAnimation(string name, float rate) {
+	public void setBaseAnimation(string name, float rate = 1f) {
 		if (isRight) {
 			// Right-facing characters use animations whose names end in "_L".
 			name += "_L";

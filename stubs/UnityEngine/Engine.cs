@@ -426,16 +426,62 @@ namespace UnityEngine
 						continue;
 					if (!f.IsPublic && f.GetCustomAttribute(typeof(SerializeField)) == null)
 						continue;
-					object v = f.GetValue(from);
-					Object uo = v as Object;
-					Object mapped;
-					if (!ReferenceEquals(uo, null) && map.TryGetValue(uo, out mapped))
-						v = mapped;
-					f.SetValue(to, v);
+					f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
 				}
 			Behaviour b = from as Behaviour;
 			if (b != null)
 				((Behaviour)to).SetEnabledQuiet(b.enabled);
+		}
+
+		/// <summary>
+		/// A serialized value as Unity copies it: a reference into the cloned tree points at the
+		/// copy; arrays, lists and [Serializable] classes are copied (each clone has its own), with
+		/// the references inside them pointed at the copies too; anything else is kept as it is.
+		/// </summary>
+		private static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
+		{
+			if (v == null)
+				return null;
+			Object uo = v as Object;
+			if (!ReferenceEquals(uo, null))
+			{
+				Object mapped;
+				return map.TryGetValue(uo, out mapped) ? mapped : v;
+			}
+			Type t = v.GetType();
+			// Unity serializes nested values to a limited depth (no cycles).
+			if (depth > 7 || t.IsValueType || t == typeof(string) || typeof(Delegate).IsAssignableFrom(t))
+				return v;
+			if (t.IsArray)
+			{
+				Array src = (Array)v;
+				Array dst = Array.CreateInstance(t.GetElementType(), src.Length);
+				for (int i = 0; i < src.Length; i++)
+					dst.SetValue(CopyValue(src.GetValue(i), map, depth + 1), i);
+				return dst;
+			}
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList dst = (IList)Activator.CreateInstance(t);
+				foreach (object item in (IList)v)
+					dst.Add(CopyValue(item, map, depth + 1));
+				return dst;
+			}
+			if (!t.IsDefined(typeof(SerializableAttribute), false))
+				return v;
+			object copy = t.GetConstructor(AnyInstance, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true)
+				: System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			for (Type c = t; c != null && c != typeof(object); c = c.BaseType)
+				foreach (FieldInfo f in c.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsInitOnly || f.IsLiteral)
+						continue;
+					if (!f.IsPublic && f.GetCustomAttribute(typeof(SerializeField)) == null)
+						continue;
+					f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
+				}
+			return copy;
 		}
 	}
 }

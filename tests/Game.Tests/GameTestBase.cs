@@ -29,9 +29,10 @@ namespace Game.Tests
 			Engine.Reset();
 			// The resource manager is a plain singleton: a fresh one for the fresh engine.
 			typeof(FennoDex.Resource.ResourceManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-			// So are the main screen and the player-data cache: each test's game makes its own.
+			// So are the main screen, the player-data cache and the UI manager: each test's game makes its own.
 			typeof(UIMainController).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			typeof(K0Util).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			typeof(FennoDex.UI.UIManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			UnityEngine.Application.streamingAssetsPath = Path.Combine(dir, "StreamingAssets");

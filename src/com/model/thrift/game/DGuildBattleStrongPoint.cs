@@ -27,6 +27,8 @@ namespace com.model.thrift.game
     private List<com.model.thrift.game.DHero> _heroTeam;
     private com.model.thrift.game.DGuardian _battleGuardian;
     private double _npcHp;
+    private string _id_I;
+    private long _mark;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -43,6 +45,8 @@ namespace com.model.thrift.game
       public bool heroTeam;
       public bool battleGuardian;
       public bool npcHp;
+      public bool id_I;
+      public bool mark;
     }
 
     public DGuildBattleStrongPoint() {
@@ -178,6 +182,32 @@ namespace com.model.thrift.game
       }
     }
 
+    public string Id_I
+    {
+      get
+      {
+        return _id_I;
+      }
+      set
+      {
+        __isset.id_I = true;
+        this._id_I = value;
+      }
+    }
+
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -281,6 +311,20 @@ namespace com.model.thrift.game
           case 10:
             if (field.Type == TType.Double) {
               NpcHp = iprot.ReadDouble();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 11:
+            if (field.Type == TType.String) {
+              Id_I = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 12:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -393,6 +437,22 @@ namespace com.model.thrift.game
         oprot.WriteDouble(NpcHp);
         oprot.WriteFieldEnd();
       }
+      if (Id_I != null && __isset.id_I) {
+        field.Name = "id_I";
+        field.Type = TType.String;
+        field.ID = 11;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Id_I);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 12;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -419,6 +479,10 @@ namespace com.model.thrift.game
       __sb.Append((BattleGuardian == null) ? "<null>" : BattleGuardian.ToString());
       __sb.Append(",NpcHp: ");
       __sb.Append(NpcHp);
+      __sb.Append(",Id_I: ");
+      __sb.Append(Id_I);
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -43,6 +43,7 @@ namespace com.model.thrift.game
     private List<int> _technologyUpType;
     private string _guildName;
     private com.model.thrift.game.DKingdom _kingdom;
+    private long _mark;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -75,6 +76,7 @@ namespace com.model.thrift.game
       public bool technologyUpType;
       public bool guildName;
       public bool kingdom;
+      public bool mark;
     }
 
     public DGuildMember() {
@@ -418,6 +420,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -652,6 +667,13 @@ namespace com.model.thrift.game
             if (field.Type == TType.Struct) {
               Kingdom = new com.model.thrift.game.DKingdom();
               Kingdom.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 27:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -906,6 +928,14 @@ namespace com.model.thrift.game
         Kingdom.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 27;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -964,6 +994,8 @@ namespace com.model.thrift.game
       __sb.Append(GuildName);
       __sb.Append(",Kingdom: ");
       __sb.Append((Kingdom == null) ? "<null>" : Kingdom.ToString());
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
       __sb.Append(")");
       return __sb.ToString();
     }
