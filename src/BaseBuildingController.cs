@@ -1,10 +1,8 @@
 using UnityEngine;
 using FennoDex.Controller;
 using com.model.bean.game.spec;
-using FennoDex.Util.Xml;
 using FennoDex.Application;
 using FennoDex.Util;
-using FennoDex.Animate;
 
 public class BaseBuildingController : ReloadableController,IInteractional
 {

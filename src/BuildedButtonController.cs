@@ -2,7 +2,6 @@ using UnityEngine;
 using FennoDex.Util;
 using FennoDex.Application;
 using FennoDex.Event;
-using FennoDex.Object;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.UI;

@@ -3,14 +3,11 @@ using FennoDex.Application;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.UI;
-using FennoDex.Object;
 using com.model.thrift.game;
 using FennoDex.Cache;
-using FennoDex.Library;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using com.message.thrift.city;
-using com.model.tmp.game;
 using com.model.bean.game.spec;
 
 public class BuildingButtonController : BuildButtonController  {

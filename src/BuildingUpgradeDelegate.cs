@@ -3,6 +3,7 @@ using System;
 using FennoDex.Application;
 using FennoDex.Delegate;
 using FennoDex.UI;
+using FennoDex.Util;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
 using com.message.thrift.city;

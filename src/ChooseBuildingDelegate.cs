@@ -7,7 +7,6 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Util;
-using com.message.thrift.user;
 using com.model.bean.game.spec;
 
 /// <summary>

@@ -2,7 +2,6 @@ using FennoDex.Application;
 using FennoDex.Delegate;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.UI;
 using FennoDex.Util;
 using com.message.thrift.city;

@@ -37,6 +37,16 @@ public class DungeonController : FrameController
 	public GameObject rolePrefab;
 
 	/// <summary>
+	/// Where the layer's drops and box appear by default.
+	/// </summary>
+	public Transform dropAnchor;
+
+	/// <summary>
+	/// The treasure box shown by creatBox (a DungeonBoxController).
+	/// </summary>
+	public GameObject boxPrefab;
+
+	/// <summary>
 	/// Distance from the camera to the middle of the part of the underground it shows.
 	/// </summary>
 	public float cameraPosOffset = 160;
@@ -50,6 +60,43 @@ public class DungeonController : FrameController
 	/// The layer's data: the last one given to setData.
 	/// </summary>
 	public DDungeon data { get; set; }
+
+	/// <summary>
+	/// Where the layer's box and drops appear now: dropAnchor, or the coin anchor of the monster
+	/// fought.
+	/// </summary>
+	public Transform boxTrans { get; set; }
+
+	/// <summary>
+	/// The hero that came to help in the layer's fight.
+	/// </summary>
+	public HomeHeroController assistHero { get; set; }
+
+	private List<string> _minuteAwardIdList;
+
+	/// <summary>
+	/// The awards the layer's fight won in the last minute, as the city update reports them
+	/// (e.g. "r0X25"); once given, they drop one a second over boxTrans while the layer is in
+	/// view.
+	/// </summary>
+	public List<string> minuteAwardIdList
+	{
+		get { return _minuteAwardIdList; }
+		set
+		{
+			_minuteAwardIdList = value;
+			dropIdx = 0;
+			dropTimer = 0f;
+		}
+	}
+
+	/// <summary>
+	/// The next award of minuteAwardIdList to drop.
+	/// </summary>
+	private int dropIdx;
+	private float dropTimer;
+
+	private DungeonBoxController box;
 
 	/// <summary>
 	/// Heroes waiting to enter the layer, keyed 1 to Count; EmitHeroAction takes the highest key
@@ -144,6 +191,76 @@ public class DungeonController : FrameController
 			GameEvent emit = LuaUtil.createGameEvent("Game.EmitHero");
 			emit.Param.Add("delay", "0");
 			EventManager.Instance.pushEvent(emit, gameObject);
+		}
+	}
+
+	/// <summary>
+	/// Shows the layer's treasure box over boxTrans (made once from boxPrefab, then moved and
+	/// shown again); a count of 0 or less shows none.
+	/// </summary>
+	public void creatBox(int boxNum)
+	{
+		if (boxNum <= 0)
+		{
+			destoryBox();
+			return;
+		}
+		Transform anchor = boxTrans != null ? boxTrans : dropAnchor;
+		if (box == null)
+		{
+			GameObject obj = Instantiate(boxPrefab) as GameObject;
+			obj.initGameObject(anchor, "box");
+			box = obj.GetComponent<DungeonBoxController>();
+		}
+		else if (box.transform.parent != anchor)
+		{
+			box.gameObject.initGameObject(anchor, "box");
+		}
+		box.gameObject.SetActive(true);
+		box.setData(this);
+	}
+
+	/// <summary>
+	/// Hides the layer's treasure box, if it has one.
+	/// </summary>
+	public void destoryBox()
+	{
+		if (box != null && box.gameObject.activeSelf)
+		{
+			box.destoryBox();
+		}
+	}
+
+	/// <summary>
+	/// Drops the minute's awards one a second over boxTrans, the first at once, while the layer
+	/// is in view; the list is cleared after the last.
+	/// </summary>
+	protected void Update()
+	{
+		if (_minuteAwardIdList == null || boxTrans == null)
+		{
+			return;
+		}
+		if (_minuteAwardIdList.Count == 0)
+		{
+			_minuteAwardIdList = null;
+			return;
+		}
+		if (!isDungeonVisible(boxTrans))
+		{
+			return;
+		}
+		dropTimer += Time.unscaledDeltaTime;
+		if (dropIdx == 0 || dropTimer > 1)
+		{
+			dropTimer = 0f;
+			LuaUtil.dungeonDropIcon(this, _minuteAwardIdList[dropIdx], boxTrans);
+			dropIdx++;
+			if (dropIdx >= _minuteAwardIdList.Count)
+			{
+				_minuteAwardIdList = null;
+				dropIdx = 0;
+			}
 		}
 	}
 

@@ -7,7 +7,6 @@ using FennoDex.Application;
 using com.message.thrift.city;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using com.message.thrift.global;
 using com.model.thrift.game;
 
 /// <summary>

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.Application;
+using FennoDex.Scene;
+using FennoDex.Util;
 using com.model.thrift.game;
 
 /// <summary>
@@ -10,6 +12,9 @@ using com.model.thrift.game;
 /// ("DPlayerProfile", "DCity", "HeroList" ...), a visited friend's under the "F-" keys the visit
 /// stores ("F-DPlayerProfile", "F-DCity", "F-HeroList" ...). Each gives null when nothing is
 /// stored.
+/// The city's buildings stand in buildingTable by position, each under the child of
+/// buildingAnchor named after its position, with buildMark on the first free slot after them.
+/// Click handlers take the home camera (cameraInst) over through its state machine.
 /// </summary>
 public class HomeController : SceneController
 {
@@ -51,11 +56,36 @@ public class HomeController : SceneController
 	public BuildingController buildMark;
 
 	/// <summary>
+	/// The scene camera, whose state machine click handlers push their camera moves on.
+	/// </summary>
+	public SceneCamera cameraInst;
+
+	/// <summary>
+	/// The figure each building of the city is made from (a BuildingController).
+	/// </summary>
+	public GameObject buildingPrefab;
+
+	/// <summary>
+	/// The building slots: child "n" is where the building at position n stands.
+	/// </summary>
+	public Transform buildingAnchor;
+
+	/// <summary>
+	/// The city's buildings by their position (0, 1 ...).
+	/// </summary>
+	public Dictionary<int, BuildingController> buildingTable = new Dictionary<int, BuildingController>();
+
+	/// <summary>
 	/// Each underground layer's dungeon, by its layer.
 	/// </summary>
 	public Dictionary<int, DungeonController> underTable = new Dictionary<int, DungeonController>();
 
 	private DCity _data;
+
+	/// <summary>
+	/// The building given last to createBuilding or updateBuilding.
+	/// </summary>
+	private BuildingController lastChanged;
 
 	/// <summary>
 	/// The city shown: the last one given to setData, else the stored city of the home shown.
@@ -75,6 +105,161 @@ public class HomeController : SceneController
 	public void setData(DCity city)
 	{
 		_data = city;
+	}
+
+	/// <summary>
+	/// Turns on or off the placing of a hero in the city (the go-home panel). When it starts, the
+	/// building buttons shown are hidden; when it ends, every building's mark is cleared.
+	/// </summary>
+	public void isClick(bool placing)
+	{
+		if (placing)
+		{
+			if (BaseBuildingController.curShowButtonBuilding != null)
+			{
+				BaseBuildingController.curShowButtonBuilding.hideButton();
+			}
+			return;
+		}
+		foreach (BuildingController ctrl in buildingTable.Values)
+		{
+			ctrl.mark = false;
+		}
+		clearMark(shop);
+		clearMark(hotel);
+		if (buildMark != null)
+		{
+			buildMark.mark = false;
+		}
+	}
+
+	/// <summary>
+	/// Makes the figure of a new building from buildingPrefab and puts it in buildingTable under
+	/// its position; a position already built is given the data instead. adjustBuilding then
+	/// places it.
+	/// </summary>
+	public BuildingController createBuilding(DBuilding building)
+	{
+		BuildingController ctrl;
+		if (buildingTable.TryGetValue(building.Position, out ctrl))
+		{
+			updateBuilding(building);
+			return ctrl;
+		}
+		GameObject obj = Instantiate(buildingPrefab) as GameObject;
+		obj.initGameObject(getSlot(building.Position), building.Position);
+		ctrl = obj.GetComponent<BuildingController>();
+		ctrl.homeRoot = this;
+		ctrl.refCameraTrans = cameraTrans;
+		ctrl.pos = building.Position;
+		buildingTable[building.Position] = ctrl;
+		ctrl.setData(building);
+		lastChanged = ctrl;
+		return ctrl;
+	}
+
+	/// <summary>
+	/// Gives the building at the data's position its new data; a position not built yet gets a
+	/// new building.
+	/// </summary>
+	public void updateBuilding(DBuilding building)
+	{
+		BuildingController ctrl;
+		if (!buildingTable.TryGetValue(building.Position, out ctrl))
+		{
+			createBuilding(building);
+			return;
+		}
+		ctrl.setData(building);
+		lastChanged = ctrl;
+	}
+
+	/// <summary>
+	/// Lays the city out again: each building on the slot of its position and buildMark on the
+	/// first slot after them (hidden when there is none). With createType.HC_CREATE the camera
+	/// then moves to the building created or changed last, as after a create.
+	/// </summary>
+	public void adjustBuilding(int type)
+	{
+		foreach (KeyValuePair<int, BuildingController> kv in buildingTable)
+		{
+			Transform slot = getSlot(kv.Key);
+			Transform trans = kv.Value.transform;
+			if (slot != null && trans.parent != slot)
+			{
+				trans.parent = slot;
+				trans.localPosition = Vector3.zero;
+			}
+		}
+		if (buildMark != null)
+		{
+			Transform markSlot = getSlot(buildingTable.Count);
+			buildMark.gameObject.SetActive(markSlot != null);
+			if (markSlot != null)
+			{
+				buildMark.transform.parent = markSlot;
+				buildMark.transform.localPosition = Vector3.zero;
+				buildMark.pos = buildingTable.Count;
+			}
+		}
+		if (type == (int)createType.HC_CREATE && lastChanged != null && cameraTrans != null && cameraTrans.parent != null)
+		{
+			Vector3 target = cameraTrans.parent.InverseTransformPoint(lastChanged.transform.position);
+			cameraTrans.localPosition = new Vector3(target.x, cameraTrans.localPosition.y, cameraTrans.localPosition.z);
+		}
+	}
+
+	/// <summary>
+	/// A hero back at its building after its walk home comes out to stroll around it: the
+	/// building whose id is the hero's HomeId takes it as the straggler of the bed it holds. A
+	/// hero with no bed in the city stays as it is.
+	/// </summary>
+	public void emitHero(HomeHeroController heroCtrl)
+	{
+		if (heroCtrl.data == null || string.IsNullOrEmpty(heroCtrl.data.HomeId))
+		{
+			return;
+		}
+		foreach (BuildingController ctrl in buildingTable.Values)
+		{
+			if (ctrl.data == null || ctrl.data.Id_I != heroCtrl.data.HomeId || ctrl.data.StayHero == null)
+			{
+				continue;
+			}
+			foreach (KeyValuePair<int, string> bed in ctrl.data.StayHero)
+			{
+				if (bed.Value == heroCtrl.data.Id_I)
+				{
+					ctrl.addStraggler(bed.Key, heroCtrl);
+					return;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The slot of a position: buildingAnchor's child named after it, or null.
+	/// </summary>
+	private Transform getSlot(int position)
+	{
+		if (buildingAnchor == null)
+		{
+			return null;
+		}
+		return buildingAnchor.FindChild(position.ToString());
+	}
+
+	private static void clearMark(GameObject obj)
+	{
+		if (obj == null)
+		{
+			return;
+		}
+		BuildingController ctrl = obj.GetComponent<BuildingController>();
+		if (ctrl != null)
+		{
+			ctrl.mark = false;
+		}
 	}
 
 	/// <summary>The player's own profile.</summary>

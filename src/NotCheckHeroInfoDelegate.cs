@@ -7,6 +7,7 @@ using com.message.thrift.city;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
 using FennoDex.UI;
+using FennoDex.Event;
 
 public class NotCheckHeroInfoDelegate : UIDelegate {
 	public GameObject uiRoot;

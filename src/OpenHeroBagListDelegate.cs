@@ -31,7 +31,7 @@ public class OpenHeroBagListDelegate : FennoDex.Delegate.UIDelegate
 
             // Saves the current new-hero count so the hero icon's reminder mark can be updated
             // next.
-            UnityEngine.PlayerPrefs.SetInt("ui-hero-mark", dbag.NewHero);//保存提醒数据
+            UnityEngine.PlayerPrefs.SetInt("ui-hero-mark", (int)dbag.NewHero);//保存提醒数据
             UIMainController.Instance.updateHeroIcon();
         }
     }

@@ -5,7 +5,6 @@ using com.message.thrift.city;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Delegate;
-using com.model.thrift.login;
 
 
 public class RightDelegate : UIDelegate 

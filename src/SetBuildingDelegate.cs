@@ -12,7 +12,6 @@ using com.message.thrift.city;
 using TELROLIX.Native;
 using FennoDex.Event;
 using com.model.bean.game.spec;
-using FennoDex.Data.Value;
 
 /// <summary>
 /// Moves the camera to the first building with a free hero slot and opens the placement panel for

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.Util;
 using FennoDex.Application;
-using FennoDex.Graphic.Specify;
-using FennoDex.Extension;
 using FennoDex.Resource;
 using FennoDex.Log;
 using FennoDex.Cache;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using FennoDex.Application;
 using FennoDex.Resource;
-using UnityEngine.SocialPlatforms;
 using String = System.String;
 using FennoDex.Util;
 using FennoDex.Cache;

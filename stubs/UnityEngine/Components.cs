@@ -144,6 +144,24 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
+		/// <summary>No transitions run here: a state is entered at once.</summary>
+		public bool IsInTransition(int layerIndex) { return false; }
+		/// <summary>The state last played.</summary>
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(currentState); }
+	}
+
+	/// <summary>The state an Animator is in, known by name.</summary>
+	public partial struct AnimatorStateInfo
+	{
+		private readonly string stateName;
+		internal AnimatorStateInfo(string stateName) { this.stateName = stateName; }
+		/// <summary>True for the state's own name or its path "Base Layer.name".</summary>
+		public bool IsName(string name)
+		{
+			if (stateName == null)
+				return false;
+			return name == stateName || name == "Base Layer." + stateName;
+		}
 	}
 
 	/// <summary>One clip of a legacy Animation.</summary>

@@ -38,6 +38,9 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 
+		/// <summary>The old shortcut to the ParticleSystem component (null when there is none).</summary>
+		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+
 		public string tag { get; set; }
 
 		public int layer { get; set; }

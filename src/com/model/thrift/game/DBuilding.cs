@@ -24,6 +24,7 @@ namespace com.model.thrift.game
     private List<int> _buffList;
     private List<int> _openList;
     private Dictionary<int, string> _stayHero;
+    private long _upgradeTime;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -37,6 +38,7 @@ namespace com.model.thrift.game
       public bool buffList;
       public bool openList;
       public bool stayHero;
+      public bool upgradeTime;
     }
 
     public DBuilding() {
@@ -133,6 +135,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public long UpgradeTime
+    {
+      get
+      {
+        return _upgradeTime;
+      }
+      set
+      {
+        __isset.upgradeTime = true;
+        this._upgradeTime = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -222,6 +237,13 @@ namespace com.model.thrift.game
                 }
                 iprot.ReadMapEnd();
               }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.I64) {
+              UpgradeTime = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -317,6 +339,14 @@ namespace com.model.thrift.game
         }
         oprot.WriteFieldEnd();
       }
+      if (__isset.upgradeTime) {
+        field.Name = "upgradeTime";
+        field.Type = TType.I64;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(UpgradeTime);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -337,6 +367,8 @@ namespace com.model.thrift.game
       __sb.Append(OpenList);
       __sb.Append(",StayHero: ");
       __sb.Append(StayHero);
+      __sb.Append(",UpgradeTime: ");
+      __sb.Append(UpgradeTime);
       __sb.Append(")");
       return __sb.ToString();
     }

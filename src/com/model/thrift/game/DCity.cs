@@ -27,6 +27,7 @@ namespace com.model.thrift.game
     private int _slotType;
     private com.model.thrift.game.DHero _waitHero;
     private int _waitHeroType;
+    private long _mark;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -43,6 +44,7 @@ namespace com.model.thrift.game
       public bool slotType;
       public bool waitHero;
       public bool waitHeroType;
+      public bool mark;
     }
 
     public DCity() {
@@ -178,6 +180,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -299,6 +314,13 @@ namespace com.model.thrift.game
           case 10:
             if (field.Type == TType.I32) {
               WaitHeroType = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 11:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -425,6 +447,14 @@ namespace com.model.thrift.game
         oprot.WriteI32(WaitHeroType);
         oprot.WriteFieldEnd();
       }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 11;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -451,6 +481,8 @@ namespace com.model.thrift.game
       __sb.Append((WaitHero == null) ? "<null>" : WaitHero.ToString());
       __sb.Append(",WaitHeroType: ");
       __sb.Append(WaitHeroType);
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
       __sb.Append(")");
       return __sb.ToString();
     }

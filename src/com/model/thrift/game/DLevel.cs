@@ -25,6 +25,7 @@ namespace com.model.thrift.game
     private int _lockState;
     private int _levelResetTimes;
     private int _chestNum;
+    private long _mark;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -39,6 +40,7 @@ namespace com.model.thrift.game
       public bool lockState;
       public bool levelResetTimes;
       public bool chestNum;
+      public bool mark;
     }
 
     public DLevel() {
@@ -148,6 +150,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -212,6 +227,13 @@ namespace com.model.thrift.game
           case 8:
             if (field.Type == TType.I32) {
               ChestNum = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 9:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -293,6 +315,14 @@ namespace com.model.thrift.game
         oprot.WriteI32(ChestNum);
         oprot.WriteFieldEnd();
       }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 9;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -315,6 +345,8 @@ namespace com.model.thrift.game
       __sb.Append(LevelResetTimes);
       __sb.Append(",ChestNum: ");
       __sb.Append(ChestNum);
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -26,6 +26,8 @@ namespace com.model.thrift.game
     private List<string> _heroSoulAwardIdList;
     private Dictionary<string, int> _perShopButTotalTimes;
     private long _nextRefreshTime;
+    private long _mark;
+    private int _isRefresh;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -41,6 +43,8 @@ namespace com.model.thrift.game
       public bool heroSoulAwardIdList;
       public bool perShopButTotalTimes;
       public bool nextRefreshTime;
+      public bool mark;
+      public bool isRefresh;
     }
 
     public DShop() {
@@ -160,6 +164,32 @@ namespace com.model.thrift.game
       {
         __isset.nextRefreshTime = true;
         this._nextRefreshTime = value;
+      }
+    }
+
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
+    public int IsRefresh
+    {
+      get
+      {
+        return _isRefresh;
+      }
+      set
+      {
+        __isset.isRefresh = true;
+        this._isRefresh = value;
       }
     }
 
@@ -320,6 +350,20 @@ namespace com.model.thrift.game
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 10:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 11:
+            if (field.Type == TType.I32) {
+              IsRefresh = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -462,6 +506,22 @@ namespace com.model.thrift.game
         oprot.WriteI64(NextRefreshTime);
         oprot.WriteFieldEnd();
       }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 10;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.isRefresh) {
+        field.Name = "isRefresh";
+        field.Type = TType.I32;
+        field.ID = 11;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(IsRefresh);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -486,6 +546,10 @@ namespace com.model.thrift.game
       __sb.Append(PerShopButTotalTimes);
       __sb.Append(",NextRefreshTime: ");
       __sb.Append(NextRefreshTime);
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
+      __sb.Append(",IsRefresh: ");
+      __sb.Append(IsRefresh);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -21,6 +21,7 @@ namespace com.model.thrift.game
     private int _level;
     private long _exp;
     private int _difficulty;
+    private long _mark;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -31,6 +32,7 @@ namespace com.model.thrift.game
       public bool level;
       public bool exp;
       public bool difficulty;
+      public bool mark;
     }
 
     public DSkyland() {
@@ -88,6 +90,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -124,6 +139,13 @@ namespace com.model.thrift.game
           case 4:
             if (field.Type == TType.I32) {
               Difficulty = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -173,6 +195,14 @@ namespace com.model.thrift.game
         oprot.WriteI32(Difficulty);
         oprot.WriteFieldEnd();
       }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -187,6 +217,8 @@ namespace com.model.thrift.game
       __sb.Append(Exp);
       __sb.Append(",Difficulty: ");
       __sb.Append(Difficulty);
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
       __sb.Append(")");
       return __sb.ToString();
     }
