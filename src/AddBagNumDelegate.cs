@@ -3,13 +3,11 @@ using FennoDex.Application;
 using FennoDex.Delegate;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.UI;
 using FennoDex.Util;
 using UnityEngine;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using com.model.bean.player.profile;
 
 using com.model.thrift.game;
 

@@ -1,6 +1,5 @@
 using System;
 using FennoDex.Application;
-using FennoDex.Data.GameData;
 using FennoDex.Delegate;
 using FennoDex.Event;
 using FennoDex.Network.Http;
@@ -9,9 +8,7 @@ using FennoDex.UI;
 using FennoDex.Util;
 using UnityEngine;
 using com.message.thrift.city;
-using com.message.thrift.common;
 using com.model.bean.game.spec;
-using com.model.thrift.error;
 using com.model.thrift.game;
 /// <summary>
 /// Either uses a potion from the bag or picks one into the medica1 or medica2 slot, depending on

@@ -1,20 +1,15 @@
-using com.message.thrift.common;
 using com.model.bean;
 using com.model.bean.game.spec;
 using FennoDex.Application;
-using FennoDex.Data.GameData;
 using FennoDex.Delegate;
 using FennoDex.Event;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Util;
-using FennoDex.Value;
-using FennoDex.Wrapper;
 using UnityEngine;
 using com.model.thrift.game;
 using com.message.thrift.city;
-using com.model.thrift.error;
 using com.model.bean.game.spec;
 using com.message.thrift.battle;
 

@@ -2,7 +2,6 @@ using com.model.thrift.game;
 using FennoDex.Delegate;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.UI;
 using com.message.thrift.city;
 using FennoDex.Util;

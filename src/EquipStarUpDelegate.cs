@@ -8,7 +8,6 @@ using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Delegate;
-using FennoDex.Control.Tween;
 using FennoDex.Network.Http;
 using FennoDex.Application;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.model.bean.game.spec;
-using com.model.bean.game.spec.entity;
 using com.model.thrift.game;
 using FennoDex.Application;
 using FennoDex.Event;

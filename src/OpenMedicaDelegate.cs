@@ -1,21 +1,15 @@
 using UnityEngine;
 using FennoDex.Delegate;
-using FennoDex.Service;
 using FennoDex.Util;
 using FennoDex.Network;
 using FennoDex.Event;
 using FennoDex.UI;
 using FennoDex.Application;
-using com.message.thrift.fight;
 using com.message.thrift.city;
-using com.message.gen.thrift.city;
-using com.model.thrift.fight;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using com.message.service;
-using FennoDex.Event.Trigger;
 
 /// <summary>
 /// Opens the battle potion popup from the World bundle, passing the clicked object's name as param.

@@ -1,14 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.message.gen.thrift.city;
 using FennoDex.Application;
 using FennoDex.Network.Http;
 using FennoDex.Network;
 using com.message.thrift.city;
-using FennoDex.Event.Trigger;
-using com.message.thrift.fight;
-using com.model.thrift.fight;
-using com.message.service;
 using FennoDex.Network.Http.Request;
 using com.model.bean.game.spec;
 using com.model.thrift.game;

@@ -9,7 +9,6 @@ using FennoDex.Network.Http.Request;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.model.thrift.login;
 using FennoDex.UI;
 using FennoDex.Util;
 

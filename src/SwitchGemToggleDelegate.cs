@@ -2,7 +2,6 @@ using UnityEngine;
 using com.model.thrift.game;
 using FennoDex.Util;
 using FennoDex.Network.Http.Request;
-using com.message.thrift.world;
 using com.model.bean.game.spec;
 using FennoDex.Application;
 using System.Collections.Generic;

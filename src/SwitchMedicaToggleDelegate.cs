@@ -6,9 +6,7 @@ using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using com.message.thrift.world;
 using com.model.bean.game.spec;
-using com.message.thrift.room;
 using FennoDex.Application;
 using System.Collections.Generic;
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using FennoDex.Application;
 using FennoDex.Event;
 using FennoDex.UI;
-using FennoDex.Database;
 using FennoDex.Resource;
 using FennoDex.Util;
 using FennoDex.Network.Http;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.Event;
-using FennoDex.Database;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Scene;

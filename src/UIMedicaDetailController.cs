@@ -7,7 +7,6 @@ using LitJson;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using com.model.thrift.city;
 using com.message.thrift.city;
 using com.model.thrift.game;
 using com.model.bean.game;

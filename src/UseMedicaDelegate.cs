@@ -4,17 +4,14 @@ using UnityEngine;
 
 using FennoDex.Delegate;
 using FennoDex.Event;
-using FennoDex.Event.Plugin;
 using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Resource;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.GamePlugin;
 using com.message.thrift.city;
 
-using com.model.thrift.battle;
 using com.message.thrift.battle;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
