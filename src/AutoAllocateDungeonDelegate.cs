@@ -156,7 +156,7 @@ public class AutoAllocateDungeonDelegate : FennoDex.Delegate.UIDelegate
 					param[j].isUpdate = true;
 					// The score compared in later passes is BattleBuff[0] plus the first attribute
 					// value, whatever list order was used.
-					param[j].battleProperty = param[j].selectedHero.BattleBuff[0] + totalBuff[0];
+					param[j].battleProperty = (float)param[j].selectedHero.BattleBuff[0] + totalBuff[0];
 					++selecteNum;
 					if (j == 0 && selecteNum == 0)
 					{
@@ -183,7 +183,7 @@ public class AutoAllocateDungeonDelegate : FennoDex.Delegate.UIDelegate
 								float[] totalBuff = new float[itemData.BattleProperty.Length];
 								totalBuff = LuaUtil.getBattleAttribute(param[j].heroList[k]);
 								float battleProperty = 0;
-								battleProperty = param[j].heroList[k].BattleBuff[0] + totalBuff[0];
+								battleProperty = (float)param[j].heroList[k].BattleBuff[0] + totalBuff[0];
 								if (battleProperty > param[j].battleProperty && param[j].selectedHero.DungeonId.Equals(string.Empty))
 								{
 									param[j].selectedHero = param[j].heroList[k];

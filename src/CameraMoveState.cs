@@ -6,8 +6,8 @@ using UnityEngine;
 /// A glide of the home camera, pushed on the state machine of HomeController.cameraInst by a
 /// click handler that then runs it every frame: from where the camera is, it moves in MOVE_TIME
 /// seconds to the ground-level view (half the camera height up, as SetBuildingDelegate places
-/// it) of the place its subclass names, then leaves the state machine so the camera is free
-/// again.
+/// it) of the place its subclass names, or, for a vertical glide, up or down to the height its
+/// subclass names, then leaves the state machine so the camera is free again.
 /// </summary>
 public abstract class CameraMoveState : State
 {
@@ -36,7 +36,14 @@ public abstract class CameraMoveState : State
 		{
 			target = cameraTrans.parent.InverseTransformPoint(target);
 		}
-		targetPos = new Vector3(target.x, homeCtrl.cameraSizeY / 2, startPos.z);
+		if (isVertical)
+		{
+			targetPos = new Vector3(startPos.x, target.y, startPos.z);
+		}
+		else
+		{
+			targetPos = new Vector3(target.x, homeCtrl.cameraSizeY / 2, startPos.z);
+		}
 		timer = 0f;
 	}
 
@@ -60,7 +67,17 @@ public abstract class CameraMoveState : State
 	}
 
 	/// <summary>
-	/// The world position the camera glides to (only its x counts).
+	/// The world position the camera glides to (only its x counts, or only its y for a vertical
+	/// glide).
 	/// </summary>
 	protected abstract Vector3 getTargetPosition();
+
+	/// <summary>
+	/// Whether the glide is vertical, into or out of the underground: the camera keeps its x and
+	/// takes the target's height. Off by default.
+	/// </summary>
+	protected virtual bool isVertical
+	{
+		get { return false; }
+	}
 }

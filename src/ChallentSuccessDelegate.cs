@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.message.thrift.city;
 using com.model.thrift.game;
-using com.message.thrift.user;
 
 using FennoDex.Application;
 using FennoDex.Delegate;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using FennoDex.Application;
-using FennoDex.Data.GameData;
 using FennoDex.Delegate;
 using FennoDex.Event;
 using FennoDex.Network.Http;

@@ -47,6 +47,12 @@ public class DungeonController : FrameController
 	public GameObject boxPrefab;
 
 	/// <summary>
+	/// The layer's challenge button (its DungeonChallenageController), set up again by init when
+	/// the layer's data changes.
+	/// </summary>
+	public DungeonChallenageController challenageCtrl;
+
+	/// <summary>
 	/// Distance from the camera to the middle of the part of the underground it shows.
 	/// </summary>
 	public float cameraPosOffset = 160;
@@ -55,6 +61,17 @@ public class DungeonController : FrameController
 	/// Height of the part of the underground the camera shows.
 	/// </summary>
 	public float cameraViewPortHeight = 689;
+
+	/// <summary>
+	/// The home scene the layer lies under.
+	/// </summary>
+	public HomeController homeRoot { get; set; }
+
+	/// <summary>
+	/// The layer the controller stands for (1 the topmost); also set on the slot of the next
+	/// layer to open, which has no data yet.
+	/// </summary>
+	public int layer { get; set; }
 
 	/// <summary>
 	/// The layer's data: the last one given to setData.
@@ -138,6 +155,16 @@ public class DungeonController : FrameController
 	}
 
 	/// <summary>
+	/// Where the home camera stands to show the layer in the middle of the part of the
+	/// underground it shows (the measure isDungeonVisible uses).
+	/// </summary>
+	public Vector3 getCameraPosition()
+	{
+		Vector3 pos = transform.position;
+		return new Vector3(pos.x, pos.y - cameraPosOffset, pos.z);
+	}
+
+	/// <summary>
 	/// Hides the buff shown on the layer.
 	/// </summary>
 	public void hideBuff()
@@ -178,6 +205,30 @@ public class DungeonController : FrameController
 		ctrl.setData(hero);
 		obj.SetActive(false);
 		emitTable.Add(emitTable.Count + 1, ctrl);
+	}
+
+	/// <summary>
+	/// Takes every hero out of the layer: the figures fighting under roleRoot (the helping hero
+	/// among them) and those still waiting in emitTable are destroyed.
+	/// </summary>
+	public void clearHero()
+	{
+		foreach (HeroController hero in emitTable.Values)
+		{
+			if (hero != null)
+			{
+				Destroy(hero.gameObject);
+			}
+		}
+		emitTable.Clear();
+		if (roleRoot != null)
+		{
+			foreach (HeroController hero in roleRoot.GetComponentsInChildren<HeroController>(true))
+			{
+				Destroy(hero.gameObject);
+			}
+		}
+		assistHero = null;
 	}
 
 	/// <summary>

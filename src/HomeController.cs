@@ -80,6 +80,11 @@ public class HomeController : SceneController
 	/// </summary>
 	public Dictionary<int, DungeonController> underTable = new Dictionary<int, DungeonController>();
 
+	/// <summary>
+	/// The underground: one child a layer, named after it, holding its DungeonController.
+	/// </summary>
+	public Transform undergroundRoot;
+
 	private DCity _data;
 
 	/// <summary>
@@ -262,6 +267,41 @@ public class HomeController : SceneController
 		}
 	}
 
+	/// <summary>
+	/// Lays the underground out from the dungeon list: each layer that has its dungeon goes into
+	/// underTable with this home, its layer and its data; the first layer without one is the next
+	/// to open, kept as "underMark".
+	/// </summary>
+	public void adjustDungeon()
+	{
+		List<DDungeon> dungeons = getDungeonList(isFriendHome());
+		DungeonController next = null;
+		foreach (Transform child in undergroundRoot)
+		{
+			DungeonController ctrl = child.GetComponent<DungeonController>();
+			if (ctrl == null)
+			{
+				continue;
+			}
+			ctrl.homeRoot = this;
+			ctrl.layer = int.Parse(child.name);
+			DDungeon data = dungeons == null ? null : dungeons.Find(d => d.Layer == ctrl.layer);
+			if (data != null)
+			{
+				underTable[ctrl.layer] = ctrl;
+				ctrl.setData(data);
+			}
+			else if (next == null || ctrl.layer < next.layer)
+			{
+				next = ctrl;
+			}
+		}
+		if (next != null)
+		{
+			FennoDexApplication.Instance.Variables["underMark"] = next;
+		}
+	}
+
 	/// <summary>The player's own profile.</summary>
 	public static DPlayerProfile getPlayerProfile()
 	{
@@ -271,6 +311,12 @@ public class HomeController : SceneController
 	public static DPlayerProfile getPlayerProfile(bool isFriend)
 	{
 		return getVariable(isFriend ? "F-DPlayerProfile" : "DPlayerProfile") as DPlayerProfile;
+	}
+
+	/// <summary>The player's own city.</summary>
+	public static DCity getCity()
+	{
+		return getCity(false);
 	}
 
 	public static DCity getCity(bool isFriend)

@@ -5,7 +5,6 @@ using FennoDex.Event;
 using FennoDex.Application;
 using FennoDex.Util;
 using FennoDex;
-using com.sos.platform;
 
 /// <summary>
 /// Mailbox in the city; opens the mail UI on click and shows a mark while any mail is unread.

@@ -1,4 +1,3 @@
-using com.message.thrift.@base;
 using com.message.thrift.city;
 using com.model.thrift.game;
 using FennoDex.Action;

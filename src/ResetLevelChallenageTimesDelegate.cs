@@ -8,7 +8,6 @@ using FennoDex.Application;
 using com.message.thrift.battle;
 using com.model.thrift.game;
 using FennoDex.Event;
-using com.model.daoImpl;
 
 
 public class ResetLevelChallenageTimesDelegate : UIDelegate 

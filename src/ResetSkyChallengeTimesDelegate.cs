@@ -9,7 +9,6 @@ using FennoDex.Application;
 using com.message.thrift.city;
 using FennoDex.Event;
 using com.model.bean.game.spec;
-using com.model.daoImpl;
 
 /**
  * 重置寻仇挑战次数

@@ -6,12 +6,10 @@ using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Event;
 using FennoDex.Log;
-using FennoDex.Data.Value;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
 using com.message.thrift.city;
 using com.model.thrift.game;
-using FennoDex.Event.Constant;
 using TELROLIX.Native;
 using com.model.bean.game.spec;
 

@@ -10,7 +10,6 @@ using com.message.thrift.city;
 using TELROLIX.Native;
 using FennoDex.Event;
 using com.model.bean.game.spec;
-using FennoDex.Data.Value;
 using FennoDex.Network;
 
 /// <summary>

@@ -9,8 +9,6 @@ using FennoDex.Network.Http;
 using com.message.thrift.city;
 using TELROLIX.Native;
 using FennoDex.Event;
-using FennoDex.Event.Constant;
-using FennoDex.Data.Value;
 using com.model.bean.game.spec;
 
 /// <summary>

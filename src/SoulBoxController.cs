@@ -2,7 +2,6 @@ using UnityEngine;
 using FennoDex.Controller;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.Util;
 using FennoDex.Application;
 using com.message.thrift.city;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.message.thrift.city;
 using com.model.thrift.game;
-using com.model.thrift.session;
 using FennoDex.Application;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;

@@ -10,7 +10,6 @@ using FennoDex.Application;
 using System.Collections.Generic;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using LitJson;
 
 using com.message.thrift.city;

@@ -25,6 +25,7 @@ namespace com.model.thrift.game
     private List<int> _openList;
     private Dictionary<int, string> _stayHero;
     private long _upgradeTime;
+    private long _mark;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -39,6 +40,7 @@ namespace com.model.thrift.game
       public bool openList;
       public bool stayHero;
       public bool upgradeTime;
+      public bool mark;
     }
 
     public DBuilding() {
@@ -148,6 +150,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -244,6 +259,13 @@ namespace com.model.thrift.game
           case 8:
             if (field.Type == TType.I64) {
               UpgradeTime = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 9:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -347,6 +369,14 @@ namespace com.model.thrift.game
         oprot.WriteI64(UpgradeTime);
         oprot.WriteFieldEnd();
       }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 9;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -369,6 +399,8 @@ namespace com.model.thrift.game
       __sb.Append(StayHero);
       __sb.Append(",UpgradeTime: ");
       __sb.Append(UpgradeTime);
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
       __sb.Append(")");
       return __sb.ToString();
     }

@@ -44,6 +44,7 @@ namespace com.model.thrift.game
     private int _rankState;
     private int _worshipNum;
     private long _mark;
+    private List<com.model.thrift.game.DHero> _pveBattleArray;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -77,6 +78,7 @@ namespace com.model.thrift.game
       public bool rankState;
       public bool worshipNum;
       public bool mark;
+      public bool pveBattleArray;
     }
 
     public DKingdom() {
@@ -433,6 +435,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public List<com.model.thrift.game.DHero> PveBattleArray
+    {
+      get
+      {
+        return _pveBattleArray;
+      }
+      set
+      {
+        __isset.pveBattleArray = true;
+        this._pveBattleArray = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -726,6 +741,24 @@ namespace com.model.thrift.game
           case 27:
             if (field.Type == TType.I64) {
               Mark = iprot.ReadI64();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 28:
+            if (field.Type == TType.List) {
+              {
+                PveBattleArray = new List<com.model.thrift.game.DHero>();
+                TList _list = iprot.ReadListBegin();
+                for( int _i = 0; _i < _list.Count; ++_i)
+                {
+                  com.model.thrift.game.DHero _elem;
+                  _elem = new com.model.thrift.game.DHero();
+                  _elem.Read(iprot);
+                  PveBattleArray.Add(_elem);
+                }
+                iprot.ReadListEnd();
+              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -1024,6 +1057,21 @@ namespace com.model.thrift.game
         oprot.WriteI64(Mark);
         oprot.WriteFieldEnd();
       }
+      if (PveBattleArray != null && __isset.pveBattleArray) {
+        field.Name = "pveBattleArray";
+        field.Type = TType.List;
+        field.ID = 28;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, PveBattleArray.Count));
+          foreach (com.model.thrift.game.DHero _iter in PveBattleArray)
+          {
+            _iter.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -1084,6 +1132,8 @@ namespace com.model.thrift.game
       __sb.Append(WorshipNum);
       __sb.Append(",Mark: ");
       __sb.Append(Mark);
+      __sb.Append(",PveBattleArray: ");
+      __sb.Append(PveBattleArray);
       __sb.Append(")");
       return __sb.ToString();
     }
