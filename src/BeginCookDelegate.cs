@@ -6,7 +6,6 @@ using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Util;
 using UnityEngine;
-using com.model.thrift.@base;
 
 /// <summary>
 /// Sends the cook request for the chosen hero and dish, either at the player's own stove or at a

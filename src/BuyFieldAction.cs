@@ -7,7 +7,6 @@ using FennoDex.Network.Http;
 using com.message.thrift.city;
 using FennoDex.Network.Http.Request;
 using com.model.thrift.game;
-using com.model.thrift.city;
 using com.message.thrift;
 using com.model.bean.game.spec;
 using FennoDex.UI;

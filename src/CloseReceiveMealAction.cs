@@ -5,7 +5,6 @@ using FennoDex.UI;
 using FennoDex.Util;
 using com.model.thrift.game;
 using System.Collections.Generic;
-using com.model.thrift.city;
 using com.message.thrift.city;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;

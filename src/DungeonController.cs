@@ -176,7 +176,7 @@ public class DungeonController : FrameController
 	}
 
 	/// <summary>
-	/// Puts a hero into the layer's fight: it moves under roleRoot, shows, and targets the monster
+	/// Puts a hero into the layer's fight: it moves under roleRoot, shows, and attacks the monster
 	/// being fought.
 	/// </summary>
 	public void insertRole(HeroController role)
@@ -190,6 +190,7 @@ public class DungeonController : FrameController
 		if (data != null && monsterTable.TryGetValue(data.MonsterIdx + 1, out monster))
 		{
 			role.curTargetCtrl = monster;
+			role.pushState("ATTACK", null, true);
 		}
 	}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using FennoDex.Delegate;
-using FennoDex.Network.Tcp.Response;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Util;

@@ -61,6 +61,11 @@ public class HomeController : SceneController
 	public SceneCamera cameraInst;
 
 	/// <summary>
+	/// The NPC at home that hands out waiting heroes and points to tasks.
+	/// </summary>
+	public GameGuideNpcController gameGuider;
+
+	/// <summary>
 	/// The figure each building of the city is made from (a BuildingController).
 	/// </summary>
 	public GameObject buildingPrefab;
@@ -236,6 +241,8 @@ public class HomeController : SceneController
 				if (bed.Value == heroCtrl.data.Id_I)
 				{
 					ctrl.addStraggler(bed.Key, heroCtrl);
+					heroCtrl.clearState();
+					heroCtrl.pushState("NORMAL", null, true);
 					return;
 				}
 			}

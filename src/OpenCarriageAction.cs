@@ -1,11 +1,6 @@
-using com.message.thrift.@base;
 using com.message.thrift.city;
-using com.message.thrift.king;
-using com.model.thrift.country;
 using com.model.thrift.game;
 using com.model.thrift.global;
-using com.model.thrift.king;
-using com.model.thrift.union;
 using FennoDex.Action;
 using FennoDex.Application;
 using FennoDex.Event;

@@ -17,7 +17,6 @@ using com.model.thrift.@global;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
-using com.model.thrift.game.troop;
 using com.model.bean.game.spec;
 
 

@@ -8,9 +8,6 @@ using FennoDex.UI;
 using FennoDex.Event;
 using FennoDex.Util;
 using com.model.bean.game.spec;
-using com.model.common;
-using com.message.common;
-using com.message.game;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
 

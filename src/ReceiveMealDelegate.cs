@@ -3,19 +3,13 @@ using UnityEngine;
 using FennoDex.Delegate;
 using FennoDex.Event;
 using FennoDex.Network.Http.Request;
-using com.message.thrift.flexible;
-using com.model.thrift.flexible;
 using FennoDex.UI;
 using FennoDex.Util;
 using com.model.thrift.game;
 using com.model.thrift.global;
-using FennoDex.Analytics;
 using System.Collections.Generic;
-using com.model.daoImpl;
 using com.message.thrift.city;
 using FennoDex.Application;
-using com.message.thrift.embattle;
-using com.model.thrift.recommend;
 
 public class ReceiveMealDelegate : UIDelegate
 {

@@ -17,7 +17,6 @@ using LitJson;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using com.model.bean;
-using com.model.type;
 using com.message.thrift.city;
 
 public class SkylandController : SceneController {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using FennoDex.Event;
 using com.model.thrift.game;
-using com.message.thrift.world;
 using com.model.bean.game.spec;
 using FennoDex.Util;
 using FennoDex.Application;

@@ -8,7 +8,6 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using LitJson;
 using FennoDex.Application;
-using FennoDex.View;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 

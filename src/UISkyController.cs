@@ -1,5 +1,4 @@
 using UnityEngine;
-using FennoDex.Application.animation;
 using FennoDex.Util;
 using FennoDex.Application;
 

@@ -6,7 +6,6 @@ using FennoDex.Util;
 using com.model.thrift.game;
 using System.Collections.Generic;
 using FennoDex.Event;
-using FennoDex.Delegate.Base.K0;
 using FennoDex.Network.Http;
 using com.fennodex.framework.message.common;
 using FennoDex;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using FennoDex.Delegate;
 using FennoDex.Event;
-using FennoDex.Event.Plugin;
 using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
@@ -11,10 +10,7 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 
 using com.message.thrift.city;
-using com.model.thrift.city;
 using com.model.thrift.game;
-using com.message.thrift.dungeon;
-using com.model.thrift.battle;
 using com.message.thrift.battle;
 using com.model.bean.game.spec;
 

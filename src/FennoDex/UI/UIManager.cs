@@ -154,14 +154,20 @@ namespace FennoDex.UI
 
         /// <summary>
         /// Places a screen from a bundle on top of the stack under uiAttach; null when the bundle
-        /// lacks it. The caller initialises its controller.
+        /// lacks it. The caller initialises its controller. The screen it covers is hidden until
+        /// it is on top again, so its OnEnable takes up what the covering screen left in Variables.
         /// </summary>
         public GameObject pushUI(string bundleName, string uiName)
         {
+            GameObject covered = getCurUI();
             GameObject ui = UINode.create(bundleName, uiName, uiAttach);
             if (ui != null)
             {
                 uiStack.Add(ui);
+                if (covered != null)
+                {
+                    covered.SetActive(false);
+                }
             }
             return ui;
         }
@@ -187,6 +193,7 @@ namespace FennoDex.UI
 
         /// <summary>
         /// Closes the top count screens; immediate destroys them now instead of at the frame's end.
+        /// The screen left on top shows again.
         /// </summary>
         public void popUI(int count = 1, bool immediate = false)
         {
@@ -200,6 +207,12 @@ namespace FennoDex.UI
                 GameObject top = uiStack[uiStack.Count - 1];
                 uiStack.RemoveAt(uiStack.Count - 1);
                 close(top, immediate);
+            }
+            // The screen now on top shows again.
+            GameObject uncovered = getCurUI();
+            if (uncovered != null && !uncovered.activeSelf)
+            {
+                uncovered.SetActive(true);
             }
         }
 
