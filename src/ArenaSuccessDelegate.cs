@@ -2,21 +2,14 @@ using FennoDex.Action;
 using FennoDex.Application;
 using FennoDex.Delegate;
 using FennoDex.Event;
-using FennoDex.Events;
-using FennoDex.IExtension;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.UI;
 using FennoDex.Util;
 using UnityEngine;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using com.model.bean.player.profile;
 using com.model.thrift.game;
-using FennoDex.Vo;
-using com.model.bean.game.battle;
-using com.model.bean.game.entity;
 
 /// <summary>
 /// Tells the server that the arena fight against the enemy stored in "enemyArena" was won.

@@ -49,6 +49,14 @@ public class AudioManager : MonoBehaviour
 		music.Play();
 	}
 
+	/// <summary>
+	/// Plays the background music in a loop at full volume (the player's music setting).
+	/// </summary>
+	public void playMusic(string clipName)
+	{
+		playMusic(clipName, 1.0f);
+	}
+
 	public void stopMusic()
 	{
 		if (music != null)

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using com.model.bean.log;
 using com.model.bean.game.spec;
-using com.model.bean.number;
-using com.model.bean.log;
-using com.model.enumeration;
 using com.model.thrift.game;
 
 using FennoDex.Application;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.model.thrift.city.equipcompose;
 using FennoDex.Action;
 using com.model.bean.game.spec;
 using FennoDex.UI;
@@ -11,7 +10,6 @@ using com.message.thrift.city;
 using FennoDex.Network.Http.Request;
 using com.message.thrift;
 using com.model.thrift.game;
-using com.model.thrift.city;
 using FennoDex.Network.Http;
 /*购买装备行为组*/
 public class BuyEquipAction : ConfirmAction

@@ -14,7 +14,6 @@ using com.message.thrift.login;
 using com.model.thrift.game;
 using com.model.thrift.@global;
 using com.model.bean.game.spec;
-using FennoDex.Network.Tcp.Request;
 using TELROLIX.Native;
 
 public class BuyGiftDelegate : UIDelegate

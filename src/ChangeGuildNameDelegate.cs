@@ -7,7 +7,6 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using System.Collections.Generic;
-using com.message.thrift.user;
 
 /// <summary>
 /// Only members with rank 1 may rename the guild; others get an error dialog.

@@ -8,7 +8,6 @@ using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Util;
 using System.Collections.Generic;
-using com.message.thrift.user;
 using FennoDex.Event;
 
 /// <summary>

@@ -7,7 +7,6 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using System.Collections.Generic;
-using com.message.thrift.user;
 
 /// <summary>
 /// Opens the shared rename dialog in king-name mode.

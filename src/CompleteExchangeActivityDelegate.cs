@@ -3,7 +3,6 @@ using FennoDex.Delegate;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
-using FennoDex.User;
 using FennoDex.Util;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -1,11 +1,9 @@
 using UnityEngine;
 using com.model.thrift.game;
-using com.model.bean.ui;
 using com.message.thrift.city;
 using FennoDex.Network.Http.Request;
 using FennoDex.Application;
 using LitJson;
-using FennoDex.Data;
 using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Delegate;

@@ -3,7 +3,6 @@ using FennoDex.Delegate;
 using FennoDex.Network.Http;
 using FennoDex.Application;
 using com.message.thrift.global;
-using com.message.thrift.game;
 using com.model.thrift.game;
 using FennoDex.Network.Http.Request;
 using FennoDex.Util;

@@ -5,13 +5,10 @@ using FennoDex.Util;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using com.model.thrift.game;
-using com.model.bean.ui;
 using com.model.bean.game.spec;
 using com.message.thrift.city;
 using FennoDex.Application;
 using LitJson;
-using FennoDex.Social;
-using FennoDex.Data;
 using FennoDex.Network;
 using FennoDex.Event;
 /// <summary>

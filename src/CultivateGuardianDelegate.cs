@@ -37,7 +37,7 @@ public class CultivateGuardianDelegate : UIDelegate
         DGuildMember guildMemberData = FennoDexApplication.Instance.Variables["DGuildMember"] as DGuildMember;
         // Prop, gem and gold cultivation share one red-flag bit, so using any of them blocks the
         // other two; diamond has its own bit.
-        if (culType == CultivateType.CT_PROP || culType == CultivateType.CT_GEM || culType == CultivateType.CT_GOLD)
+        if (culType == CultivateType.CT_SMALL || culType == CultivateType.CT_MIDDLE || culType == CultivateType.CT_LARGE)
         {
             if (LuaUtil.getFlag(FiledFlag.CI_BIT_CULTIVATE, guildMemberData.RedFlag) == (int)IBoolean.YES)
             {

@@ -116,6 +116,11 @@ public class DungeonController : FrameController
 	private DungeonBoxController box;
 
 	/// <summary>
+	/// The name of the layer's box: the first (and only) box point.
+	/// </summary>
+	private const string BOX_NAME = "box1";
+
+	/// <summary>
 	/// Heroes waiting to enter the layer, keyed 1 to Count; EmitHeroAction takes the highest key
 	/// each tick and gives it to insertRole.
 	/// </summary>
@@ -248,7 +253,9 @@ public class DungeonController : FrameController
 
 	/// <summary>
 	/// Shows the layer's treasure box over boxTrans (made once from boxPrefab, then moved and
-	/// shown again); a count of 0 or less shows none.
+	/// shown again); a count of 0 or less shows none. The box is named after its box point from 1
+	/// ("box1"): the box screen reads the layer's BoxType and the collect request its BoxPoint from
+	/// the name's last digit.
 	/// </summary>
 	public void creatBox(int boxNum)
 	{
@@ -261,12 +268,12 @@ public class DungeonController : FrameController
 		if (box == null)
 		{
 			GameObject obj = Instantiate(boxPrefab) as GameObject;
-			obj.initGameObject(anchor, "box");
+			obj.initGameObject(anchor, BOX_NAME);
 			box = obj.GetComponent<DungeonBoxController>();
 		}
 		else if (box.transform.parent != anchor)
 		{
-			box.gameObject.initGameObject(anchor, "box");
+			box.gameObject.initGameObject(anchor, BOX_NAME);
 		}
 		box.gameObject.SetActive(true);
 		box.setData(this);

@@ -1,19 +1,15 @@
 using System.Collections.Generic;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using com.model.bean.player.profile;
 using com.model.thrift.game;
 using LitJson;
 using FennoDex.Action;
 using FennoDex.Delegate;
 using FennoDex.Event;
-using FennoDex.IExtension;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.UI;
 using FennoDex.Util;
-using FennoDex.Vo;
 using FennoDex.Application;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 
 using UnityEngine;
-using FennoDex.Network.Tcp.Response;
 using FennoDex.Network.Http.Request;
 using FennoDex.Delegate;
 using FennoDex.UI;
@@ -11,7 +10,6 @@ using FennoDex.Application;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using State = K0Util.K0UtilUpdate.State;
 
 /// <summary>
 /// 体力购买/金币购买按钮

@@ -8,7 +8,6 @@ using FennoDex.Event;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using FennoDex.Application;
-using FennoDex.Bundle;
 
 /// <summary>
 /// Handles the claim-all button in the mail box: asks the server to claim every mail reward, then

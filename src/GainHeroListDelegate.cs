@@ -1,5 +1,4 @@
 using UnityEngine;
-using FennoDex.Network.Tcp.Response;
 using FennoDex.Network.Http.Request;
 using FennoDex.Delegate;
 using FennoDex.UI;
@@ -9,7 +8,6 @@ using FennoDex.Application;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using State = K0Util.K0UtilUpdate.State;
 
 /// <summary>
 /// 召唤十连抽获得英雄确定按钮

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using FennoDex.Network.Tcp.Response;
 using FennoDex.Network.Http.Request;
 using FennoDex.Delegate;
 using FennoDex.UI;
@@ -12,7 +11,6 @@ using FennoDex.Application;
 using com.model.thrift.game;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
-using State = K0Util.K0UtilUpdate.State;
 using HttpTransport = FennoDex.Network.Http.HttpTransport;
 
 /// <summary>

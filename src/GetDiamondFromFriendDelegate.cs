@@ -3,7 +3,6 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Event;
-using com.model.thrift.phenotype;
 using com.message.thrift.city;
 using com.model.thrift.game;
 using FennoDex.Application;

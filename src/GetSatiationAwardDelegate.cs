@@ -1,5 +1,4 @@
 using UnityEngine;
-using FennoDex.Network.Tcp.Response;
 using FennoDex.Network.Http.Request;
 using FennoDex.Delegate;
 using FennoDex.UI;

@@ -5,13 +5,8 @@ using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Tcp.Response;
-using Language = FennoDex.Util.Language;
-using UIButton = FennoDex.UI.UIButton;
-using State = K0Util.K0UtilUpdate.State;
 using com.message.thrift.city;
 using com.model.thrift.game;
-using UIInput = FennoDex.UI.UIInput;
 using com.model.bean.game.spec;
 using HttpTransport = FennoDex.Network.Http.HttpTransport;
 

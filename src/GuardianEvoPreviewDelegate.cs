@@ -5,15 +5,9 @@ using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.Application;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Tcp.Response;
-using Language = FennoDex.Util.Language;
-using FennoDex.BattleMovie;
-using UIButton = FennoDex.UI.UIButton;
-using State = K0Util.K0UtilUpdate.State;
 
 using com.model.thrift.game;
 using com.message.thrift.city;
-using UIInput = FennoDex.UI.UIInput;
 using com.model.bean.game.spec;
 
 /// <summary>

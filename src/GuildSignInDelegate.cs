@@ -1,5 +1,4 @@
 using FennoDex.Application;
-using FennoDex.Data;
 using FennoDex.Delegate;
 using FennoDex.Event;
 using FennoDex.Network;

@@ -1,4 +1,3 @@
-using com.model.thrift.game.battle;
 using FennoDex.Application;
 
 using FennoDex.Event;

@@ -21,6 +21,9 @@ public class LoseToWorldDelegate : FennoDex.Delegate.UIDelegate
     {
         UnityEngine.GameObject gameObject = FennoDex.Application.FennoDexApplication.Instance.Variables["BattleRoot"] as UnityEngine.GameObject;
         BattleController component = gameObject.GetComponent<BattleController>();
+        // Every open UI closes first, whatever the battle type (the arena's before its reply
+        // arrives), so the wild case's confirm dialog below stays open.
+        UIManager.Instance.popAllUI();
         // A battle type with no case here only closes the UI and leaves the scene as it is.
         switch (component.battleType)
         {
@@ -82,8 +85,6 @@ public class LoseToWorldDelegate : FennoDex.Delegate.UIDelegate
                 break;
             }
         }
-        // This runs for every battle type, including the arena case, before its reply arrives.
-        UIManager.Instance.popAllUI();
     }
 
     private void handleHttpMessage(IRequest req)

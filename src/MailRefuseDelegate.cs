@@ -4,7 +4,6 @@ using FennoDex.Network.Http.Request;
 using FennoDex.UI;
 using FennoDex.Event;
 using com.message.thrift.city;
-using com.model.thrift.phenotype;
 using FennoDex.Application;
 using com.model.thrift.game;
 using System.Collections.Generic;

@@ -40,6 +40,13 @@ public class NewbFSM : FSM
 	public bool isRunning { get; private set; }
 
 	/// <summary>
+	/// True when the steps are the newbie tutorial's own (init from the INewb table), false when
+	/// they are a level's dialogue (init with step ids); a dialogue step pauses the battle only
+	/// for the tutorial.
+	/// </summary>
+	public bool isNewB { get; private set; }
+
+	/// <summary>
 	/// True when init found tutorial steps still ahead of the player.
 	/// </summary>
 	public bool shouldBeRun
@@ -66,6 +73,7 @@ public class NewbFSM : FSM
 	public void init()
 	{
 		pending.Clear();
+		isNewB = true;
 		object on;
 		if (!FennoDexApplication.Instance.Constant.TryGetValue("execute_newb", out on) || !(bool)on)
 		{
@@ -96,6 +104,7 @@ public class NewbFSM : FSM
 	public void init(string[] stepIds, CallBack finished)
 	{
 		pending.Clear();
+		isNewB = false;
 		finishCallBack = finished;
 		if (stepIds == null)
 		{
@@ -135,7 +144,50 @@ public class NewbFSM : FSM
 		}
 		INewb next = pending[0];
 		pending.RemoveAt(0);
-		pushState(new NewbStep(next, this), runEnter);
+		pushState(createStep(next), runEnter);
+	}
+
+	/// <summary>
+	/// The step class the row's Type names (INewb.Type: 0 camera, 1 dialogue, 2 plot, 3 battle
+	/// screen effect, 4 battle special plot):
+	/// 0 pans the camera: with a target path, an axis and a speed in Param the camera moves to the
+	/// target (NewbStepCameraMoved), with a target path and an axis it follows the target
+	/// (NewbStepCameraFollow), with no Param it is the plain step, which pans to CameraAnchor and
+	/// waits for its Condition;
+	/// 1 is a dialogue bubble (NewbStepDialogue);
+	/// 2 places a hero or monster in the home scene (NewbInstanceRaAndMonster);
+	/// 3 shows a hint icon over the frozen battle (NewbStepIkon);
+	/// 4 takes a hero or monster out of the scene (NewbDestroyRaAndMonster).
+	/// Any other type is a plain step.
+	/// </summary>
+	private NewbStep createStep(INewb row)
+	{
+		switch (row.Type)
+		{
+			case 0:
+			{
+				int count = row.Param == null ? 0 : row.Param.Length;
+				if (count >= 3)
+				{
+					return new NewbStepCameraMoved(row, this);
+				}
+				if (count == 2)
+				{
+					return new NewbStepCameraFollow(row, this);
+				}
+				return new NewbStep(row, this);
+			}
+			case 1:
+				return new NewbStepDialogue(row, this);
+			case 2:
+				return new NewbInstanceRaAndMonster(row, this);
+			case 3:
+				return new NewbStepIkon(row, this);
+			case 4:
+				return new NewbDestroyRaAndMonster(row, this);
+			default:
+				return new NewbStep(row, this);
+		}
 	}
 
 	/// <summary>

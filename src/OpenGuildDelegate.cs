@@ -6,9 +6,7 @@ using FennoDex.Application;
 using com.model.thrift.game;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Data;
 using LitJson;
-using com.model.bean.ui;
 using com.message.thrift.city;
 
 /// <summary>

@@ -8,7 +8,6 @@ using FennoDex.UI;
 using FennoDex.Network;
 
 using com.message.thrift.city;
-using com.message.gen.thrift.city;
 
 using com.model.bean.game.spec;
 using FennoDex.Network.Http;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using FennoDex.Util;
 using FennoDex.Delegate;
-using FennoDex.Service;
 using FennoDex.Network;
 using FennoDex.Event;
 using FennoDex.UI;

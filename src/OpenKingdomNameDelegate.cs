@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using FennoDex.Util;
 using FennoDex.Delegate;
-using FennoDex.Service;
 using FennoDex.Network;
 using FennoDex.Event;
 using FennoDex.UI;

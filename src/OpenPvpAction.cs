@@ -8,7 +8,6 @@ using com.message.thrift.city;
 using FennoDex.Network.Http.Request;
 using FennoDex.Network.Http;
 using FennoDex.Util;
-using App.Config;
 using FennoDex.Network.Tcp;
 using LitJson;
 using FennoDex.Application;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using FennoDex.Delegate;
-using FennoDex.Service;
 using FennoDex.Util;
 using FennoDex.Event;
 using FennoDex.UI;

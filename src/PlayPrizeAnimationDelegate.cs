@@ -3,7 +3,6 @@ using UnityEngine;
 using FennoDex.Delegate;
 using com.model.thrift.game;
 using FennoDex.Application;
-using com.model.thrift.reward;
 using com.fennodex.framework.message.common;
 using com.message.thrift.city;
 using FennoDex.Network.Http.Request;

@@ -13,7 +13,8 @@ using FennoDex.Util;
 public class PvpController : SceneController
 {
 	/// <summary>
-	/// Enemy slots in the scene; slot i shows enemy i of "RandEnemyList".
+	/// Enemy slots in the scene (each with a PvpRoleItemController); slot i shows enemy i of
+	/// "RandEnemyList".
 	/// </summary>
 	public Transform[] itemArray;
 
@@ -80,7 +81,8 @@ public class PvpController : SceneController
 	/// <summary>
 	/// Shows in one slot of itemArray its enemy of "RandEnemyList": the first hero of the enemy's
 	/// team facing the player, and the enemy's name and rank in the slot's TextMesh children "name"
-	/// and "rank". A slot without an enemy is hidden.
+	/// and "rank". The slot's PvpRoleItemController keeps the enemy for the enemy prepare screen. A
+	/// slot without an enemy is hidden and keeps none.
 	/// </summary>
 	public void updateThumbs(Transform item)
 	{
@@ -104,14 +106,17 @@ public class PvpController : SceneController
 		{
 			enemyList = FennoDexApplication.Instance.Variables["RandEnemyList"] as List<DArena>;
 		}
+		PvpRoleItemController roleItem = item.GetComponent<PvpRoleItemController>();
 		if (enemyList == null || idx >= enemyList.Count)
 		{
+			roleItem.arenaData = null;
 			item.gameObject.SetActive(false);
 			return;
 		}
 		item.gameObject.SetActive(true);
 
 		DArena enemy = enemyList[idx];
+		roleItem.arenaData = enemy;
 		item.FindChild("name").GetComponent<TextMesh>().text = enemy.Name;
 		item.FindChild("rank").GetComponent<TextMesh>().text = enemy.Ranking_K.ToString();
 

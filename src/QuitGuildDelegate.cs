@@ -3,7 +3,6 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.Application;
 using LitJson;
-using FennoDex.Data;
 using FennoDex.Util;
 using FennoDex.Delegate;
 using com.model.thrift.game;

@@ -3,7 +3,6 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using FennoDex.Application;
 using LitJson;
-using FennoDex.Data;
 using FennoDex.Delegate;
 using FennoDex.Util;
 using com.model.thrift.game;

@@ -22,7 +22,7 @@ public class RefreshSoulBoxDelegate : UIDelegate
 		int refreshPrice = soulBox.RefreshPrice;
 		int refreshNeedVip = soulBox.RefreshVipLv;
 		
-		if(HomeController.getPlayerProfile().CurRes[DResource.DIAMOND_K] < refreshNeedVip)
+		if((FennoDexApplication.Instance.Variables["DVip"] as DVip).VipLevel < refreshNeedVip)
 		{
 			UIManager.Instance.popErrorDlg("ui.confirmDlg.error.this function need 8 of vipLevel", refreshNeedVip);
 			return;

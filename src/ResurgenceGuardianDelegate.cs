@@ -5,7 +5,6 @@ using FennoDex.Network.Http;
 using com.message.thrift.city;
 using FennoDex.Delegate;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.Util;
 using LitJson;
 using com.model.thrift.game;

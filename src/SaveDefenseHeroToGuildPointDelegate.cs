@@ -7,7 +7,6 @@ using FennoDex.Network.Http;
 using com.message.thrift.city;
 using FennoDex.Delegate;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.Util;
 using FennoDex.Event;
 using com.model.thrift.game;

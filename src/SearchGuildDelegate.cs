@@ -1,7 +1,6 @@
 using UnityEngine;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Data;
 using LitJson;
 using FennoDex.Application;
 using com.message.thrift.city;

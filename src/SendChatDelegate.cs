@@ -17,7 +17,6 @@ using System;
 using System.Text.RegularExpressions;
 
 
-using com.sos.platform;
 
 /// <summary>
 /// Sends the typed text to the world or guild chat channel and appends newly returned messages to

@@ -12,7 +12,6 @@ using FennoDex.Util;
 using FennoDex.Event;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.sos.platform;
 
 
 /// <summary>

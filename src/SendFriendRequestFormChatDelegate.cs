@@ -12,7 +12,6 @@ using com.message.thrift.city;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Delegate;
-using com.sos.platform;
 
 /// <summary>
 /// Same friend-request flow as SendFriendRequestDelegate, started from the friend info screen

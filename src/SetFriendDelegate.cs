@@ -5,9 +5,7 @@ using FennoDex.Delegate;
 using FennoDex.UI;
 using FennoDex.Application;
 using FennoDex.Log;
-using FennoDex.Data.Value;
 using FennoDex.Event;
-using FennoDex.Event.Constant;
 
 /// <summary>
 /// Opens hero info for a friend's hero, marked with the reason "setFriendTeam" so that screen knows

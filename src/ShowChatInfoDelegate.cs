@@ -10,7 +10,6 @@ using com.message.thrift.city;
 using com.model.thrift.game;
 using TELROLIX.Native;
 using FennoDex.Event;
-using FennoDex.Event.Constant;
 
 /// <summary>
 /// Fetches chat info for a chat message's sender and opens the friend message screen.

@@ -6,7 +6,6 @@ using FennoDex.Event;
 using com.model.thrift.game;
 using FennoDex.Util;
 using System.Collections.Generic;
-using com.sos.platform;
 
 /// <summary>
 /// Opens the UIFriendMessage popup from the Global bundle for the player on this list item.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.model.thrift.game;
-using com.sos.platform;
 /// <summary>
 /// Has no behaviour; both Unity callbacks are empty.
 /// </summary>

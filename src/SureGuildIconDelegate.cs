@@ -1,6 +1,5 @@
 using System;
 using FennoDex.Delegate;
-using FennoDex.DataModel;
 using FennoDex.UI;
 using FennoDex.Network.Http;
 using com.model.thrift.game;
@@ -41,7 +40,7 @@ public class SureGuildIconDelegate : UIDelegate
             }
             else {
                 //判断勋章属性
-                DIGuildIcon guildIcon = ctrl.getCurSelectItem ().spec;
+                com.model.bean.game.spec.IGuildIcon guildIcon = ctrl.getCurSelectItem ().spec;
                 // Outside the guild scene, only emblems whose first two Res entries are both zero
                 // can be chosen.
                 if (guildIcon.Res [0] != 0 || guildIcon.Res [1] != 0) {

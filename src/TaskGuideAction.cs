@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using com.message.thrift.game;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 

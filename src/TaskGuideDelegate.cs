@@ -4,7 +4,6 @@ using UnityEngine;
 using FennoDex.Event;
 using FennoDex.Delegate;
 using FennoDex.Util;
-using FennoDex.Gesture.Input;
 using com.model.bean.game.spec;
 using FennoDex.UI;
 

@@ -1,5 +1,4 @@
 using FennoDex.Delegate;
-using FennoDex.DataModel;
 using FennoDex.UI;
 using FennoDex.Network.Http;
 using com.model.thrift.game;

@@ -85,13 +85,13 @@ public class UIEquipStarUpController : UIController {
 	public DEquip equipData { get; set; }
 
 	/// <summary>
-	/// The player's gems when the screen was last built, so EquipStarUpDelegate can take out
-	/// those the star used up.
+	/// The player's gems (the list in Variables), so EquipStarUpDelegate can take out those the
+	/// star used up.
 	/// </summary>
 	public List<DGem> gemList { get; set; }
 
 	/// <summary>
-	/// The player's props when the screen was last built, used the same way as gemList.
+	/// The player's props (the list in Variables), used the same way as gemList.
 	/// </summary>
 	public List<DProp> propList { get; set; }
 
@@ -161,10 +161,12 @@ public class UIEquipStarUpController : UIController {
 	{
 		equipInfo = FennoDexApplication.getSpecItem<IEquip>(equipData.RefId);
 		DPlayerProfile playerProfile = FennoDexApplication.Instance.Variables["DPlayerProfile"] as DPlayerProfile;
-		// Copies, so they still hold what the player had before the star-up when the reply
-		// updates the lists in Variables.
-		gemList = new List<DGem>(FennoDexApplication.Instance.Variables["GemList"] as List<DGem>);
-		propList = new List<DProp>(FennoDexApplication.Instance.Variables["PropList"] as List<DProp>);
+		// The lists in Variables themselves, as the refine screen keeps them: the reply puts the
+		// items it returns in their place, so EquipStarUpDelegate takes out only the entries the
+		// reply left out (used up). Copies would hold none of the returned items, and every
+		// item the player had would be taken out.
+		gemList = FennoDexApplication.Instance.Variables["GemList"] as List<DGem>;
+		propList = FennoDexApplication.Instance.Variables["PropList"] as List<DProp>;
 
 		bool atMax = equipData.Star >= MAX_STAR;
 

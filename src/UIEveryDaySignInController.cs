@@ -9,13 +9,8 @@ using FennoDex.Util;
 using FennoDex.Application;
 using FennoDex.UI;
 
-using com.message.thrift.@base;
-using com.message.thrift.wish;
-using com.message.thrift.feat;
-using com.message.thrift.activity;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.model.thrift.@base;
 
 public class UIEveryDaySignInController : UIController {
 	

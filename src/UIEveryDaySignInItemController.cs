@@ -6,7 +6,6 @@ using FennoDex.Application;
 using FennoDex.Util;
 
 using com.model.bean.game.spec;
-using com.model.thrift.@base;
 using com.model.thrift.game;
 
 public class UIEveryDaySignInItemController : UIController {

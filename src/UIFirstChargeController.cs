@@ -4,12 +4,8 @@ using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
 
-using com.message.thrift.@base;
 using com.message.thrift.city;
-using com.message.thrift.wish;
-using com.message.thrift.trade;
 using com.model.bean.game.spec;
-using com.model.thrift.@base;
 using com.model.thrift.game;
 
 public class UIFirstChargeController : UIController {

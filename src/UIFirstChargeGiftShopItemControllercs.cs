@@ -6,8 +6,6 @@ using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
 using LitJson;
-using com.model.bean.i18n;
-using com.ralvimex.iap;
 using com.model.thrift.game;
 using com.model.thrift.@global;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using com.model.thrift.game;
 using System.Collections.Generic;
 using System;
-using com.sos.platform;
+using FennoDex.Application;
 
 /// <summary>
 /// Friend search result card showing name, level, time since last login and a kingdom avatar.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.model.thrift.game;
 using FennoDex.Application;
-using FennoDex.Assets;
 using FennoDex.Util;
 using LitJson;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.message.thrift.social;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Application;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using com.message.thrift.social;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Application;
-using FennoDex.Network.Http.Handler;
 using FennoDex.Network.Http.Request;
 using FennoDex.Util;
 using LitJson;

@@ -3,8 +3,6 @@ using com.model.bean.game.spec;
 using FennoDex.UI;
 using FennoDex.Application;
 using LitJson;
-using com.model.bean.i18n;
-using com.ralvimex.iap;
 using FennoDex.Util;
 
 public class UIGiftShopItemControllercs : UIController {

@@ -8,7 +8,6 @@ using FennoDex.Application;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using com.model.thrift.enums;
 using com.model.bean.game.spec;
 
 /// <summary>

@@ -4,7 +4,6 @@ using com.model.bean.game.spec;
 using System.Collections.Generic;
 using UnityEngine;
 using com.model.thrift.game;
-using com.model.logic.action.guild;
 
 /// <summary>
 /// Icon picker. A player without a guild sees every icon as not owned. A guild member sees the

@@ -6,22 +6,12 @@ using FennoDex.Util;
 using FennoDex.Network;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
-using FennoDex.Network.Http.Response;
 using FennoDex.UI;
 
 
 using com.model.thrift.game;
-using com.model.thrift.lineup;
-using com.model.thrift.world;
-using com.model.bean.battle.skill;
-using com.model.bean.battle.buff;
 using com.model.bean.game.spec;
-using FennoDex.UI.Window;
 
-using message = com.message.thrift.world;
-using gift = com.message.thrift.gift;
-using com.message.thrift.vip;
-using com.message.thrift.game;
 using bean=com.model.thrift.game;
 
 /// <summary>

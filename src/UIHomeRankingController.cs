@@ -7,26 +7,10 @@ using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using com.model.thrift.game;
 using ICSharpCode.SharpZipLib.Zip.Compression;
-using com.message.thrift.common;
 using com.model.bean.game.spec;
-using com.model.thrift.City;
 using com.message.thrift.city;
-using com.model.thrift.City.BloodMax;
-using com.model.thrift.City.WildBossCopy;
-using com.message.thrift.stars;
-using com.model.thrift.stars;
-using FennoDex.Proxy.event_;
-using FennoDex.Network.Http.push;
-using FennoDex.Network.Http.push.data;
-using com.message.thrift.javelinwar;
-using com.message.thrift.common;
-using com.model.thrift.common;
 using System;
-using com.message.thrift.waata;
-using FennoDex.UI.windows;
 using FennoDex.Network.Http;
-using com.model.thrift.City;
-using com.message.thrift.account;
 
 /// <summary>
 /// Home ranking window with three tabs (guild battle, diamond VIP, kingdom season) sharing one

@@ -2,16 +2,11 @@ using UnityEngine;
 using com.model.thrift.game;
 using FennoDex.Util;
 using com.model.bean.game.spec;
-using com.model.thrift.common;
 using FennoDex.UI;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 using com.message.thrift.city;
 using FennoDex.Application;
-using com.message.thrift.common;
-using UnityEngine.Internal;
-using FennoDex.UI.windows;
-using com.model.thrift.City;
 
 
 /// <summary>

@@ -4,7 +4,6 @@ using LitJson;
 using com.model.bean.game.spec;
 using UnityEngine;
 using FennoDex.UI;
-using com.model.thrift.main;
 using FennoDex.Util;
 
 public class UIKingdomSeasonMatchingController : UIController {

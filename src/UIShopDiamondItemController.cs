@@ -4,7 +4,6 @@ using FennoDex.Application;
 using FennoDex.Util;
 using LitJson;
 using com.model.bean.game.spec;
-using com.model.define;
 using com.model.thrift.game;
 using com.model.thrift.@global;
 using UnityEngine;

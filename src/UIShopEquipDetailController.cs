@@ -4,7 +4,6 @@ using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
 using LitJson;
-using com.model.define;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using UnityEngine;

@@ -10,9 +10,7 @@ using FennoDex.UI;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
 using com.model.thrift.global;
-using com.message.thrift.hero;
 using com.message.thrift;
-using com.model.thrift.shop;
 using ICSharpCode.SharpZipLib.Zip;
 
 /// <summary>

@@ -4,13 +4,9 @@ using UnityEngine;
 using LitJson;
 
 using com.message.thrift.city;
-using com.model.bean.game.modifier;
-using com.model.bean.game.param;
 using com.model.bean.game.spec;
 
-using com.model.packet.game.apiserver;
 using com.model.thrift.game;
-using com.model.type;
 using com.model.bean;
 
 using FennoDex.Action;

@@ -11,7 +11,6 @@ using FennoDex.Event;
 using com.message.thrift.city;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
-using com.sos.platform;
 using FennoDex.Delegate;
 
 

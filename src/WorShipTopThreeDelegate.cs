@@ -2,7 +2,6 @@ using UnityEngine;
 
 using FennoDex.Delegate;
 using FennoDex.Event;
-using FennoDex.Event.Plugin;
 using FennoDex.Application;
 using FennoDex.UI;
 using FennoDex.Util;
@@ -10,9 +9,7 @@ using FennoDex.Resource;
 using FennoDex.Network.Http;
 using FennoDex.Network.Http.Request;
 
-using com.model.thrift.city;
 using com.message.thrift.city;
-using com.model.thrift.dungeon;
 using com.model.thrift.game;
 using com.model.bean.game.spec;
 

@@ -240,6 +240,22 @@ namespace FennoDex.UI
             return ui;
         }
 
+        /// <summary>
+        /// Back home from a friend's home: the friend screens still kept in the friend stack show
+        /// again, the top one last; returns it, or null when none is kept.
+        /// </summary>
+        public GameObject pushFriendUI()
+        {
+            friendStack.RemoveAll(ui => ui == null);
+            GameObject top = null;
+            foreach (GameObject ui in friendStack)
+            {
+                ui.SetActive(true);
+                top = ui;
+            }
+            return top;
+        }
+
         public void popFriendUI()
         {
             friendStack.RemoveAll(ui => ui == null);

@@ -328,7 +328,7 @@ public static class LuaUtil
 	/// set the param for the game event
 	/// </summary>
 
-	public static void setGameEventParam(GameEvent e,string key,object value){
+	public static void setGameEventParam(this GameEvent e,string key,object value){
 		if(e==null) return;
 
 		e.Param.Add(key,value);

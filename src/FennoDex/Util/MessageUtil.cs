@@ -10,7 +10,7 @@ namespace FennoDex.Util
     /// Makes request messages and decodes the MessageWrappers of replies into the message class
     /// that their type name gives.
     /// </summary>
-    public class MessageUtil
+    public static class MessageUtil
     {
         /// <summary>
         /// A new, empty message of the given Thrift type.
@@ -22,8 +22,9 @@ namespace FennoDex.Util
 
         /// <summary>
         /// The reply to a request, decoded; null when the request has no MessageWrapper reply.
+        /// Also callable as req.getResponseData().
         /// </summary>
-        public static TBase getResponseData(IRequest req)
+        public static TBase getResponseData(this IRequest req)
         {
             MessageWrapper wrapper = req.ResponseData as MessageWrapper;
             if (wrapper == null)

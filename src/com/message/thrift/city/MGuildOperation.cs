@@ -38,7 +38,8 @@ namespace com.message.thrift.city
     public static int COMPELITE_TASK = 24;
   }
   /// <summary>
-  /// A guild operation: its info, name, announcement, members and the guild data the reply brings.
+  /// A guild operation: its info, name, announcement, members, applicants, tasks, technology and
+  /// icon, and the guild, member, player and award data the reply brings.
   /// </summary>
   #if !SILVERLIGHT
   [Serializable]
@@ -63,6 +64,22 @@ namespace com.message.thrift.city
     private List<com.model.thrift.game.DGuardian> _resGuardianList;
     private List<com.model.thrift.game.DGuildBattleStrongPoint> _resGuildBattleStrongPointList;
     private List<com.model.thrift.game.DProp> _resPropList;
+    private string _playerId;
+    private string _memberId;
+    private string _taskId;
+    private int _rank;
+    private string _mailContent;
+    private string _icon;
+    private int _skillType;
+    private int _upSkillType;
+    private int _clientGuildSkillLv;
+    private int _haveSkillUp;
+    private com.model.thrift.game.DGuildMember _resMember;
+    private com.model.thrift.game.DPlayerProfile _rePlayer;
+    private com.model.thrift.game.DGuildBattle _resGuildBattle;
+    private List<com.model.thrift.game.DKingdom> _resKingdomList;
+    private com.fennodex.framework.message.common.AwardWrapper _award;
+    private com.fennodex.framework.message.common.AwardWrapper _consume;
     private Dictionary<string, byte[]> _extension;
 
     public Isset __isset;
@@ -88,6 +105,22 @@ namespace com.message.thrift.city
       public bool resGuardianList;
       public bool resGuildBattleStrongPointList;
       public bool resPropList;
+      public bool playerId;
+      public bool memberId;
+      public bool taskId;
+      public bool rank;
+      public bool mailContent;
+      public bool icon;
+      public bool skillType;
+      public bool upSkillType;
+      public bool clientGuildSkillLv;
+      public bool haveSkillUp;
+      public bool resMember;
+      public bool rePlayer;
+      public bool resGuildBattle;
+      public bool resKingdomList;
+      public bool award;
+      public bool consume;
       public bool extension;
     }
 
@@ -328,6 +361,214 @@ namespace com.message.thrift.city
       }
     }
 
+    public string PlayerId
+    {
+      get
+      {
+        return _playerId;
+      }
+      set
+      {
+        __isset.playerId = true;
+        this._playerId = value;
+      }
+    }
+
+    public string MemberId
+    {
+      get
+      {
+        return _memberId;
+      }
+      set
+      {
+        __isset.memberId = true;
+        this._memberId = value;
+      }
+    }
+
+    public string TaskId
+    {
+      get
+      {
+        return _taskId;
+      }
+      set
+      {
+        __isset.taskId = true;
+        this._taskId = value;
+      }
+    }
+
+    public int Rank
+    {
+      get
+      {
+        return _rank;
+      }
+      set
+      {
+        __isset.rank = true;
+        this._rank = value;
+      }
+    }
+
+    public string MailContent
+    {
+      get
+      {
+        return _mailContent;
+      }
+      set
+      {
+        __isset.mailContent = true;
+        this._mailContent = value;
+      }
+    }
+
+    public string Icon
+    {
+      get
+      {
+        return _icon;
+      }
+      set
+      {
+        __isset.icon = true;
+        this._icon = value;
+      }
+    }
+
+    public int SkillType
+    {
+      get
+      {
+        return _skillType;
+      }
+      set
+      {
+        __isset.skillType = true;
+        this._skillType = value;
+      }
+    }
+
+    public int UpSkillType
+    {
+      get
+      {
+        return _upSkillType;
+      }
+      set
+      {
+        __isset.upSkillType = true;
+        this._upSkillType = value;
+      }
+    }
+
+    public int ClientGuildSkillLv
+    {
+      get
+      {
+        return _clientGuildSkillLv;
+      }
+      set
+      {
+        __isset.clientGuildSkillLv = true;
+        this._clientGuildSkillLv = value;
+      }
+    }
+
+    public int HaveSkillUp
+    {
+      get
+      {
+        return _haveSkillUp;
+      }
+      set
+      {
+        __isset.haveSkillUp = true;
+        this._haveSkillUp = value;
+      }
+    }
+
+    public com.model.thrift.game.DGuildMember ResMember
+    {
+      get
+      {
+        return _resMember;
+      }
+      set
+      {
+        __isset.resMember = true;
+        this._resMember = value;
+      }
+    }
+
+    public com.model.thrift.game.DPlayerProfile RePlayer
+    {
+      get
+      {
+        return _rePlayer;
+      }
+      set
+      {
+        __isset.rePlayer = true;
+        this._rePlayer = value;
+      }
+    }
+
+    public com.model.thrift.game.DGuildBattle ResGuildBattle
+    {
+      get
+      {
+        return _resGuildBattle;
+      }
+      set
+      {
+        __isset.resGuildBattle = true;
+        this._resGuildBattle = value;
+      }
+    }
+
+    public List<com.model.thrift.game.DKingdom> ResKingdomList
+    {
+      get
+      {
+        return _resKingdomList;
+      }
+      set
+      {
+        __isset.resKingdomList = true;
+        this._resKingdomList = value;
+      }
+    }
+
+    public com.fennodex.framework.message.common.AwardWrapper Award
+    {
+      get
+      {
+        return _award;
+      }
+      set
+      {
+        __isset.award = true;
+        this._award = value;
+      }
+    }
+
+    public com.fennodex.framework.message.common.AwardWrapper Consume
+    {
+      get
+      {
+        return _consume;
+      }
+      set
+      {
+        __isset.consume = true;
+        this._consume = value;
+      }
+    }
+
     public Dictionary<string, byte[]> Extension
     {
       get
@@ -562,18 +803,146 @@ namespace com.message.thrift.city
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 19:
+            if (field.Type == TType.String) {
+              PlayerId = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 20:
+            if (field.Type == TType.String) {
+              MemberId = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 21:
+            if (field.Type == TType.String) {
+              TaskId = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 22:
+            if (field.Type == TType.I32) {
+              Rank = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 23:
+            if (field.Type == TType.String) {
+              MailContent = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 24:
+            if (field.Type == TType.String) {
+              Icon = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 25:
+            if (field.Type == TType.I32) {
+              SkillType = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 26:
+            if (field.Type == TType.I32) {
+              UpSkillType = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 27:
+            if (field.Type == TType.I32) {
+              ClientGuildSkillLv = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 28:
+            if (field.Type == TType.I32) {
+              HaveSkillUp = iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 29:
+            if (field.Type == TType.Struct) {
+              ResMember = new com.model.thrift.game.DGuildMember();
+              ResMember.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 30:
+            if (field.Type == TType.Struct) {
+              RePlayer = new com.model.thrift.game.DPlayerProfile();
+              RePlayer.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 31:
+            if (field.Type == TType.Struct) {
+              ResGuildBattle = new com.model.thrift.game.DGuildBattle();
+              ResGuildBattle.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 32:
+            if (field.Type == TType.List) {
+              {
+                ResKingdomList = new List<com.model.thrift.game.DKingdom>();
+                TList _list22 = iprot.ReadListBegin();
+                for( int _i23 = 0; _i23 < _list22.Count; ++_i23)
+                {
+                  com.model.thrift.game.DKingdom _elem24;
+                  _elem24 = new com.model.thrift.game.DKingdom();
+                  _elem24.Read(iprot);
+                  ResKingdomList.Add(_elem24);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 33:
+            if (field.Type == TType.Struct) {
+              Award = new com.fennodex.framework.message.common.AwardWrapper();
+              Award.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 34:
+            if (field.Type == TType.Struct) {
+              Consume = new com.fennodex.framework.message.common.AwardWrapper();
+              Consume.Read(iprot);
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           case 1000:
             if (field.Type == TType.Map) {
               {
                 Extension = new Dictionary<string, byte[]>();
-                TMap _map22 = iprot.ReadMapBegin();
-                for( int _i23 = 0; _i23 < _map22.Count; ++_i23)
+                TMap _map25 = iprot.ReadMapBegin();
+                for( int _i26 = 0; _i26 < _map25.Count; ++_i26)
                 {
-                  string _key24;
-                  byte[] _val25;
-                  _key24 = iprot.ReadString();
-                  _val25 = iprot.ReadBinary();
-                  Extension[_key24] = _val25;
+                  string _key27;
+                  byte[] _val28;
+                  _key27 = iprot.ReadString();
+                  _val28 = iprot.ReadBinary();
+                  Extension[_key27] = _val28;
                 }
                 iprot.ReadMapEnd();
               }
@@ -649,9 +1018,9 @@ namespace com.message.thrift.city
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, GuildList.Count));
-          foreach (com.model.thrift.game.DGuild _iter26 in GuildList)
+          foreach (com.model.thrift.game.DGuild _iter29 in GuildList)
           {
-            _iter26.Write(oprot);
+            _iter29.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -664,9 +1033,9 @@ namespace com.message.thrift.city
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, MemberList.Count));
-          foreach (com.model.thrift.game.DGuildMember _iter27 in MemberList)
+          foreach (com.model.thrift.game.DGuildMember _iter30 in MemberList)
           {
-            _iter27.Write(oprot);
+            _iter30.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -679,9 +1048,9 @@ namespace com.message.thrift.city
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, ApplicantList.Count));
-          foreach (com.model.thrift.game.DGuildMember _iter28 in ApplicantList)
+          foreach (com.model.thrift.game.DGuildMember _iter31 in ApplicantList)
           {
-            _iter28.Write(oprot);
+            _iter31.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -702,9 +1071,9 @@ namespace com.message.thrift.city
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, GuardianList.Count));
-          foreach (com.model.thrift.game.DGuardian _iter29 in GuardianList)
+          foreach (com.model.thrift.game.DGuardian _iter32 in GuardianList)
           {
-            _iter29.Write(oprot);
+            _iter32.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -749,9 +1118,9 @@ namespace com.message.thrift.city
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, ResGuardianList.Count));
-          foreach (com.model.thrift.game.DGuardian _iter30 in ResGuardianList)
+          foreach (com.model.thrift.game.DGuardian _iter33 in ResGuardianList)
           {
-            _iter30.Write(oprot);
+            _iter33.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -764,9 +1133,9 @@ namespace com.message.thrift.city
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, ResGuildBattleStrongPointList.Count));
-          foreach (com.model.thrift.game.DGuildBattleStrongPoint _iter31 in ResGuildBattleStrongPointList)
+          foreach (com.model.thrift.game.DGuildBattleStrongPoint _iter34 in ResGuildBattleStrongPointList)
           {
-            _iter31.Write(oprot);
+            _iter34.Write(oprot);
           }
           oprot.WriteListEnd();
         }
@@ -779,12 +1148,147 @@ namespace com.message.thrift.city
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteListBegin(new TList(TType.Struct, ResPropList.Count));
-          foreach (com.model.thrift.game.DProp _iter32 in ResPropList)
+          foreach (com.model.thrift.game.DProp _iter35 in ResPropList)
           {
-            _iter32.Write(oprot);
+            _iter35.Write(oprot);
           }
           oprot.WriteListEnd();
         }
+        oprot.WriteFieldEnd();
+      }
+      if (PlayerId != null && __isset.playerId) {
+        field.Name = "playerId";
+        field.Type = TType.String;
+        field.ID = 19;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(PlayerId);
+        oprot.WriteFieldEnd();
+      }
+      if (MemberId != null && __isset.memberId) {
+        field.Name = "memberId";
+        field.Type = TType.String;
+        field.ID = 20;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(MemberId);
+        oprot.WriteFieldEnd();
+      }
+      if (TaskId != null && __isset.taskId) {
+        field.Name = "taskId";
+        field.Type = TType.String;
+        field.ID = 21;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(TaskId);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.rank) {
+        field.Name = "rank";
+        field.Type = TType.I32;
+        field.ID = 22;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(Rank);
+        oprot.WriteFieldEnd();
+      }
+      if (MailContent != null && __isset.mailContent) {
+        field.Name = "mailContent";
+        field.Type = TType.String;
+        field.ID = 23;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(MailContent);
+        oprot.WriteFieldEnd();
+      }
+      if (Icon != null && __isset.icon) {
+        field.Name = "icon";
+        field.Type = TType.String;
+        field.ID = 24;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Icon);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.skillType) {
+        field.Name = "skillType";
+        field.Type = TType.I32;
+        field.ID = 25;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(SkillType);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.upSkillType) {
+        field.Name = "upSkillType";
+        field.Type = TType.I32;
+        field.ID = 26;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(UpSkillType);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.clientGuildSkillLv) {
+        field.Name = "clientGuildSkillLv";
+        field.Type = TType.I32;
+        field.ID = 27;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(ClientGuildSkillLv);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.haveSkillUp) {
+        field.Name = "haveSkillUp";
+        field.Type = TType.I32;
+        field.ID = 28;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI32(HaveSkillUp);
+        oprot.WriteFieldEnd();
+      }
+      if (ResMember != null && __isset.resMember) {
+        field.Name = "resMember";
+        field.Type = TType.Struct;
+        field.ID = 29;
+        oprot.WriteFieldBegin(field);
+        ResMember.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (RePlayer != null && __isset.rePlayer) {
+        field.Name = "rePlayer";
+        field.Type = TType.Struct;
+        field.ID = 30;
+        oprot.WriteFieldBegin(field);
+        RePlayer.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (ResGuildBattle != null && __isset.resGuildBattle) {
+        field.Name = "resGuildBattle";
+        field.Type = TType.Struct;
+        field.ID = 31;
+        oprot.WriteFieldBegin(field);
+        ResGuildBattle.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (ResKingdomList != null && __isset.resKingdomList) {
+        field.Name = "resKingdomList";
+        field.Type = TType.List;
+        field.ID = 32;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, ResKingdomList.Count));
+          foreach (com.model.thrift.game.DKingdom _iter36 in ResKingdomList)
+          {
+            _iter36.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (Award != null && __isset.award) {
+        field.Name = "award";
+        field.Type = TType.Struct;
+        field.ID = 33;
+        oprot.WriteFieldBegin(field);
+        Award.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (Consume != null && __isset.consume) {
+        field.Name = "consume";
+        field.Type = TType.Struct;
+        field.ID = 34;
+        oprot.WriteFieldBegin(field);
+        Consume.Write(oprot);
         oprot.WriteFieldEnd();
       }
       if (Extension != null && __isset.extension) {
@@ -794,10 +1298,10 @@ namespace com.message.thrift.city
         oprot.WriteFieldBegin(field);
         {
           oprot.WriteMapBegin(new TMap(TType.String, TType.String, Extension.Count));
-          foreach (string _iter33 in Extension.Keys)
+          foreach (string _iter37 in Extension.Keys)
           {
-            oprot.WriteString(_iter33);
-            oprot.WriteBinary(Extension[_iter33]);
+            oprot.WriteString(_iter37);
+            oprot.WriteBinary(Extension[_iter37]);
           }
           oprot.WriteMapEnd();
         }
@@ -845,6 +1349,38 @@ namespace com.message.thrift.city
       __sb.Append(ResGuildBattleStrongPointList);
       __sb.Append(",ResPropList: ");
       __sb.Append(ResPropList);
+      __sb.Append(",PlayerId: ");
+      __sb.Append(PlayerId);
+      __sb.Append(",MemberId: ");
+      __sb.Append(MemberId);
+      __sb.Append(",TaskId: ");
+      __sb.Append(TaskId);
+      __sb.Append(",Rank: ");
+      __sb.Append(Rank);
+      __sb.Append(",MailContent: ");
+      __sb.Append(MailContent);
+      __sb.Append(",Icon: ");
+      __sb.Append(Icon);
+      __sb.Append(",SkillType: ");
+      __sb.Append(SkillType);
+      __sb.Append(",UpSkillType: ");
+      __sb.Append(UpSkillType);
+      __sb.Append(",ClientGuildSkillLv: ");
+      __sb.Append(ClientGuildSkillLv);
+      __sb.Append(",HaveSkillUp: ");
+      __sb.Append(HaveSkillUp);
+      __sb.Append(",ResMember: ");
+      __sb.Append((ResMember == null) ? "<null>" : ResMember.ToString());
+      __sb.Append(",RePlayer: ");
+      __sb.Append((RePlayer == null) ? "<null>" : RePlayer.ToString());
+      __sb.Append(",ResGuildBattle: ");
+      __sb.Append((ResGuildBattle == null) ? "<null>" : ResGuildBattle.ToString());
+      __sb.Append(",ResKingdomList: ");
+      __sb.Append(ResKingdomList);
+      __sb.Append(",Award: ");
+      __sb.Append((Award == null) ? "<null>" : Award.ToString());
+      __sb.Append(",Consume: ");
+      __sb.Append((Consume == null) ? "<null>" : Consume.ToString());
       __sb.Append(",Extension: ");
       __sb.Append(Extension);
       __sb.Append(")");
