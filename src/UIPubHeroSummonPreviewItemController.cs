@@ -70,6 +70,11 @@ public class UIPubHeroSummonPreviewItemController : ReloadableController
 	
 	public DHero getHeroData()
 	{
+		// An empty cell (the soul box bar's unknown hero) has no spec and so no hero.
+		if (spec == null)
+		{
+			return null;
+		}
 		return LuaUtil.createHero(spec.Id);
 	}
 
