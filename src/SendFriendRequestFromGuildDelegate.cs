@@ -62,11 +62,17 @@ public class SendFriendRequestFromGuildDelegate : UIDelegate
     /// </summary>
     void handleMessage(IRequest req)
     {
-        MSocialOperation resMessage = MessageUtil.getResponseData(req) as MSocialOperation;
-        K0Util.instance.updatePlayerData(resMessage.Friend);
+        // The reply to an MMail is an MMail (replies are matched to requests by type name), so it
+        // carries no friend record; the social reply is read only if one ever comes.
+        Thrift.Protocol.TBase reply = MessageUtil.getResponseData(req);
+        MSocialOperation resMessage = reply as MSocialOperation;
+        if (resMessage != null)
+        {
+            K0Util.instance.updatePlayerData(resMessage.Friend);
+        }
         // Clears the member item's privilege state, which was opened for this action.
         RecCtrl.privelege(false);
-        K0Util.instance.checkMessageExtension(resMessage);
+        K0Util.instance.checkMessageExtension(reply);
         UIManager.waiting.hide();
     }
 }

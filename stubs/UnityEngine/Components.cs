@@ -232,8 +232,12 @@ namespace UnityEngine
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch[] touches { get; set; } = new Touch[0];
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		/// <summary>Mouse buttons that go down in the current frame; a test sets them for the frame of a press.</summary>
+		public static System.Collections.Generic.HashSet<int> buttonsDown { get; set; } = new System.Collections.Generic.HashSet<int>();
+		/// <summary>Mouse buttons that come up in the current frame; a test sets them for the frame of a release.</summary>
+		public static System.Collections.Generic.HashSet<int> buttonsUp { get; set; } = new System.Collections.Generic.HashSet<int>();
+		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
+		public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
 		public static bool GetMouseButton(int button) { return false; }
 		public static Touch GetTouch(int index) { return touches[index]; }
 	}

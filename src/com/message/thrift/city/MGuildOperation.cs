@@ -55,14 +55,7 @@ namespace com.message.thrift.city
     private List<com.model.thrift.game.DGuild> _guildList;
     private List<com.model.thrift.game.DGuildMember> _memberList;
     private List<com.model.thrift.game.DGuildMember> _applicantList;
-    private com.model.thrift.game.DGuildBattle _guildBattle;
-    private List<com.model.thrift.game.DGuardian> _guardianList;
-    private com.model.thrift.game.DGuild _resGuild;
-    private com.model.thrift.game.DGuild _resEnemyGuild;
-    private com.model.thrift.game.DGuildMember _resGuildMember;
     private com.model.thrift.game.DGuardian _resGuardian;
-    private List<com.model.thrift.game.DGuardian> _resGuardianList;
-    private List<com.model.thrift.game.DGuildBattleStrongPoint> _resGuildBattleStrongPointList;
     private List<com.model.thrift.game.DProp> _resPropList;
     private string _playerId;
     private string _memberId;
@@ -96,14 +89,7 @@ namespace com.message.thrift.city
       public bool guildList;
       public bool memberList;
       public bool applicantList;
-      public bool guildBattle;
-      public bool guardianList;
-      public bool resGuild;
-      public bool resEnemyGuild;
-      public bool resGuildMember;
       public bool resGuardian;
-      public bool resGuardianList;
-      public bool resGuildBattleStrongPointList;
       public bool resPropList;
       public bool playerId;
       public bool memberId;
@@ -244,71 +230,6 @@ namespace com.message.thrift.city
       }
     }
 
-    public com.model.thrift.game.DGuildBattle GuildBattle
-    {
-      get
-      {
-        return _guildBattle;
-      }
-      set
-      {
-        __isset.guildBattle = true;
-        this._guildBattle = value;
-      }
-    }
-
-    public List<com.model.thrift.game.DGuardian> GuardianList
-    {
-      get
-      {
-        return _guardianList;
-      }
-      set
-      {
-        __isset.guardianList = true;
-        this._guardianList = value;
-      }
-    }
-
-    public com.model.thrift.game.DGuild ResGuild
-    {
-      get
-      {
-        return _resGuild;
-      }
-      set
-      {
-        __isset.resGuild = true;
-        this._resGuild = value;
-      }
-    }
-
-    public com.model.thrift.game.DGuild ResEnemyGuild
-    {
-      get
-      {
-        return _resEnemyGuild;
-      }
-      set
-      {
-        __isset.resEnemyGuild = true;
-        this._resEnemyGuild = value;
-      }
-    }
-
-    public com.model.thrift.game.DGuildMember ResGuildMember
-    {
-      get
-      {
-        return _resGuildMember;
-      }
-      set
-      {
-        __isset.resGuildMember = true;
-        this._resGuildMember = value;
-      }
-    }
-
     public com.model.thrift.game.DGuardian ResGuardian
     {
       get
@@ -319,32 +240,6 @@ namespace com.message.thrift.city
       {
         __isset.resGuardian = true;
         this._resGuardian = value;
-      }
-    }
-
-    public List<com.model.thrift.game.DGuardian> ResGuardianList
-    {
-      get
-      {
-        return _resGuardianList;
-      }
-      set
-      {
-        __isset.resGuardianList = true;
-        this._resGuardianList = value;
-      }
-    }
-
-    public List<com.model.thrift.game.DGuildBattleStrongPoint> ResGuildBattleStrongPointList
-    {
-      get
-      {
-        return _resGuildBattleStrongPointList;
-      }
-      set
-      {
-        __isset.resGuildBattleStrongPointList = true;
-        this._resGuildBattleStrongPointList = value;
       }
     }
 
@@ -691,96 +586,10 @@ namespace com.message.thrift.city
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 10:
-            if (field.Type == TType.Struct) {
-              GuildBattle = new com.model.thrift.game.DGuildBattle();
-              GuildBattle.Read(iprot);
-            } else { 
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
-          case 11:
-            if (field.Type == TType.List) {
-              {
-                GuardianList = new List<com.model.thrift.game.DGuardian>();
-                TList _list10 = iprot.ReadListBegin();
-                for( int _i11 = 0; _i11 < _list10.Count; ++_i11)
-                {
-                  com.model.thrift.game.DGuardian _elem12;
-                  _elem12 = new com.model.thrift.game.DGuardian();
-                  _elem12.Read(iprot);
-                  GuardianList.Add(_elem12);
-                }
-                iprot.ReadListEnd();
-              }
-            } else { 
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
-          case 12:
-            if (field.Type == TType.Struct) {
-              ResGuild = new com.model.thrift.game.DGuild();
-              ResGuild.Read(iprot);
-            } else { 
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
-          case 13:
-            if (field.Type == TType.Struct) {
-              ResEnemyGuild = new com.model.thrift.game.DGuild();
-              ResEnemyGuild.Read(iprot);
-            } else { 
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
-          case 14:
-            if (field.Type == TType.Struct) {
-              ResGuildMember = new com.model.thrift.game.DGuildMember();
-              ResGuildMember.Read(iprot);
-            } else { 
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
           case 15:
             if (field.Type == TType.Struct) {
               ResGuardian = new com.model.thrift.game.DGuardian();
               ResGuardian.Read(iprot);
-            } else { 
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
-          case 16:
-            if (field.Type == TType.List) {
-              {
-                ResGuardianList = new List<com.model.thrift.game.DGuardian>();
-                TList _list13 = iprot.ReadListBegin();
-                for( int _i14 = 0; _i14 < _list13.Count; ++_i14)
-                {
-                  com.model.thrift.game.DGuardian _elem15;
-                  _elem15 = new com.model.thrift.game.DGuardian();
-                  _elem15.Read(iprot);
-                  ResGuardianList.Add(_elem15);
-                }
-                iprot.ReadListEnd();
-              }
-            } else { 
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
-          case 17:
-            if (field.Type == TType.List) {
-              {
-                ResGuildBattleStrongPointList = new List<com.model.thrift.game.DGuildBattleStrongPoint>();
-                TList _list16 = iprot.ReadListBegin();
-                for( int _i17 = 0; _i17 < _list16.Count; ++_i17)
-                {
-                  com.model.thrift.game.DGuildBattleStrongPoint _elem18;
-                  _elem18 = new com.model.thrift.game.DGuildBattleStrongPoint();
-                  _elem18.Read(iprot);
-                  ResGuildBattleStrongPointList.Add(_elem18);
-                }
-                iprot.ReadListEnd();
-              }
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -1056,89 +865,12 @@ namespace com.message.thrift.city
         }
         oprot.WriteFieldEnd();
       }
-      if (GuildBattle != null && __isset.guildBattle) {
-        field.Name = "guildBattle";
-        field.Type = TType.Struct;
-        field.ID = 10;
-        oprot.WriteFieldBegin(field);
-        GuildBattle.Write(oprot);
-        oprot.WriteFieldEnd();
-      }
-      if (GuardianList != null && __isset.guardianList) {
-        field.Name = "guardianList";
-        field.Type = TType.List;
-        field.ID = 11;
-        oprot.WriteFieldBegin(field);
-        {
-          oprot.WriteListBegin(new TList(TType.Struct, GuardianList.Count));
-          foreach (com.model.thrift.game.DGuardian _iter32 in GuardianList)
-          {
-            _iter32.Write(oprot);
-          }
-          oprot.WriteListEnd();
-        }
-        oprot.WriteFieldEnd();
-      }
-      if (ResGuild != null && __isset.resGuild) {
-        field.Name = "resGuild";
-        field.Type = TType.Struct;
-        field.ID = 12;
-        oprot.WriteFieldBegin(field);
-        ResGuild.Write(oprot);
-        oprot.WriteFieldEnd();
-      }
-      if (ResEnemyGuild != null && __isset.resEnemyGuild) {
-        field.Name = "resEnemyGuild";
-        field.Type = TType.Struct;
-        field.ID = 13;
-        oprot.WriteFieldBegin(field);
-        ResEnemyGuild.Write(oprot);
-        oprot.WriteFieldEnd();
-      }
-      if (ResGuildMember != null && __isset.resGuildMember) {
-        field.Name = "resGuildMember";
-        field.Type = TType.Struct;
-        field.ID = 14;
-        oprot.WriteFieldBegin(field);
-        ResGuildMember.Write(oprot);
-        oprot.WriteFieldEnd();
-      }
       if (ResGuardian != null && __isset.resGuardian) {
         field.Name = "resGuardian";
         field.Type = TType.Struct;
         field.ID = 15;
         oprot.WriteFieldBegin(field);
         ResGuardian.Write(oprot);
-        oprot.WriteFieldEnd();
-      }
-      if (ResGuardianList != null && __isset.resGuardianList) {
-        field.Name = "resGuardianList";
-        field.Type = TType.List;
-        field.ID = 16;
-        oprot.WriteFieldBegin(field);
-        {
-          oprot.WriteListBegin(new TList(TType.Struct, ResGuardianList.Count));
-          foreach (com.model.thrift.game.DGuardian _iter33 in ResGuardianList)
-          {
-            _iter33.Write(oprot);
-          }
-          oprot.WriteListEnd();
-        }
-        oprot.WriteFieldEnd();
-      }
-      if (ResGuildBattleStrongPointList != null && __isset.resGuildBattleStrongPointList) {
-        field.Name = "resGuildBattleStrongPointList";
-        field.Type = TType.List;
-        field.ID = 17;
-        oprot.WriteFieldBegin(field);
-        {
-          oprot.WriteListBegin(new TList(TType.Struct, ResGuildBattleStrongPointList.Count));
-          foreach (com.model.thrift.game.DGuildBattleStrongPoint _iter34 in ResGuildBattleStrongPointList)
-          {
-            _iter34.Write(oprot);
-          }
-          oprot.WriteListEnd();
-        }
         oprot.WriteFieldEnd();
       }
       if (ResPropList != null && __isset.resPropList) {
@@ -1331,22 +1063,8 @@ namespace com.message.thrift.city
       __sb.Append(MemberList);
       __sb.Append(",ApplicantList: ");
       __sb.Append(ApplicantList);
-      __sb.Append(",GuildBattle: ");
-      __sb.Append((GuildBattle == null) ? "<null>" : GuildBattle.ToString());
-      __sb.Append(",GuardianList: ");
-      __sb.Append(GuardianList);
-      __sb.Append(",ResGuild: ");
-      __sb.Append((ResGuild == null) ? "<null>" : ResGuild.ToString());
-      __sb.Append(",ResEnemyGuild: ");
-      __sb.Append((ResEnemyGuild == null) ? "<null>" : ResEnemyGuild.ToString());
-      __sb.Append(",ResGuildMember: ");
-      __sb.Append((ResGuildMember == null) ? "<null>" : ResGuildMember.ToString());
       __sb.Append(",ResGuardian: ");
       __sb.Append((ResGuardian == null) ? "<null>" : ResGuardian.ToString());
-      __sb.Append(",ResGuardianList: ");
-      __sb.Append(ResGuardianList);
-      __sb.Append(",ResGuildBattleStrongPointList: ");
-      __sb.Append(ResGuildBattleStrongPointList);
       __sb.Append(",ResPropList: ");
       __sb.Append(ResPropList);
       __sb.Append(",PlayerId: ");

@@ -10,7 +10,8 @@ namespace com.model.thrift.game
 {
 
   /// <summary>
-  /// The current king-season tournament: season number, current stage, state and the applied player ids.
+  /// The current king-season tournament: season number, current stage, state, the applied player ids and
+  /// the version mark the player-data cache compares.
   /// </summary>
   #if !SILVERLIGHT
   [Serializable]
@@ -21,6 +22,7 @@ namespace com.model.thrift.game
     private string _curKingdomSeasonStage;
     private int _state;
     private List<string> _applyPlayerIdList;
+    private long _mark;
 
     public Isset __isset;
     #if !SILVERLIGHT
@@ -31,6 +33,7 @@ namespace com.model.thrift.game
       public bool curKingdomSeasonStage;
       public bool state;
       public bool applyPlayerIdList;
+      public bool mark;
     }
 
     public DKingdomSeason() {
@@ -88,6 +91,19 @@ namespace com.model.thrift.game
       }
     }
 
+    public long Mark
+    {
+      get
+      {
+        return _mark;
+      }
+      set
+      {
+        __isset.mark = true;
+        this._mark = value;
+      }
+    }
+
     public void Read (TProtocol iprot)
     {
       TField field;
@@ -134,6 +150,13 @@ namespace com.model.thrift.game
                 }
                 iprot.ReadListEnd();
               }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.I64) {
+              Mark = iprot.ReadI64();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -190,6 +213,14 @@ namespace com.model.thrift.game
         }
         oprot.WriteFieldEnd();
       }
+      if (__isset.mark) {
+        field.Name = "mark";
+        field.Type = TType.I64;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteI64(Mark);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -204,6 +235,8 @@ namespace com.model.thrift.game
       __sb.Append(State);
       __sb.Append(",ApplyPlayerIdList: ");
       __sb.Append(ApplyPlayerIdList);
+      __sb.Append(",Mark: ");
+      __sb.Append(Mark);
       __sb.Append(")");
       return __sb.ToString();
     }
