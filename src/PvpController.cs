@@ -52,6 +52,23 @@ public class PvpController : SceneController
 	}
 
 	/// <summary>
+	/// A tap on an enemy slot opens that enemy's prepare screen, as the other scenes pass their
+	/// taps to what they hit.
+	/// </summary>
+	void Update()
+	{
+		GameObject hit;
+		if (checkClick(cameraObject == null ? null : cameraObject.GetComponent<Camera>(), out hit))
+		{
+			OpenPvpPrepareController slot = hit.GetComponent<OpenPvpPrepareController>();
+			if (slot != null)
+			{
+				slot.onClick();
+			}
+		}
+	}
+
+	/// <summary>
 	/// Shows the player's arena team again from "selfArena": hero i of its HeroList stands at
 	/// roleAnchor[i], facing the enemies. Without a record no hero is shown.
 	/// </summary>
