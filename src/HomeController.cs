@@ -118,6 +118,15 @@ public class HomeController : SceneController
 	}
 
 	/// <summary>
+	/// The tutorial's current step runs each frame while the home scene is up, as in the other
+	/// scenes.
+	/// </summary>
+	void Update()
+	{
+		NewbFSM.instance.run();
+	}
+
+	/// <summary>
 	/// Turns on or off the placing of a hero in the city (the go-home panel). When it starts, the
 	/// building buttons shown are hidden; when it ends, every building's mark is cleared.
 	/// </summary>

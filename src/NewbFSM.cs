@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using com.model.bean.game.spec;
 using com.model.thrift.game;
 using FennoDex.Application;
-using FennoDex.Event;
 using FennoDex.StateMachine;
-using FennoDex.Util;
 
 /// <summary>
 /// The tutorial's state machine: its states are the tutorial steps (NewbStep), and the UI reports
@@ -191,15 +189,13 @@ public class NewbFSM : FSM
 	}
 
 	/// <summary>
-	/// Starts the tutorial: it runs from now on, and the game goes to the scene its first step
-	/// takes place in.
+	/// Starts the tutorial: it runs from now on, and its first step begins; a step whose scene is
+	/// not the current one takes the game there when it is entered (NewbStep.onEnter).
 	/// </summary>
 	public void startNewb()
 	{
 		isRunning = true;
-		GameEvent evt = LuaUtil.createGameEvent("Game.SwitchScene");
-		evt.Param.Add("sceneName", pending[0].Scene);
-		EventManager.Instance.pushEvent(evt, FennoDexApplication.Instance.gameObject);
+		executeNextStep(true);
 	}
 
 	/// <summary>

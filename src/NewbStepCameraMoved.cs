@@ -42,6 +42,9 @@ public class NewbStepCameraMoved : NewbStep
 
         if (sw == true)
         {
+            // The arrival checks below compare with the target's place of this frame, not the
+            // zero it holds before its first move.
+            pos = cameraTransform.parent.InverseTransformPoint(target.position);
             if (followDirection.Equals("x") == true)
             {
                 // The step finishes once the camera is within one unit of the last computed target

@@ -191,7 +191,9 @@ namespace Game.Tests
 			Fight();
 			RecordingAction errors = OnApplication<RecordingAction>(FrameworkEventType.COMMON_ERROR);
 			RecordingAction screens = OnApplication<RecordingAction>("Game.PopUI");
-			Table(new INewb { Id = "newb-1", Scene = "Battle-Monster" });
+			Table(new INewb { Id = "newb-1", Scene = "Battle-Monster", CameraAnchor = "null" });
+			// The tutorial's first step starts in the battle's scene.
+			app.Variables["current_scene"] = "Battle-Monster";
 			NewbFSM.instance.init(new[] { "newb-1" }, null);
 			NewbFSM.instance.startNewb();
 			PauseGameDelegate pause = PauseButton();

@@ -48,7 +48,7 @@ namespace Game.Tests
 				Id = "monster-1", Type = "monster-1", Idx = 1, SkillList = new[] { "null" }, NewSkillList = new[] { "null" },
 				SkillInterval = new[] { 0 }, BattleProperty = new[] { 50, 5, 1000, 0, 0, 0 }, ExtendProperty = new float[15],
 			});
-			Table(new INewb { Id = "newb-1", Idx = 1, Scene = "Battle-Monster" });
+			Table(new INewb { Id = "newb-1", Idx = 1, Scene = "Battle-Monster", CameraAnchor = "null" });
 			LoadBundles("Global", "Battle", "bk-1", "monster-1", "MA-1", "se-cast", "se-hit");
 		}
 
