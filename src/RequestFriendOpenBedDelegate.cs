@@ -83,7 +83,7 @@ public class RequestFriendOpenBedDelegate : UIDelegate
 	
 	private void handleMessage(IRequest req)
 	{
-		MSocialOperation msg = MessageUtil.getResponseData(req) as MSocialOperation;
+		MMail msg = MessageUtil.getResponseData(req) as MMail;
 		
 		K0Util.instance.checkMessageExtension(msg);
 		UIManager.waiting.hide();

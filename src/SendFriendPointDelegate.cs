@@ -75,10 +75,8 @@ public class SendFriendPointDelegate : UIDelegate
 	{
 		object obj = MessageUtil.getResponseData (req);
 		
-		// The reply is read as MSocialOperation, although the request was created as MMail.
-		MSocialOperation mf = obj as MSocialOperation;
-		
-		DFriend friend = mf.Friend;
+		// The reply to an MMail request is an MMail: replies are matched to requests by type name.
+		MMail mf = obj as MMail;
 		
 		// Closing all UI happens before the waiting overlay is hidden.
 		UIManager.Instance.popAllUI();

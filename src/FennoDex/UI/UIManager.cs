@@ -241,28 +241,37 @@ namespace FennoDex.UI
         }
 
         /// <summary>
-        /// Back home from a friend's home: the friend screens still kept in the friend stack show
-        /// again, the top one last; returns it, or null when none is kept.
+        /// Back home from a friend's home: the screens popFriendUI kept go back under the open
+        /// ones, and the top screen shows; returns the top kept one, or null when none is kept.
         /// </summary>
         public GameObject pushFriendUI()
         {
             friendStack.RemoveAll(ui => ui == null);
-            GameObject top = null;
-            foreach (GameObject ui in friendStack)
+            GameObject top = friendStack.Count == 0 ? null : friendStack[friendStack.Count - 1];
+            uiStack.InsertRange(0, friendStack);
+            friendStack.Clear();
+            GameObject cur = getCurUI();
+            if (cur != null && !cur.activeSelf)
             {
-                ui.SetActive(true);
-                top = ui;
+                cur.SetActive(true);
             }
             return top;
         }
 
+        /// <summary>
+        /// Off to a friend's home: the screens under the top one (the friend list under a friend's
+        /// info) leave the stack hidden and are kept until pushFriendUI; the top one stays for the
+        /// caller to close.
+        /// </summary>
         public void popFriendUI()
         {
-            friendStack.RemoveAll(ui => ui == null);
-            if (friendStack.Count > 0)
+            cleanStack();
+            while (uiStack.Count > 1)
             {
-                close(friendStack[friendStack.Count - 1], false);
-                friendStack.RemoveAt(friendStack.Count - 1);
+                GameObject ui = uiStack[0];
+                uiStack.RemoveAt(0);
+                ui.SetActive(false);
+                friendStack.Add(ui);
             }
         }
 
