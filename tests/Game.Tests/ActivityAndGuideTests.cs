@@ -85,23 +85,6 @@ namespace Game.Tests
 			return action;
 		}
 
-		/// <summary>The main screen of the home scene with the widgets its updates read.</summary>
-		private void ShipMainUI()
-		{
-			UIMainController main = Prefabs.Make<UIMainController>("MainUI");
-			foreach (string part in new[] { "zuida", "xianyou" })
-				Prefabs.Child(main.powerRoot.gameObject, part).AddComponent<UILabel>();
-			Prefabs.Child(main.powerRoot.gameObject, "Progress Bar").AddComponent<UISlider>();
-			for (int i = 0; i <= 15; i++)
-				Prefabs.Child(main.vipLevelParent.gameObject, i.ToString());
-			main.icon.AddComponent<BoxCollider>();
-			AssetBundle.RegisterAsset("MainUI", main.gameObject);
-			new GameObject("UIChat").AddComponent<UIChatController>().transform.SetParent(UIManager.Instance.uiMainAttach, false);
-			UIMainController.createMainUI();
-			Engine.RunFrames(1);
-			UIMainController.Instance.init();
-		}
-
 		/// <summary>The award cell the screens list rewards with, naming the icons of gold and diamonds.</summary>
 		private static GameObject AwardCell()
 		{

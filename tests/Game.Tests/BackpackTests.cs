@@ -125,23 +125,6 @@ namespace Game.Tests
 			return screen;
 		}
 
-		/// <summary>The main screen, as the home scene shows it, with the widgets its update reads.</summary>
-		private void ShipMainUI()
-		{
-			UIMainController main = Prefabs.Make<UIMainController>("MainUI");
-			foreach (string part in new[] { "zuida", "xianyou" })
-				Prefabs.Child(main.powerRoot.gameObject, part).AddComponent<UILabel>();
-			Prefabs.Child(main.powerRoot.gameObject, "Progress Bar").AddComponent<UISlider>();
-			for (int i = 0; i <= 15; i++)
-				Prefabs.Child(main.vipLevelParent.gameObject, i.ToString());
-			main.icon.AddComponent<BoxCollider>();
-			AssetBundle.RegisterAsset("MainUI", main.gameObject);
-			new GameObject("UIChat").AddComponent<UIChatController>().transform.SetParent(UIManager.Instance.uiMainAttach, false);
-			UIMainController.createMainUI();
-			Engine.RunFrames(1);
-			UIMainController.Instance.init();
-		}
-
 		// Job 1: backpack tabs and details.
 
 		/// <summary>

@@ -45,17 +45,6 @@ namespace Game.Tests
 			return Prefabs.Child(parent, name).AddComponent<T>();
 		}
 
-		/// <summary>Puts a config table in Config["spec"] under its short type name.</summary>
-		private void Table<T>(params T[] rows)
-		{
-			if (!app.Config.ContainsKey("spec"))
-				app.Config["spec"] = new Dictionary<string, Dictionary<string, object>>();
-			Dictionary<string, object> table = new Dictionary<string, object>();
-			foreach (T row in rows)
-				table[(string)typeof(T).GetProperty("Id").GetValue(row)] = row;
-			((Dictionary<string, Dictionary<string, object>>)app.Config["spec"])[typeof(T).Name] = table;
-		}
-
 		/// <summary>A processor on obj with the given actions, each on a child object of its own, as a role's prefab wires them.</summary>
 		private static T Wire<T>(GameObject obj, string fireKey) where T : AbstractAction
 		{

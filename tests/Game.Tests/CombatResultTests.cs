@@ -39,14 +39,6 @@ namespace Game.Tests
 			Table(new IConstant { Id = "constant-41", Value = 3.9f });
 		}
 
-		private void Table<T>(params T[] rows)
-		{
-			Dictionary<string, object> table = new Dictionary<string, object>();
-			foreach (T row in rows)
-				table[(string)typeof(T).GetProperty("Id").GetValue(row)] = row;
-			((Dictionary<string, Dictionary<string, object>>)app.Config["spec"])[typeof(T).Name] = table;
-		}
-
 		/// <summary>Sets state whose setter is not public as the object's own setup (a screen's init, a battle's
 		/// Start) would leave it: that setup builds far more (team grid, cameras, avatars) than the job reads.</summary>
 		private static void Set(object target, string property, object value)

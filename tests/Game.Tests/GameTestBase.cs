@@ -4,6 +4,7 @@ using System.IO;
 using com.model.thrift.global;
 using FennoDex.Action;
 using FennoDex.Event;
+using FennoDex.UI;
 using FennoDex.Util;
 using FennoDex.Application;
 using UnityEngine;
@@ -118,6 +119,37 @@ namespace Game.Tests
 			processor.actionList = new ActionCollection();
 			processor.actionList.Param.Add(new ActionCollectionItem { Action = action });
 			return action;
+		}
+
+		/// <summary>Puts a config table in Config["spec"] under its short type name, as the config load leaves it.</summary>
+		protected void Table<T>(params T[] rows)
+		{
+			if (!app.Config.ContainsKey("spec"))
+				app.Config["spec"] = new Dictionary<string, Dictionary<string, object>>();
+			Dictionary<string, object> table = new Dictionary<string, object>();
+			foreach (T row in rows)
+				table[(string)typeof(T).GetProperty("Id").GetValue(row)] = row;
+			((Dictionary<string, Dictionary<string, object>>)app.Config["spec"])[typeof(T).Name] = table;
+		}
+
+		/// <summary>
+		/// The main screen of the home scene, with the widgets its updates read and the chat panel
+		/// it shows, created and initialised as the home scene does.
+		/// </summary>
+		protected void ShipMainUI()
+		{
+			UIMainController main = Prefabs.Make<UIMainController>("MainUI");
+			foreach (string part in new[] { "zuida", "xianyou" })
+				Prefabs.Child(main.powerRoot.gameObject, part).AddComponent<UILabel>();
+			Prefabs.Child(main.powerRoot.gameObject, "Progress Bar").AddComponent<UISlider>();
+			for (int i = 0; i <= 15; i++)
+				Prefabs.Child(main.vipLevelParent.gameObject, i.ToString());
+			main.icon.AddComponent<BoxCollider>();
+			AssetBundle.RegisterAsset("MainUI", main.gameObject);
+			new GameObject("UIChat").AddComponent<UIChatController>().transform.SetParent(UIManager.Instance.uiMainAttach, false);
+			UIMainController.createMainUI();
+			Engine.RunFrames(1);
+			UIMainController.Instance.init();
 		}
 
 		protected void Strings(string json)

@@ -33,14 +33,6 @@ namespace Game.Tests
 				new IGem { Id = "gem-2", Icon = "star-ruby", UpgradeId = "null", UpgradeNeeds = 3, UpgradePrice = new[] { 90 }, SalePrice = new[] { 40 } });
 		}
 
-		private void Table<T>(params T[] rows)
-		{
-			Dictionary<string, object> table = new Dictionary<string, object>();
-			foreach (T row in rows)
-				table[(string)typeof(T).GetProperty("Id").GetValue(row)] = row;
-			((Dictionary<string, Dictionary<string, object>>)app.Config["spec"])[typeof(T).Name] = table;
-		}
-
 		/// <summary>Sets a property whose setter is not public as the object's own setup (a battle's Start) leaves it.</summary>
 		private static void Set(object target, string member, object value)
 		{

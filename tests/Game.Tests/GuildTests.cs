@@ -41,17 +41,6 @@ namespace Game.Tests
 			base.Dispose();
 		}
 
-		/// <summary>Puts a config table in Config["spec"] under its short type name.</summary>
-		private void Table<T>(params T[] rows)
-		{
-			if (!app.Config.ContainsKey("spec"))
-				app.Config["spec"] = new Dictionary<string, Dictionary<string, object>>();
-			Dictionary<string, object> table = new Dictionary<string, object>();
-			foreach (T row in rows)
-				table[(string)typeof(T).GetProperty("Id").GetValue(row)] = row;
-			((Dictionary<string, Dictionary<string, object>>)app.Config["spec"])[typeof(T).Name] = table;
-		}
-
 		/// <summary>
 		/// Ann (p-1, 200 diamonds) in guild g-1 "Lions" (20 places, the member-cap technology adding
 		/// 5) with her member record of the given rank; "heck" is a banned word.

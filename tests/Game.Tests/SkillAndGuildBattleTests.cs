@@ -19,17 +19,6 @@ namespace Game.Tests
 	/// </summary>
 	public class SkillAndGuildBattleTests : GameTestBase
 	{
-		/// <summary>Puts a config table in Config["spec"] under its short type name.</summary>
-		private void Table<T>(params T[] rows)
-		{
-			if (!app.Config.ContainsKey("spec"))
-				app.Config["spec"] = new Dictionary<string, Dictionary<string, object>>();
-			Dictionary<string, object> table = new Dictionary<string, object>();
-			foreach (T row in rows)
-				table[(string)typeof(T).GetProperty("Id").GetValue(row)] = row;
-			((Dictionary<string, Dictionary<string, object>>)app.Config["spec"])[typeof(T).Name] = table;
-		}
-
 		/// <summary>A processor on target with the action for the event, as a scene's root carries it.</summary>
 		private static T On<T>(GameObject target, string fireKey) where T : AbstractAction
 		{

@@ -119,17 +119,6 @@ namespace Game.Tests
 			RunUntil(() => loaded);
 		}
 
-		/// <summary>Puts a config table in Config["spec"] under its short type name.</summary>
-		private void Table<T>(params T[] rows)
-		{
-			if (!app.Config.ContainsKey("spec"))
-				app.Config["spec"] = new Dictionary<string, Dictionary<string, object>>();
-			Dictionary<string, object> table = new Dictionary<string, object>();
-			foreach (T row in rows)
-				table[(string)typeof(T).GetProperty("Id").GetValue(row)] = row;
-			((Dictionary<string, Dictionary<string, object>>)app.Config["spec"])[typeof(T).Name] = table;
-		}
-
 		private void Strings(string json)
 		{
 			app.Config["string"] = JsonMapper.ToObject(json);
