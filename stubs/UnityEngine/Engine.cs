@@ -434,6 +434,26 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// A new component's saved fields as Unity's serializer leaves them: a [Serializable] class
+		/// value left null is created (and its own such fields in turn), so it is never null.
+		/// </summary>
+		internal static void CreateSerializedValues(object o, int depth = 0)
+		{
+			for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if (f.IsInitOnly || f.IsLiteral || depth > 7 || f.GetValue(o) != null || (!f.IsPublic && f.GetCustomAttribute(typeof(SerializeField)) == null)
+						|| !ft.IsClass || ft.IsAbstract || ft.IsArray || ft.IsGenericType || ft == typeof(string) || typeof(Object).IsAssignableFrom(ft) || typeof(Delegate).IsAssignableFrom(ft)
+						|| !ft.IsDefined(typeof(SerializableAttribute), false) || ft.GetConstructor(AnyInstance, null, Type.EmptyTypes, null) == null)
+						continue;
+					object v = Activator.CreateInstance(ft, true);
+					CreateSerializedValues(v, depth + 1);
+					f.SetValue(o, v);
+				}
+		}
+
+		/// <summary>
 		/// A serialized value as Unity copies it: a reference into the cloned tree points at the
 		/// copy; arrays, lists and [Serializable] classes are copied (each clone has its own), with
 		/// the references inside them pointed at the copies too; anything else is kept as it is.

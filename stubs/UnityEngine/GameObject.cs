@@ -79,6 +79,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.owner = this;
+			Engine.CreateSerializedValues(c);
 			components.Add(c);
 			Engine.ComponentAdded(c);
 			return c;

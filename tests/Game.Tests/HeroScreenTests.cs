@@ -269,7 +269,7 @@ namespace Game.Tests
 			app.Variables["current_scene"] = "World";
 			app.Variables["team"] = new Dictionary<string, string> { { "0", "h1" } };
 			GameObject slot = new GameObject("3");
-			slot.AddComponent<HeroListDelegate>().stringParam = new StringCollection();
+			slot.AddComponent<HeroListDelegate>();
 			Click(slot);
 			UIBagHeroListController list = Screen<UIBagHeroListController>();
 			Assert.Equal("WorldHeroList", app.Variables["heroList_click_type"]);

@@ -408,7 +408,6 @@ namespace Game.Tests
 			Prefabs.Child(background, "CloseButton");
 			AssetBundle.RegisterAsset("UIBackground", background);
 			GameObject ui = UIManager.Instance.pushUI("Global", "UIKingName");
-			ui.GetComponent<UIKingNameController>().show(delegate { });
 			ui.GetComponent<UIKingNameController>().init(new Dictionary<string, object> { { "type", type }, { "sex", 1 } });
 			SaveNameDelegate save = Prefabs.Child(ui, "Save").AddComponent<SaveNameDelegate>();
 			save.uiRoot = ui;

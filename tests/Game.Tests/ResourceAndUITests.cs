@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using FennoDex.Resource;
 using FennoDex.UI;
+using FennoDex.Util;
 using UnityEngine;
 using Xunit;
 
@@ -88,6 +89,30 @@ namespace Game.Tests
 			Assert.False(first == null);
 			Assert.Same(first, UIManager.Instance.getCurUI());
 			Assert.Null(UIManager.pushUI("Global", null, null));
+		}
+
+		[Fact]
+		public void ScreenNamingABackgroundSitsUnderItAndIsCoveredAndClosedWithIt()
+		{
+			LoadBundles("Global");
+			GameObject prefab = new GameObject("UIFirst");
+			prefab.AddComponent<RecordingScreen>().stringParam.param.Add(new StringCollectionItem { key = "backgroundName", value = "UIBackground" });
+			AssetBundle.RegisterAsset("UIFirst", prefab);
+			RegisterScreen("UISecond");
+
+			GameObject first = UIManager.pushUI("Global", "UIFirst", null);
+			GameObject background = first.transform.parent.gameObject;
+			Assert.Equal("UIBackground", background.name);
+			Assert.Same(UIManager.Instance.uiAttach, background.transform.parent);
+			UIManager.pushUI("Global", "UISecond", null);
+			Assert.False(background.activeSelf);
+
+			UIManager.Instance.popUI(1);
+			Assert.True(background.activeSelf);
+			Assert.Same(first, UIManager.Instance.getCurUI());
+			UIManager.Instance.popUI(1);
+			Assert.True(first == null && background == null);
+			Assert.Null(UIManager.Instance.getCurUI());
 		}
 
 		[Fact]

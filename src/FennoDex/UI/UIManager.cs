@@ -154,8 +154,10 @@ namespace FennoDex.UI
 
         /// <summary>
         /// Places a screen from a bundle on top of the stack under uiAttach; null when the bundle
-        /// lacks it. The caller initialises its controller. The screen it covers is hidden until
-        /// it is on top again, so its OnEnable takes up what the covering screen left in Variables.
+        /// lacks it. Its UIController shows it (under its background, when it names one); the
+        /// caller then initialises the controller. The screen it covers is hidden, with its
+        /// background, until it is on top again, so its OnEnable takes up what the covering screen
+        /// left in Variables.
         /// </summary>
         public GameObject pushUI(string bundleName, string uiName)
         {
@@ -164,9 +166,14 @@ namespace FennoDex.UI
             if (ui != null)
             {
                 uiStack.Add(ui);
+                UIController ctrl = ui.GetComponent<UIController>();
+                if (ctrl != null)
+                {
+                    ctrl.show();
+                }
                 if (covered != null)
                 {
-                    covered.SetActive(false);
+                    holder(covered).SetActive(false);
                 }
             }
             return ui;
@@ -192,8 +199,9 @@ namespace FennoDex.UI
         }
 
         /// <summary>
-        /// Closes the top count screens; immediate destroys them now instead of at the frame's end.
-        /// The screen left on top shows again.
+        /// Closes the top count screens: a UIController screen through its hide (now, with its
+        /// background, telling the guide); another is destroyed now when immediate, else at the
+        /// frame's end. The screen left on top shows again.
         /// </summary>
         public void popUI(int count = 1, bool immediate = false)
         {
@@ -210,9 +218,9 @@ namespace FennoDex.UI
             }
             // The screen now on top shows again.
             GameObject uncovered = getCurUI();
-            if (uncovered != null && !uncovered.activeSelf)
+            if (uncovered != null && !holder(uncovered).activeSelf)
             {
-                uncovered.SetActive(true);
+                holder(uncovered).SetActive(true);
             }
         }
 
@@ -251,9 +259,9 @@ namespace FennoDex.UI
             uiStack.InsertRange(0, friendStack);
             friendStack.Clear();
             GameObject cur = getCurUI();
-            if (cur != null && !cur.activeSelf)
+            if (cur != null && !holder(cur).activeSelf)
             {
-                cur.SetActive(true);
+                holder(cur).SetActive(true);
             }
             return top;
         }
@@ -270,7 +278,7 @@ namespace FennoDex.UI
             {
                 GameObject ui = uiStack[0];
                 uiStack.RemoveAt(0);
-                ui.SetActive(false);
+                holder(ui).SetActive(false);
                 friendStack.Add(ui);
             }
         }
@@ -332,8 +340,23 @@ namespace FennoDex.UI
             uiStack.RemoveAll(ui => ui == null);
         }
 
+        /// <summary>
+        /// What shows or hides a stacked screen: the background it sits under, or the screen.
+        /// </summary>
+        private GameObject holder(GameObject ui)
+        {
+            Transform parent = ui.transform.parent;
+            return parent != null && parent != uiAttach ? parent.gameObject : ui;
+        }
+
         private static void close(GameObject ui, bool immediate)
         {
+            UIController ctrl = ui.GetComponent<UIController>();
+            if (ctrl != null)
+            {
+                ctrl.hide(delegate { });
+                return;
+            }
             ui.transform.parent = null;
             if (immediate)
             {
