@@ -119,7 +119,7 @@ namespace Game.Tests
 		{
 			StartServer(("MEveryDaySignInOperation_3.json", J("{'MaxDay': 2, 'SignInDay': 1, 'SignInMonth': 6}")),
 				("MEveryDaySignInOperation_1.json", J("{'PlayerProfile': " + Profile(30, "[]", ", 'SignInList': [1, 0], 'SignInNum': 1, 'HaveSignIn': 1") +
-					", 'Award': {'GemList': [{'Id_I': 'g-9', 'RefId': 'gem-1', 'GemNum': 1, 'Mark': 1}]}}")));
+					", 'Award': {'PlayerProfile': " + Profile(30) + ", 'GemList': [{'Id_I': 'g-9', 'RefId': 'gem-1', 'GemNum': 1, 'Mark': 1}]}}")));
 			ShipSignIn();
 
 			Click(new GameObject("signIn").AddComponent<OpenEveryDaySignInDelegate>());

@@ -404,6 +404,7 @@ namespace Game.Tests
 		public void TheRankingButtonCachesTheSortedKingdomsAndTheKingRankingAndAnEnemyKingsInfoOpenOverTheCurrentScene()
 		{
 			StartServer(("MKingdomOperation_1.json", J("{'ResKingdomList': [{'Id_I': 'k-2', 'Name': 'Rex', 'Mark': 1}, {'Id_I': 'k-5', 'Name': 'Ivy', 'Mark': 1}]}")));
+			app.Variables["DBag"] = new DBag(); // as the login leaves it
 			Click(new GameObject("Ranking").AddComponent<RankingDelegate>());
 			RunUntil(() => app.Variables.ContainsKey("KingdomList"));
 			Assert.Equal(MKingdomOperationConstants.SORT, Sent<MKingdomOperation>().OpType);

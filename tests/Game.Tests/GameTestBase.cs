@@ -24,9 +24,13 @@ namespace Game.Tests
 		protected readonly GameObject appObject;
 		protected readonly FennoDexApplication app;
 		protected GameServer.Server server;
+		private readonly TextWriter console = Console.Out;
+		private readonly StringWriter log = new StringWriter();
 
 		protected GameTestBase()
 		{
+			// What the game logs is kept, so a test fails when a reply handler threw (the transport only logs it).
+			Console.SetOut(TextWriter.Synchronized(log));
 			Engine.Reset();
 			// The resource manager is a plain singleton: a fresh one for the fresh engine.
 			typeof(FennoDex.Resource.ResourceManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
@@ -174,6 +178,10 @@ namespace Game.Tests
 			catch (IOException)
 			{
 			}
+			Console.SetOut(console);
+			string logged = log.ToString();
+			int at = logged.IndexOf("process handler eror");
+			Assert.True(at < 0, at < 0 ? "" : "a reply handler threw: " + logged.Substring(at, Math.Min(1500, logged.Length - at)));
 		}
 	}
 }
