@@ -46,6 +46,17 @@ public class LoginController : FrameController {
         {
             tmp2.gameObject.SetActive(false);
         }
+
+        HttpRequest req = HttpRequest.createInstance(typeof(MGetSeverList)) as HttpRequest;
+        req.HandleMessage = handleSeverListMessage;
+        HttpTransport.Instance.post(req);
+    }
+
+    private void handleSeverListMessage(IRequest req)
+    {
+        MGetSeverList msg = MessageUtil.getResponseData(req) as MGetSeverList;
+        LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "ChannelConfig", msg.ChannelConfig);
+        init(msg.WorldList);
     }
 
     public void init(List<D.DWorld> worldList)

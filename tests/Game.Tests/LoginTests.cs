@@ -37,11 +37,16 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The login screen as the Launch scene holds it: the controller with its views, inputs,
-		/// labels, the server grid and item prefab, and the three server-state marks; the scene's
-		/// script hands it the world list.
+		/// labels, the server grid and item prefab, and the three server-state marks; opened, it asks
+		/// the game server stand-in for the worlds, which the test's data gives with a paying channel.
 		/// </summary>
 		private LoginController LoginScreen(params DWorld[] worlds)
 		{
+			if (server == null)
+				StartServer();
+			WriteFile("server/MGetSeverList.json", JsonMapper.ToJson(new Dictionary<string, object> {
+				{ "WorldList", System.Array.ConvertAll(worlds, w => new { w.Id_I, w.Name, w.Status, w.Priority, w.Idx, w.Url, w.SessionId }) },
+				{ "ChannelConfig", new { PayFlag = 1, PayPluginId = "plugin-1" } } }));
 			app.Constant["debug"] = false;
 			LoginController ctrl = Prefabs.Make<LoginController>("Login");
 			ctrl.serverGrid.AddComponent<UIGrid>();
@@ -50,7 +55,7 @@ namespace Game.Tests
 			for (int i = 0; i < 3; i++)
 				Prefabs.Child(ctrl.severStates.gameObject, i.ToString());
 			ctrl.transform.SetParent(new GameObject("Launch").transform, false);
-			ctrl.init(new List<DWorld>(worlds));
+			RunUntil(() => ctrl.chooseWorld != null);
 			login = ctrl;
 			return ctrl;
 		}
@@ -116,7 +121,7 @@ namespace Game.Tests
 			Engine.RunFrames(20);
 
 			Assert.Equal("error.login.account", Assert.Single(errors.got)["message"]);
-			Assert.Equal(0, server.Posts);
+			Assert.Null(Sent<MLogin>());
 		}
 
 		[Fact]
@@ -157,7 +162,7 @@ namespace Game.Tests
 			Click(button);
 			ConfirmDialogue dialog = UIManager.Instance.getCurUI().GetComponent<ConfirmDialogue>();
 			Assert.Equal("Play as guest?", dialog.textLabel.text);
-			Assert.Equal(0, server.Posts);
+			Assert.Null(Sent<MLogin>());
 			dialog.onConfirm();
 			RunUntil(() => Sent<MEnterGame>() != null);
 
@@ -220,7 +225,7 @@ namespace Game.Tests
 
 			Assert.Equal(new object[] { "ui.error.pwdNotSame", "ui.error.usernameError", "ui.error.usernameError", "ui.error.pwdError" },
 				errors.got.ConvertAll(e => e["message"]));
-			Assert.Equal(0, server.Posts);
+			Assert.Null(Sent<MRegister>());
 		}
 
 		// Job 3: choose a server and enter the game.
@@ -230,7 +235,9 @@ namespace Game.Tests
 		{
 			StartServer();
 			LoginScreen(World("w-1", "First", 0, 1, server.Url), World("w-2", "Second", 1, 2, server.Url));
+			Assert.NotNull(Sent<MGetSeverList>());
 			Assert.Equal("Second", login.severName.text);
+			Assert.Equal(("plugin-1", 1), (((DChannelConfig)app.Variables["ChannelConfig"]).PayPluginId, ((DChannelConfig)app.Variables["ChannelConfig"]).PayFlag));
 			ToServerDelegate toServer = new GameObject("ToServer").AddComponent<ToServerDelegate>();
 			toServer.loginRoot = login.gameObject;
 			ToStartDelegate toStart = new GameObject("ToStart").AddComponent<ToStartDelegate>();
@@ -283,7 +290,7 @@ namespace Game.Tests
 
 			Click(start);
 			Assert.True(login.inputView.activeSelf);
-			Assert.Equal(0, server.Posts);
+			Assert.Null(Sent<MEnterGame>());
 
 			// As the login and the channel SDK leave them.
 			app.Variables["account"] = "ann001";
