@@ -483,13 +483,17 @@ namespace Game.Tests
 		[Fact]
 		public void TheRulesOpenOverTheArenaTheirCloseButtonTakesThemDownAndTheHomeButtonSwitchesHomeAtOnce()
 		{
-			UIController rules = Prefabs.Make<UIController>("UIPvpguize");
+			UIPvpRuleController rules = Prefabs.Make<UIPvpRuleController>("UIPvpguize");
 			Button<QuitePvpRuleDelegate>(rules.gameObject, "close");
 			AssetBundle.RegisterAsset("UIPvpguize", rules.gameObject);
 			Wire<PopUIAction>(pvpRoot, "Game.PopUI");
+			// Rank 20 takes the rewards of the range 11-20.
+			Self(0);
+			Table(new IArenaAward { Id = "1-10", AwardIdList = new[] { "r1X90" } }, new IArenaAward { Id = "11-20", AwardIdList = new[] { "r1X50", "rpX7" } });
 			Click(new GameObject("Rules").AddComponent<OpenPvpRuleDelegate>());
 			Engine.RunFrames(1);
-			Assert.Equal("UIPvpguize", TopUI().name);
+			rules = TopUI().GetComponent<UIPvpRuleController>();
+			Assert.Equal(("50", "0", "7"), (rules.diamond.text, rules.gold.text, rules.pvpRes.text));
 			Click(TopUI().transform.Find("close"));
 			Assert.Null(TopUI());
 			Click(new GameObject("Home").AddComponent<PvpBackHomeDelegate>());

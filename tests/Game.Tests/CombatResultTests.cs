@@ -500,16 +500,25 @@ namespace Game.Tests
 		public void WildBattleReviveListsTheHeroesWithNoWildHealthLeft()
 		{
 			LoadBundles("Global");
-			// UIBagHeroListController is not in the build yet: the list's screen with the plain UIController.
-			AssetBundle.RegisterAsset("UIBagHeroList", Prefabs.Make<UIController>("UIBagHeroList").gameObject);
-			app.Variables["HeroList"] = new List<DHero> { new DHero { Id_I = "h-1", RemainWildHpPercent = 0 },
-				new DHero { Id_I = "h-2", RemainWildHpPercent = 0.4 }, new DHero { Id_I = "h-3", RemainWildHpPercent = -0.1 } };
+			ShipHeroList(Prefabs.Make<UIHeroController>("UIRoleRoot").gameObject);
+			RoleAvatorController avatar = Prefabs.Make<RoleAvatorController>("RA");
+			avatar.gameObjectParam = new GameObjectCollection { param = { new GameObjectCollectionItem { key = "A-MO-1", obj = Prefabs.Child(avatar.gameObject, "A-MO-1") } } };
+			AssetBundle.RegisterAsset("RA", avatar.gameObject);
+			Table(new IHero { Id = "hero-1", Quality = 1, BattleProperty = new float[6], BattleIncrease = new float[6], BattleIncreaseby10 = new float[6], Fetters = new string[0], Face = new string[0] });
+			Table(new IHeroStarUp { Id = "star-1-0" });
+			// The wild scene, with the kingdom and bag the login leaves.
+			foreach (var (key, value) in new (string, object)[] { ("current_scene", "WildAdventure"), ("isFriendHome", false), ("DKingdom", new DKingdom { Id_I = "k-1" }), ("DBag", new DBag()), ("HeroBagList", new List<DHero>()) })
+				app.Variables[key] = value;
+			app.Variables["HeroList"] = new[] { ("h-1", 0, 3), ("h-2", 0.4, 2), ("h-3", -0.1, 5) }.Select(h => new DHero { Id_I = h.Item1, RefId = "hero-1", RemainWildHpPercent = h.Item2,
+				Level = h.Item3, Star = 1, HomeId = "", BattleBuff = new List<double> { 0, 0, 0, 0, 0, 0 } }).ToList();
 
 			ReviveButton(BattleType.BT_PVE_WILD).SendMessage("OnClick");
+			Engine.RunFrames(1);
 
 			Assert.Equal("UIBagHeroList", TopUI());
-			List<DHero> listed = (List<DHero>)UIManager.Instance.getCurUI().GetComponent<UIController>().transData;
-			Assert.Equal(new[] { "h-1", "h-3" }, listed.Select(h => h.Id_I));
+			UIBagHeroListController list = UIManager.Instance.getCurUI().GetComponent<UIBagHeroListController>();
+			Assert.Equal(new[] { "h-3", "h-1" }, list.showList.Select(h => h.Id_I));
+			Assert.True(list.gridTrans.Find("0").GetComponent<UIHeroCommonListItemController>().severeWoundS.activeSelf);
 			Assert.Equal("ReviveWildHero", app.Variables["heroList_click_type"]);
 		}
 

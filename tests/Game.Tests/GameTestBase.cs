@@ -156,6 +156,39 @@ namespace Game.Tests
 			UIMainController.Instance.init();
 		}
 
+		/// <summary>
+		/// The "UIBagHeroList" screen of the Global bundle: its item (stars, property labels, the
+		/// hero figure, click handler), the bag toggle and the job toggles (all, warrior, wizard,
+		/// priest), each refiltering on a click.
+		/// </summary>
+		protected static void ShipHeroList(GameObject heroFigure)
+		{
+			UIHeroCommonListItemController item = Prefabs.Make<UIHeroCommonListItemController>("UIHeroCommonListItem");
+			for (int i = 1; i <= 5; i++)
+				Prefabs.Child(item.starRoot.gameObject, "xing-" + i);
+			for (int i = 0; i < 4; i++)
+				item.battlePropretyLabels[i] = Prefabs.Child(item.gameObject, "property" + i).AddComponent<UILabel>();
+			item.roleRoot = heroFigure;
+			Prefabs.Child(item.gameObject, "button").AddComponent<UIHeroCommonListDelegate>().rootCtrl = item;
+			UIBagHeroListController list = Prefabs.Make<UIBagHeroListController>("UIBagHeroList");
+			list.itemPrefab = item.gameObject;
+			list.gridTrans.gameObject.AddComponent<UIGrid>();
+			list.state.transform.SetParent(Prefabs.Child(list.gameObject, "stateCaption").transform, false);
+			list.heroBagToggles.Add(Toggle(list, "heroToggle", true));
+			for (int job = 0; job <= 3; job++)
+				list.jobToggles.Add(Toggle(list, "job" + job, job == 0));
+			AssetBundle.RegisterAsset("UIBagHeroList", list.gameObject);
+		}
+
+		private static UIToggle Toggle(UIHeroListController list, string name, bool on)
+		{
+			GameObject go = Prefabs.Child(list.gameObject, name);
+			go.AddComponent<HeroListToggleDelegate>().uiRootCtrl = list;
+			UIToggle toggle = go.AddComponent<UIToggle>();
+			toggle.value = on;
+			return toggle;
+		}
+
 		protected void Strings(string json)
 		{
 			app.Config["string"] = LitJson.JsonMapper.ToObject(json);

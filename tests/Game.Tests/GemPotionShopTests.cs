@@ -93,11 +93,10 @@ namespace Game.Tests
 		}
 
 		/// <summary>A backpack cell holding item, with its button's delegate.</summary>
-		private static T Cell<T>(Thrift.Protocol.TBase item, string name = null) where T : Component
+		private static T Cell<T>(Thrift.Protocol.TBase item) where T : Component
 		{
 			UIBackItemController cell = new GameObject("cell").AddComponent<UIBackItemController>();
 			cell.ItemData = item;
-			cell.name = name;
 			T handler = Prefabs.Child(cell.gameObject, "button").AddComponent<T>();
 			if (handler is OpenGemDetailDelegate open)
 				open.uiRoot = cell.gameObject;
@@ -384,10 +383,18 @@ namespace Game.Tests
 			Engine.RunFrames(1);
 			Assert.Equal(("UIBattleMedica", "World", "yaoshui2"), ((string)pops.got[0]["uiName"], (string)pops.got[0]["bundleName"], (string)pops.got[0]["param"]));
 
-			// The picker's cells are named after the slot: the one tapped goes there, and it closes.
-			AssetBundle.RegisterAsset("UIBattleMedica", Prefabs.Make<UIController>("UIBattleMedica").gameObject);
-			UIManager.pushUI("Global", "UIBattleMedica", null);
-			Cell<ChooseMedicaDelegate>(battleUI.medicaData1, "yaoshui2").SendMessage("OnClick");
+			// The picker's cells (backpack cells picking their potion) are named after the slot: the one tapped goes there, and it closes.
+			UIBackItemController cell = Prefabs.Make<UIBackItemController>("UIBackItem");
+			Prefabs.Child(Prefabs.Child(cell.gameObject, "diban"), "property");
+			Prefabs.Child(cell.gameObject, "button").AddComponent<ChooseMedicaDelegate>().uiRootCtrl = cell;
+			UIBattleMedicaController picker = Prefabs.Make<UIBattleMedicaController>("UIBattleMedica");
+			picker.medicaItemPrefab = cell.gameObject;
+			AssetBundle.RegisterAsset("UIBattleMedica", picker.gameObject);
+			Table(new IBag { Id = "ibag-equip", InitCount = 3 });
+			Table(new IConstant { Id = "constant-21", Value = 99 });
+			Transform cells = UIManager.pushUI("Global", "UIBattleMedica", "yaoshui2").GetComponent<UIBattleMedicaController>().medicaGridTransform;
+			Assert.Equal((3, false), (cells.childCount, cells.Find("3/diban/property").gameObject.activeSelf));
+			cells.Find("1/button").SendMessage("OnClick");
 			Engine.RunFrames(1);
 			Assert.Same(battleUI.medicaData1, app.Variables["medica2"]);
 			Assert.True(!app.Variables.ContainsKey("medica1") && TopUI() == null);

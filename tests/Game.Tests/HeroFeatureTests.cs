@@ -134,8 +134,7 @@ namespace Game.Tests
 			Prefabs.Child(screen.gameObject, "autoHero").AddComponent<AutoSmeltHeroDelegate>().rootCtrl = screen;
 			Prefabs.Child(screen.gameObject, "autoChip").AddComponent<AutoSmeltHeroChipDelegate>().rootCtrl = screen;
 			AssetBundle.RegisterAsset("UIRebirthHero", screen.gameObject);
-			// The hero list's own screen is job 1's; here it only covers the rebirth screen.
-			AssetBundle.RegisterAsset("UIBagHeroList", Prefabs.Make<UIController>("UIBagHeroList").gameObject);
+			ShipHeroList(screen.avatorPrefab as GameObject);
 			On<PopUIAction>(home, "Game.PopUI");
 
 			PopUIHeroBagDelegate button = new GameObject("rebirthButton").AddComponent<PopUIHeroBagDelegate>();
@@ -543,10 +542,9 @@ namespace Game.Tests
 			foreach (var (id, type, quality) in new[] { ("equip-a", 1, 2), ("equip-b", 1, 3), ("equip-c", 2, 3) })
 				Row(id, new IEquip { Id = id, Type = type, EquipType = 1, Quality = quality });
 			app.Variables["EquipList"] = new List<DEquip> { new DEquip { Id_I = "e-1", RefId = "equip-a", Level = 3 }, new DEquip { Id_I = "e-2", RefId = "equip-b" }, new DEquip { Id_I = "e-3", RefId = "equip-c" }, new DEquip { Id_I = "e-4", RefId = "equip-a", Quality = 1, Level = 1 } };
-			// The item cells' own controllers (UIEquipGiveItemController, UIInfoEquipGiveItemController) belong to the equipment area.
 			UIEquipGiveController give = Prefabs.Make<UIEquipGiveController>("UIEquipGive");
 			UIInfoEquipGiveController replace = Prefabs.Make<UIInfoEquipGiveController>("UIEquipReplace");
-			(give.itemPrefab, replace.itemPrefab) = (Prefabs.Make<UIController>("UIEquipGiveItem").gameObject, Prefabs.Make<UIController>("UIInfoEquipGiveItem").gameObject);
+			(give.itemPrefab, replace.itemPrefab) = (Prefabs.Make<UIEquipGiveItemController>("UIEquipGiveItem").gameObject, Prefabs.Make<UIInfoEquipGiveItemController>("UIInfoEquipGiveItem").gameObject);
 			give.gridTrans.gameObject.AddComponent<UIGrid>();
 			replace.gridTrans.gameObject.AddComponent<UIGrid>();
 			Filter<HeroFiltGiveEquipDelegate>(give);
@@ -560,7 +558,7 @@ namespace Game.Tests
 			give.transform.Find("quality-1").GetComponent<UIToggle>().value = true;
 			Click(give.transform.Find("filter/bar/button"));
 			Assert.Equal(new List<string> { "h-4", "h-1" }, Listed(give.gridTrans));
-			Assert.Same(heroes[3], ((Dictionary<string, object>)give.gridTrans.Find("0").GetComponent<UIController>().transData)["data"]);
+			Assert.Same(heroes[3], give.gridTrans.Find("0").GetComponent<UIEquipGiveItemController>().data);
 
 			// Only items of the worn one's slot can take its place.
 			replace = UIManager.pushUI("Global", "UIEquipReplace", new DEquip { Id_I = "e-0", RefId = "equip-a" }).GetComponent<UIInfoEquipGiveController>();

@@ -143,35 +143,7 @@ namespace Game.Tests
 
 		private T Sent<T>() where T : class => server.Received.Find(m => m is T) as T;
 
-		/// <summary>
-		/// The "UIBagHeroList" screen: its item (stars, property labels, click handler), the bag
-		/// toggle and the job toggles (all, warrior, wizard, priest), each refiltering on a click.
-		/// </summary>
-		private void ShipHeroList()
-		{
-			UIHeroCommonListItemController item = Prefabs.Make<UIHeroCommonListItemController>("UIHeroCommonListItem");
-			Stars(item.starRoot, "xing-");
-			item.battlePropretyLabels = Labels(item.gameObject, "property", 4);
-			item.roleRoot = heroPrefab;
-			Prefabs.Child(item.gameObject, "button").AddComponent<UIHeroCommonListDelegate>().rootCtrl = item;
-			UIBagHeroListController list = Prefabs.Make<UIBagHeroListController>("UIBagHeroList");
-			list.itemPrefab = item.gameObject;
-			list.gridTrans.gameObject.AddComponent<UIGrid>();
-			list.state.transform.SetParent(Prefabs.Child(list.gameObject, "stateCaption").transform, false);
-			list.heroBagToggles.Add(Toggle(list, "heroToggle", true));
-			for (int job = 0; job <= 3; job++)
-				list.jobToggles.Add(Toggle(list, "job" + job, job == 0));
-			AssetBundle.RegisterAsset("UIBagHeroList", list.gameObject);
-		}
-
-		private static UIToggle Toggle(UIHeroListController list, string name, bool on)
-		{
-			GameObject go = Prefabs.Child(list.gameObject, name);
-			go.AddComponent<HeroListToggleDelegate>().uiRootCtrl = list;
-			UIToggle toggle = go.AddComponent<UIToggle>();
-			toggle.value = on;
-			return toggle;
-		}
+		private void ShipHeroList() => ShipHeroList(heroPrefab);
 
 		private static string[] Listed(UIHeroListController list) =>
 			list.gridTrans.GetComponentsInChildren<UIHeroCommonListItemController>().Select(i => i.name.text).ToArray();
