@@ -57,11 +57,7 @@ public class BeginDevourDelegate : UIDelegate
             evt.Param.Add("param", param);
 
             LuaUtil.setValueWithStringKeyToDictionary(param, "heroData1", heroData1);
-            // The entry is added only once, so a later click keeps the first second-hero value.
-            if (!param.ContainsKey("heroData2"))
-            {
-                param.Add("heroData2", heroData2);
-            }
+            LuaUtil.setValueWithStringKeyToDictionary(param, "heroData2", heroData2);
 
             EventManager.Instance.pushEventAndExcute(evt, executedObj);
         }

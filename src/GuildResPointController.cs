@@ -116,12 +116,10 @@ public class GuildResPointController : MonoBehaviour, IInteractional
         var ge = LuaUtil.createGameEvent("Game.PopUI");
         ge.Param.Add("bundleName", "GuildCombat");
         ge.Param.Add("param", point);
-        // State 0 with a change time, won by this player: the event is pushed here and again
-        // below, so the panel is requested twice.
+        // State 0 with a change time, won by this player: the empty-point panel.
         if (point.PointState == 0 && point.ChangeStateTime != 0 && point.WinnerId.Equals(playerProfile.Id_I))
         {
             ge.Param.Add("uiName", "UIgonghuizhan-dian-kong");
-            EventManager.Instance.pushEvent(ge, FennoDexApplication.Instance.gameObject);
         }
         else if (point.PointState != 0 && point.ChangeStateTime == 0)
         {

@@ -228,9 +228,7 @@ public class UICreateBuildingController : UIController
 	        }
 	    }
 	    itemList.Clear();
-	    // The loop is bounded by NeedAwardList but indexes RebuildNeedAwardList, so the two must
-	    // be at least equal in length.
-	    for (int i = 0; i < building.NeedAwardList.Length; i++)
+	    for (int i = 0; i < building.RebuildNeedAwardList.Length; i++)
 	    {
 	        // Entries use the form "idXcount", e.g. "chip-3X5" gives id "chip-3" and count 5; null
 	        // or the text "null" means no material.

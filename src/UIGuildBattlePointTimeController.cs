@@ -233,7 +233,6 @@ public class UIGuildBattlePointTimeController : UIController {
         // point popup.
         if (guildBattlePoint.PointState == 0 && guildBattlePoint.ChangeStateTime != 0 && guildBattlePoint.WinnerId.Equals(playerProfile.Id_I)) {
             uiEvent.Param.Add("uiName", "UIgonghuizhan-dian-kong");
-            EventManager.Instance.pushEvent(uiEvent, FennoDexApplication.Instance.gameObject);
         } else if (guildBattlePoint.PointState == 0 && guildBattlePoint.ChangeStateTime == 0 && guildBattlePoint.WinnerId.Equals(string.Empty)) {
             UIManager.Instance.popConfirmDlg("ui.guildbattle.isoccupy", sentHttp, null, "CommonConfirm-2");
             return;

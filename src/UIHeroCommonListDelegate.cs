@@ -28,7 +28,15 @@ public class UIHeroCommonListDelegate : FennoDex.Delegate.UIDelegate
         List<DHero> heroList = rootCtrl.uiRootCtrl.showList;
         // The item's GameObject name is its index in showList and is passed on to the detail view.
         int index = int.Parse(rootCtrl.gameObject.name);
-        if (type.Equals("MainBagHero"))
+        // A list opened by the merge screen hands the picked hero to it, which shows it when the
+        // list closes.
+        UIHeroChipItemInController devourCtrl = rootCtrl.uiRootCtrl.transData as UIHeroChipItemInController;
+        if (devourCtrl != null)
+        {
+            devourCtrl.heroData2 = heroData;
+            UIManager.Instance.popUI(1);
+        }
+        else if (type.Equals("MainBagHero"))
         {
             //打开详情
             GameObject uiRoot = FennoDexApplication.Instance.Variables["HomeRoot"] as GameObject;

@@ -50,14 +50,15 @@ namespace Game.Tests
 		private void Table<T>(params T[] rows) => ((Dictionary<string, Dictionary<string, object>>)app.Config["spec"])[typeof(T).Name] =
 			rows.ToDictionary(row => (string)typeof(T).GetProperty("Id").GetValue(row), row => (object)row);
 
-		/// <summary>A building table row whose model ("model-" + id, with the collider the create list sizes it by) ships in "Home".</summary>
+		/// <summary>A building table row whose model ("model-" + id, with the collider the create list sizes it by) ships in "Home";
+		/// only a rebuild needs its material.</summary>
 		private static IBuilding Spec(string id, int level, int gold, string material = "null")
 		{
 			GameObject model = Prefabs.Make("model-" + id);
 			model.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
 			AssetBundle.RegisterAsset(model.name, model);
 			return new IBuilding { Id = id, Level = level, Prefab = model.name, Type = 1, BuildPrice = new[] { gold, 0 }, BuildAttribute = new[] { 2 }, BuffList = new[] { 0 },
-				SlotPriceList = new int[,] { { 0, 0, 0 }, { 5, 0, 0 } }, NeedAwardList = new[] { material }, RebuildNeedAwardList = new[] { material } };
+				SlotPriceList = new int[,] { { 0, 0, 0 }, { 5, 0, 0 } }, NeedAwardList = new string[0], RebuildNeedAwardList = new[] { material } };
 		}
 
 		private static DBuilding B(string id, string refId, int pos, int beds = 2, params string[] stay) => new DBuilding { Id_I = id, RefId = refId, Position = pos, State = 1, Mark = 1,

@@ -637,10 +637,19 @@ namespace Game.Tests
 		[Fact]
 		public void EmptyStrongholdOpensTheLineupWhoseDefenseNeedsFiveHeroesOrAGuardianChoice()
 		{
-			StartServer(("MGuildBattleOperation_3.json", "{\"GuildBattleStrongPoint\": {\"Id_I\": \"sp-3\", \"RefId\": \"gbp-3\", \"Mark\": 2, \"GuildOccupyTime\": {\"g-1\": 125400, \"g-2\": 3000}}, \"ResGuildMember\": {\"Id_I\": \"p-1\", \"GuildBattleTimes\": 2, \"Mark\": 2}}"));
+			StartServer(("MGuildBattleOperation_3.json", "{\"GuildBattleStrongPoint\": {\"Id_I\": \"sp-3\", \"RefId\": \"gbp-3\", \"Mark\": 2, \"GuildOccupyTime\": {\"g-1\": 125400, \"g-2\": 3000}}, \"ResGuildMember\": {\"Id_I\": \"p-1\", \"GuildBattleTimes\": 2, \"Mark\": 2}}"),
+				("MGuildBattleOperation_8.json", "{\"GuildBattleStrongPoint\": {\"Id_I\": \"sp-3\", \"RefId\": \"gbp-3\", \"Mark\": 1, \"PointState\": 0, \"ChangeStateTime\": 5000, \"WinnerId\": \"p-1\"}}"));
 			Guild();
 			guild.Declaration = "Hold";
 			LoadBundles("Global", "GuildCombat");
+			// The stronghold this player won, empty again, opens its empty-point screen once.
+			GuildResPointController resPoint = new GameObject("gbp-3").AddComponent<GuildResPointController>();
+			resPoint.setData(new DGuildBattleStrongPoint { RefId = "gbp-3", WinnerId = "p-1", ChangeStateTime = 5000 });
+			resPoint.onClick();
+			RunUntil(() => popUps.got.Count > 0);
+			Engine.RunFrames(2);
+			Assert.Equal((MGuildBattleOperationConstants.OPEN_RES_POINT, "UIgonghuizhan-dian-kong"), (Sent<MGuildBattleOperation>().OpType, Assert.Single(popUps.got)["uiName"]));
+			popUps.got.Clear();
 			DGuildBattleStrongPoint point = new DGuildBattleStrongPoint { Id_I = "sp-3", RefId = "gbp-3", Mark = 1, GuildOccupyTime = new Dictionary<string, long>() };
 			app.Variables["selectPoint"] = point;
 			app.Variables["guildBattlePointList"] = new List<DGuildBattleStrongPoint> { point };

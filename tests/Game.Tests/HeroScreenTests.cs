@@ -448,6 +448,13 @@ namespace Game.Tests
 			Assert.Equal(9, heroes.Single(h => h.Id_I == "h1").Level);
 			Assert.Equal("4610", UIMainController.Instance.goldLabel.text);
 			Assert.Equal("9", Screen<DevourSucceedController>().dengji.text);
+			// A second merge on the same screen sends the hero picked for it.
+			UIManager.Instance.popUI(1, true);
+			screen.heroData2 = Hero("h4", "hero-b", 2, homeId: "");
+			Click(screen.transform.Find("begin").gameObject);
+			Screen<ConfirmDialogue>().onConfirm();
+			RunUntil(() => server.Received.OfType<MDevourHeroOperation>().Count() == 2);
+			Assert.Equal("h4", server.Received.OfType<MDevourHeroOperation>().Last().HeroId_2);
 		}
 
 		[Fact]
@@ -456,22 +463,25 @@ namespace Game.Tests
 			StartServer();
 			RecordingAction errors = OnApplication<RecordingAction>(FrameworkEventType.COMMON_ERROR);
 			heroes.AddRange(new[] { Hero("h1", "hero-a", 10), Hero("h3", "hero-c", 3) });
-			UIHeroChipItemInController screen = MergeScreen(heroes[0], heroes[1]);
+			UIHeroChipItemInController screen = MergeScreen(heroes[0], null);
 			RecordingAction shortfall = On<RecordingAction>(screen.gameObject, "Game.BuyField");
 			GameObject begin = screen.transform.Find("begin").gameObject;
-			// The choose button opens the hero list with the merge screen as its parameter (the list keeps the mode it had last).
+			Click(begin);
+			Assert.Empty(errors.got);
+			// The choose button opens the hero list with the merge screen as its parameter (the list keeps the mode it had last);
+			// the hero picked there is the merge screen's to devour, shown on it as the list closes.
 			ShipHeroList();
 			app.Variables["heroList_click_type"] = "MainBagHero";
 			GameObject choose = Prefabs.Child(screen.gameObject, "choose");
 			choose.AddComponent<HeroDevourDelegate>().uiRoot = screen.gameObject;
 			Click(choose);
-			Assert.Same(screen, Screen<UIBagHeroListController>().transData);
-			UIManager.Instance.popUI(1, true);
-			screen.heroData2 = null;
-			Click(begin);
-			Assert.Empty(errors.got);
+			UIBagHeroListController list = Screen<UIBagHeroListController>();
+			Assert.Same(screen, list.transData);
+			Click(list.gridTrans.GetComponentsInChildren<UIHeroCommonListDelegate>().Single(d => d.rootCtrl.heroData == heroes[1]).gameObject);
+			Assert.Same(heroes[1], screen.heroData2);
+			Assert.Equal(("3", "180", "1170"), (screen.uiLevel2.text, screen.inheritExp.text, screen.devourCost.text));
+			Assert.Same(screen.gameObject, UIManager.Instance.getCurUI());
 			// A hero at the player's level (10) may not grow.
-			screen.heroData2 = heroes[1];
 			Click(begin);
 			Assert.Equal("ui.confirm.error.can.not.more.than.playerLevel", Assert.Single(errors.got)["message"]);
 			// Cole costs (10 + 20 + 250 x 0.6) x 6.5 = 1170 gold: one short raises the shortfall, the exact sum asks to confirm.

@@ -362,6 +362,15 @@ namespace Game.Tests
 			Assert.Equal(1f / 62f, second.sliderS.value, 4);
 			Assert.True(second.headRIconS[1].activeSelf);
 			Assert.False(second.headLIconS[0].activeSelf);
+
+			// A point this player won that is empty again opens its empty-point screen once.
+			RecordingAction popUps = OnApplication<RecordingAction>("Game.PopUI");
+			app.Variables["DPlayerProfile"] = new DPlayerProfile { Id_I = "p-1" };
+			DGuildBattleStrongPoint won = ((List<DGuildBattleStrongPoint>)app.Variables["guildBattlePointList"])[0];
+			(won.ChangeStateTime, won.WinnerId) = (5000, "p-1");
+			first.onClick();
+			Engine.RunFrames(2);
+			Assert.Equal("UIgonghuizhan-dian-kong", Assert.Single(popUps.got)["uiName"]);
 		}
 
 		[Fact]
