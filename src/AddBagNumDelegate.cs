@@ -24,6 +24,8 @@ public class AddBagNumDelegate : UIDelegate
 
 	public new void onClick(GameObject obj)
 	{
+		bagProfile = FennoDexApplication.Instance.Variables["DBag"] as DBag;
+		addEquipBagNum();
 	}
 
 	void addEquipBagNum()

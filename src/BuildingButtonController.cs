@@ -50,9 +50,7 @@ public class BuildingButtonController : BuildButtonController  {
 			{
 				// The remaining time comes in milliseconds and is converted to whole seconds.
 				long countTime = (bc.data.UpgradeTime - FennoDexApplication.Instance.getGlobalTime())/1000;
-				// countTime/300 is integer division, so the ceiling has no effect: 899 seconds
-				// costs 2 diamonds, and anything under 300 seconds is free.
-				diaNum = Mathf.CeilToInt(countTime/300);
+				diaNum = Mathf.CeilToInt(countTime/300f);
 			}
 			
 			// CurRes[1] is compared against diaNum as the diamond count; this is only a check on

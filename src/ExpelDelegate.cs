@@ -106,10 +106,8 @@ public class ExpelDelegate : UIDelegate
             BuildingController answeringCtrl = home_ctrl.buildingTable[pos];
             if (answeringCtrl.stragglerTable.ContainsValue(msg.ResHero.Id_I))
             {
-                // Slot 1 is removed whenever the hero appears anywhere in stragglerTable,
-                // whichever key actually holds it.
-                answeringCtrl.stragglerTable.Remove(1);
-                answeringCtrl.removeStraggler(1);
+                answeringCtrl.stragglerTable.Remove(heroBedId);
+                answeringCtrl.removeStraggler(heroBedId);
             }
             answeringCtrl.setData (buildingData);
             if (FennoDexApplication.Instance.Variables.ContainsKey ("current_buidingInfoCtrl")) {

@@ -44,7 +44,7 @@ public class FinishChaperAction: FrameAction {
 
 		if(FennoDexApplication.Instance.Variables.ContainsKey("underMark")){
 			DungeonController dungeonCtrl = FennoDexApplication.Instance.Variables ["underMark"] as DungeonController;
-			if (dungeonCtrl.layer < maxChapter) {
+			if (dungeonCtrl.layer < (int)FennoDexApplication.Instance.Variables ["maxChapter"]) {
 				HttpRequest req = HttpRequest.createInstance(typeof(MDungeonOperation));
 				req.HandleMessage = this.handleHttpMessage;
 				MDungeonOperation message = req.RequestData as MDungeonOperation;

@@ -27,9 +27,8 @@ public class  ShunOpenDelegate: UIDelegate {
 		GameEvent eve = LuaUtil.createGameEvent("Game.DungeonState");
 		eve.Param.Add("cityCtrl",homeCtrl);
 		eve.Param.Add("dungeonCtrl",dungeonCtrl);
-		// The event is built but never pushed in this method, so the click triggers nothing
-		// further.
 		eve.Param.Add("useDiamond",true);
+		EventManager.Instance.pushEvent(eve,FennoDexApplication.Instance.gameObject);
 	}
 
 }

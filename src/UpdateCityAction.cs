@@ -154,7 +154,7 @@ public class UpdateCityAction : TimingAction {
 								K0Util.instance.updatePlayerDataList("PropList", res.Award.PropList);
 							}
 							if (res.Award.BagHeroList != null) {
-								K0Util.instance.updatePlayerDataList("PropList", res.Award.PropList);
+								K0Util.instance.updatePlayerDataList("HeroBagList", res.Award.BagHeroList);
 							}
 							if (res.ResHeroList != null) {
 								K0Util.instance.updatePlayerDataList("HeroList", res.ResHeroList);

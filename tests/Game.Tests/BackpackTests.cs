@@ -229,7 +229,17 @@ namespace Game.Tests
 			Assert.Equal(new object[] { spec["IFood"]["food-1"], "BagType" }, new[] { param[2]["foodInfo"], param[2]["reason"] });
 		}
 
-		// Job 2 (AddBagNumDelegate) is not driven: its onClick is empty, so no click reaches the request.
+		// Job 2: enlarge the equipment bag.
+
+		[Fact]
+		public void AddBagButtonEnlargesTheEquipmentBagAndShowsTheDiamondsLeft()
+		{
+			StartServer(("MBagOperation_1.json", "{\"ResBag\": {\"Id_I\": \"b1\", \"Mark\": 2}, " + Profile.Replace("ResPlayerProfile", "PlayerProfile") + "[1000, 15]}}"));
+			Click(new GameObject("add").AddComponent<AddBagNumDelegate>());
+			RunUntil(() => ((DBag)app.Variables["DBag"]).Mark == 2);
+			MBagOperation sent = Sent<MBagOperation>();
+			Assert.Equal((MBagOperationConstants.ADD_BAG_NUM, "b1", "ibag-equip", "15"), (sent.OpType, sent.BagId, sent.BagRefId, UIMainController.Instance.diamondLabel.text));
+		}
 
 		// Job 3: strengthen, star up and refine.
 

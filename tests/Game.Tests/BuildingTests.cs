@@ -399,6 +399,28 @@ namespace Game.Tests
 			Assert.False(home.buildingTable.Values.Any(b => b.mark) || home.shop.GetComponent<BuildingController>().mark || home.buildMark.mark);
 		}
 
+		[Fact]
+		public void QuickBuildCostsADiamondForEachStartedFiveMinutesLeft()
+		{
+			StartServer();
+			Home(B("b-0", "building-3-1", 0));
+			RecordingAction errors = OnApplication<RecordingAction>(FrameworkEventType.COMMON_ERROR);
+			app.setGlobalTime(1000000000L);
+			(home.buildingTable[0].data.State, home.buildingTable[0].data.UpgradeTime) = (2, 1000000000L + 899000);
+			((DPlayerProfile)app.Variables["DPlayerProfile"]).CurRes[1] = 2;
+			BuildingButtonController buttons = Prefabs.Child(home.buildingTable[0].gameObject, "building").AddComponent<BuildingButtonController>();
+			buttons.buildCtrl = home.buildingTable[0];
+			Engine.RunFrames(1);
+			Tap(buttons, "anniu2");
+			Engine.RunFrames(3);
+			Assert.Equal(("ui.confirm.error.diamondNotEnough", 0), ((string)Assert.Single(errors.got)["message"], server.Posts));
+			((DPlayerProfile)app.Variables["DPlayerProfile"]).CurRes[1] = 3;
+			Tap(buttons, "anniu2");
+			RunUntil(() => server.Posts == 1 && !UIManager.waiting.gameObject.activeSelf);
+			MBuildingOperation sent = Sent<MBuildingOperation>();
+			Assert.Equal((MBuildingOperationConstants.GETSTATE, "b-0", true), (sent.OpType, sent.BuildingId, sent.UseDiamond));
+		}
+
 		// Job 3: building info, the recovery countdown, awards and the buildings' AI.
 
 		/// <summary>The info screen of "Home": labels, the bonus line in its row, the attribute balls, five bed pages with the

@@ -330,7 +330,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OpeningWithDiamondsIsAskedFirstAndSentOnlyWhenConfirmedWhileTheOpenButtonAloneSendsNothing()
+		public void OpeningWithDiamondsFromTheOpenButtonIsAskedFirstAndSentOnlyWhenConfirmed()
 		{
 			StartServer(("MDungeonOperation_1.json", J("{'ResDungeon': {'Id_I': 'd-2', 'RefId': 'dungeon-2', 'Layer': 2, 'State': 4, 'Mark': 2}, 'ResCity': {'Id_I': 'city-1', 'Mark': 2}}")));
 			Home(D(1), D(2));
@@ -338,18 +338,16 @@ namespace Game.Tests
 			dialog.AddComponent<ConfirmDialogue>().textLabel = Prefabs.Child(dialog, "Text").AddComponent<UILabel>();
 			AssetBundle.RegisterAsset("CommonConfirm", dialog);
 			OnApplication<ShunOpenAction>("Game.DungeonState");
-			// The layer's open button builds the state event but does not raise it.
 			Prefabs.Child(Layer(2).gameObject, "open").AddComponent<ShunOpenDelegate>().uiRoot = Layer(2).gameObject;
 			Layer(2).transform.Find("open").SendMessage("OnClick");
-			Engine.RunFrames(3);
-			Assert.Null(TopUI());
+			RunUntil(() => TopUI() != null);
 
-			Fire("Game.DungeonState", appObject, ("cityCtrl", home), ("dungeonCtrl", Layer(2)), ("useDiamond", true));
 			Assert.Equal("Open it now with diamonds?", TopUI().GetComponent<ConfirmDialogue>().textLabel.text);
 			TopUI().GetComponent<ConfirmDialogue>().onCancel();
 			Engine.RunFrames(3);
 			Assert.Equal((0, null), (server.Posts, TopUI()));
-			Fire("Game.DungeonState", appObject, ("cityCtrl", home), ("dungeonCtrl", Layer(2)), ("useDiamond", true));
+			Layer(2).transform.Find("open").SendMessage("OnClick");
+			RunUntil(() => TopUI() != null);
 			TopUI().GetComponent<ConfirmDialogue>().onConfirm();
 			RunUntil(() => Layer(2).data.Mark == 2);
 
@@ -362,7 +360,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFinishedChapterOpensTheNextLayerOnlyWhileItLiesAboveTheHighestChapterReached()
 		{
-			StartServer(("MDungeonOperation_2.json", J("{'ResDungeon': {'Id_I': 'd-3', 'RefId': 'dungeon-3', 'Layer': 3, 'Mark': 1}, 'ResCity': {'Id_I': 'city-1', 'Mark': 2}}")));
+			StartServer(("MDungeonOperation_2.json", J("{'ResDungeon': {'Id_I': 'd-3', 'RefId': 'dungeon-3', 'Layer': 3, 'Mark': 1}, 'ResCity': {'Id_I': 'city-1', 'Mark': 2, 'DungeonList': ['d-1', 'd-2', 'd-3']}}")));
 			city.DungeonList = new List<string> { "d-1", "d-2" };
 			Home(D(1), D(2));
 			Assert.Equal(3, ((DungeonController)app.Variables["underMark"]).layer);
@@ -383,6 +381,26 @@ namespace Game.Tests
 			MDungeonOperation sent = Sent<MDungeonOperation>();
 			Assert.Equal((MDungeonOperationConstants.OPEN_NEW_DUMGEON, "city-1", 2), (sent.OpType, sent.CityId, sent.Pos));
 			Assert.Equal((4, 2L), ((int)app.Variables["maxChapter"], ((DCity)app.Variables["DCity"]).Mark));
+			// A later win's action compares the layer with the highest chapter stored.
+			OnApplication<FinishChaperAction>("Game.FinishChapter");
+			Fire("Game.FinishChapter", appObject, ("isSuccessed", true));
+			RunUntil(() => server.Posts == 2 && !UIManager.waiting.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void TheCityPollGivesALayerItsMinuteAwardsAndPutsTheAwardedBagHeroesInTheHeroBag()
+		{
+			StartServer(("MCityOperation_2.json", J("{'PlayerProfile': {'Id_I': 'p-1', 'Level_K': 1, 'CurRes': [1000, 50], 'TaskList': [], 'Mark': 2}, 'ResCity': {'Id_I': 'city-1', 'Mark': 2}, " +
+				"'ResDungeonList': [{'Id_I': 'd-1', 'RefId': 'dungeon-1', 'Layer': 1, 'Mark': 2}], 'MinuteDungeonAwardIdList': {'1': ['a-1']}, 'Award': {'BagHeroList': [{'Id_I': 'b-1', 'RefId': 'hero-m', 'Mark': 1}]}}")));
+			Home(D(1));
+			(home.gameGuider, app.Variables["BuildingList"]) = (Prefabs.Make<GameGuideNpcController>("Guide"), new List<DBuilding>());
+			Wire<UpdateCityAction>(home.gameObject, "Game.UpdateCity");
+			Fire("Game.UpdateCity", home.gameObject, ("cityCtrl", home), ("delay", "0.1"));
+			RunUntil(() => Layer(1).data.Mark == 2);
+
+			Assert.Equal((MCityOperationConstants.UPDATE, 1), (Sent<MCityOperation>().OpType, Assert.Single(Sent<MCityOperation>().Layer)));
+			Assert.Equal(new[] { "a-1" }, Layer(1).minuteAwardIdList);
+			Assert.Equal("b-1", Assert.Single((List<DHero>)app.Variables["HeroBagList"]).Id_I);
 		}
 
 		// Job 3: fill and leave a layer's team.

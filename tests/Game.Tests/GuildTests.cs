@@ -363,6 +363,25 @@ namespace Game.Tests
 			Assert.Equal(new object[] { "error.client.dungeonHero is fight" }, Errors());
 			MHeroOperation sent = Sent<MHeroOperation>();
 			Assert.Equal((MHeroOperationConstants.EXPEL, false, "c-1", "h-1", 1), (sent.OpType, sent.IsHome, sent.CityId, sent.ResHero.Id_I, server.Posts));
+
+			// A hero of bed 2 expelled: its own figure leaves the building, bed 1's stays.
+			app.Variables["BuildingList"] = new List<DBuilding> { new DBuilding { Id_I = "b-1", OpenList = new List<int> { 1, 2 }, StayHero = new Dictionary<int, string> { { 1, "h-0" }, { 2, "h-2" } } } };
+			(app.Variables["HeroList"], app.Variables["HeroBagList"], app.Variables["HeroChipList"], app.Variables["DungeonList"]) = (new List<DHero>(), new List<DHero>(), new List<DChip>(), new List<DDungeon>());
+			HomeController home = Prefabs.Make<HomeController>("Home");
+			app.Variables["HomeRoot"] = home.gameObject;
+			BuildingController building = home.buildingTable[0] = Prefabs.Make<BuildingController>("Building");
+			foreach (string id in new[] { "h-0", "h-2" })
+			{
+				HomeHeroController figure = Prefabs.Child(building.gameObject, id).AddComponent<HomeHeroController>();
+				figure.data = new DHero { Id_I = id };
+				building.addStraggler(id == "h-0" ? 1 : 2, figure);
+			}
+			WriteFile("server/MHeroOperation_" + MHeroOperationConstants.EXPEL + ".json", "{\"ResBuilding\": {\"Id_I\": \"b-1\", \"Mark\": 2, \"OpenList\": [1, 2], \"StayHero\": {\"1\": \"h-0\"}}, \"ResCity\": {\"Id_I\": \"c-1\"}}");
+			info.heroData = new DHero { Id_I = "h-2", RefId = "hero-1", HomeId = "b-1" };
+			UIManager.Instance.pushUI("Home", "UIHeroInfo");
+			Click(info, "expel");
+			RunUntil(() => UIManager.Instance.getCurUI() == null);
+			Assert.Equal(new[] { 1 }, building.stragglerTable.Keys);
 		}
 
 		// Job 3: emblem, name and declaration.
