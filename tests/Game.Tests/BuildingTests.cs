@@ -82,7 +82,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The Home scene as ReplaceSceneAction places it: slots "0".."3" at x 400, 700, 1000, 1300, the shop
 		/// at 100, the hotel at -200, the camera under its root, the building figure with its buttons, the
-		/// main screen; then the city's buildings laid out as the city update (UpdateCityAction, still out) does.
+		/// main screen; then the city's buildings laid out as the city update (UpdateCityAction) does.
 		/// </summary>
 		private HomeController Home(params DBuilding[] buildings)
 		{
@@ -266,7 +266,7 @@ namespace Game.Tests
 			UICreateBuildingController screen = OpenCreateScreen();
 			Choose(screen, "building-5-1");
 			// The buff-choice screen, each choice under a child named after its number, opened over the create screen
-			// with it as its param (its opener is not in the build).
+			// with it as its param (no script of the repository opens it).
 			UIChooseBuffController choice = Prefabs.Make<UIChooseBuffController>("UIChooseBuff");
 			Prefabs.Child(Prefabs.Child(choice.gameObject, "2"), "choose").AddComponent<CreateBuildingDelegate>().myRoot = choice.gameObject;
 			AssetBundle.RegisterAsset("UIChooseBuff", choice.gameObject);

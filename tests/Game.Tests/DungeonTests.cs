@@ -153,7 +153,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The dungeon info panel (inactive, as its opener is not in the build): five hero slots with their
+		/// The dungeon info panel (inactive, as no script of the repository opens it): five hero slots with their
 		/// job, element, link and leave button, the monster slot with its anchors, and the figures it makes.
 		/// </summary>
 		private UIUndergroundInfoController Panel(DDungeon shown)
@@ -529,7 +529,7 @@ namespace Game.Tests
 			Child<tk2dSpriteAnimator>(select.boxItem, "xiangzi");
 			Prefabs.Child(select.gameObject, "diamond").AddComponent<OpenDungeonBoxDelegate>().ctrl = select;
 			AssetBundle.RegisterAsset("UIbaoxiangxuanzhe", select.gameObject);
-			// A layer's box shows as the city update (UpdateCityAction, still out) shows it.
+			// A layer's box shows as the city update (UpdateCityAction) shows it.
 			Layer(layer).creatBox(1);
 			DungeonBoxController box = Layer(layer).dropAnchor.GetComponentInChildren<DungeonBoxController>();
 			Wire<CollectRewardDungeonAction>(box.gameObject, "Game.CollectRewardDungeon");
