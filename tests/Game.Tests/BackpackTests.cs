@@ -166,9 +166,11 @@ namespace Game.Tests
 		public void BagButtonOpensTheBackpackWhoseTabsCountTheirItemsAndWhoseSlotsOpenTheirDetail()
 		{
 			ShipBackpack();
-			// Screens with no controller of their own in the project.
-			foreach (string name in new[] { "UIBackpackDetail-2", "UIKingDetailInfo-1" })
-				AssetBundle.RegisterAsset(name, Prefabs.Make<UIController>(name).gameObject);
+			// The prop detail has no controller of its own in the project.
+			AssetBundle.RegisterAsset("UIBackpackDetail-2", Prefabs.Make<UIController>("UIBackpackDetail-2").gameObject);
+			// The equipment detail with its button groups by open type: king, equip, bag, buy.
+			UIKingEquipDetailInfoController detail = Ship<UIKingEquipDetailInfoController>("UIKingDetailInfo-1");
+			detail.type = Array.ConvertAll(new[] { "king", "equip", "bag", "buy" }, n => Prefabs.Child(detail.gameObject, n));
 			On<PopUIAction>(appObject, "Game.PopUI");
 			// The main screen's bag button; the scene gives it an empty text as its data.
 			PopUIDelegate bagButton = new GameObject("Bag").AddComponent<PopUIDelegate>();
@@ -194,8 +196,8 @@ namespace Game.Tests
 			var param = (Dictionary<string, object>)Screen<UIController>().transData;
 			Assert.Equal(new object[] { spec["IProp"]["prop-1"], "bag" }, new[] { param["spec"], param["reason"] });
 			Open(bag.equipGridTransform, 1);
-			Assert.Equal("UIKingDetailInfo-1", Screen<UIController>().name);
-			param = (Dictionary<string, object>)Screen<UIController>().transData;
+			Assert.Equal("UIKingDetailInfo-1", Screen<UIKingEquipDetailInfoController>().name);
+			param = (Dictionary<string, object>)Screen<UIKingEquipDetailInfoController>().transData;
 			Assert.Equal(new object[] { sword, "bag" }, new[] { param["equipInfo"], param["openType"] });
 		}
 
