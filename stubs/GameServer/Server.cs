@@ -177,11 +177,20 @@ namespace GameServer
 					request.InputStream.CopyTo(ms);
 					body = ms.ToArray();
 				}
-				lock (sync)
+				byte[] answer;
+				try
 				{
-					posts++;
+					answer = Answer(body);
 				}
-				Reply(context.Response, 200, "application/octet-stream", Answer(body));
+				finally
+				{
+					// Counted once its messages are recorded, so a test that sees the count sees them.
+					lock (sync)
+					{
+						posts++;
+					}
+				}
+				Reply(context.Response, 200, "application/octet-stream", answer);
 			}
 			else if (request.HttpMethod == "GET" || request.HttpMethod == "HEAD")
 			{

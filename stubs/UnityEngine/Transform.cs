@@ -83,14 +83,12 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return children[index]; }
 
-		/// <summary>Finds a child by name, or by a path such as "a/b" below this one.</summary>
+		/// <summary>Finds a child by name, or by a path such as "a/b" below this one; an empty part names no child.</summary>
 		public Transform Find(string path)
 		{
 			Transform t = this;
 			foreach (string part in path.Split('/'))
 			{
-				if (part.Length == 0)
-					continue;
 				Transform next = null;
 				foreach (Transform c in t.children)
 					if (c.gameObject.name == part)

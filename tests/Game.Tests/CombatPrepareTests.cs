@@ -63,46 +63,6 @@ namespace Game.Tests
 			return hero;
 		}
 
-		private static GameObject Group(Component widget, string name)
-		{
-			GameObject group = Prefabs.Child(widget.transform.parent.gameObject, name);
-			widget.transform.SetParent(group.transform, false);
-			return group;
-		}
-
-		/// <summary>
-		/// The "UICombatPrepare" screen of the Global bundle: its slot item (with the hero avatar and
-		/// its remove button), the widgets whose group the screen shows or hides, and its buttons:
-		/// start, confirm (save), auto-fill, fetters and team skill. The avatar's "RA" art is an
-		/// avatar with its parts, as the bundle ships it.
-		/// </summary>
-		private void ShipPrepareScreen()
-		{
-			UICombatPrepareItemController item = Prefabs.Make<UICombatPrepareItemController>("UICombatPrepareItem");
-			Group(item.foodIcon, "food");
-			for (int i = 1; i <= 5; i++)
-				Prefabs.Child(item.starRoot.gameObject, "xing-" + i);
-			item.roleRoot = Prefabs.Make<UIHeroController>("UIHero").gameObject;
-			Prefabs.Child(item.info, "remove").AddComponent<SetTeamDelegate>().uiRoot = item.gameObject;
-
-			UICombatPrepareController screen = Prefabs.Make<UICombatPrepareController>("UICombatPrepare");
-			screen.itemPrefab = item.gameObject;
-			screen.gridTrans.gameObject.AddComponent<UIGrid>();
-			Group(screen.reviveFoodIcon, "reviveFood");
-			Group(screen.passiveSkillName, "passiveSkill");
-			Group(screen.fightForce, "fightForceCaption").AddComponent<UILabel>();
-			screen.startBattleButton.AddComponent<ToBattleDelegate>().uiRootCtrl = screen;
-			screen.confirmArenaTeamButton.AddComponent<SaveBattleArrayDelegate>().rootCtrl = screen;
-			Prefabs.Child(screen.gameObject, "autoAllocate").AddComponent<AutoAllocateDelegate>().uiRootCtrl = screen;
-			Prefabs.Child(screen.gameObject, "fetterButton").AddComponent<OpenBattlePerpareFetterDelegate>().fetter = screen.fetterTrans.gameObject;
-			AssetBundle.RegisterAsset("UICombatPrepare", screen.gameObject);
-
-			RoleAvatorController avatar = Prefabs.Make<RoleAvatorController>("RA");
-			avatar.gameObjectParam = new GameObjectCollection();
-			avatar.gameObjectParam.param.Add(new GameObjectCollectionItem { key = "A-MO-1", obj = Prefabs.Child(avatar.gameObject, "A-MO-1") });
-			AssetBundle.RegisterAsset("RA", avatar.gameObject);
-		}
-
 		/// <summary>Taps the fight button in the given scene and gives the prepare screen it opens.</summary>
 		private UICombatPrepareController OpenIn(string scene)
 		{

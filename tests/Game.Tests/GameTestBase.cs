@@ -189,6 +189,49 @@ namespace Game.Tests
 			return toggle;
 		}
 
+		/// <summary>Moves a widget into a new group of its parent, which the screen shows or hides.</summary>
+		private static GameObject Group(Component widget, string name)
+		{
+			GameObject group = Prefabs.Child(widget.transform.parent.gameObject, name);
+			widget.transform.SetParent(group.transform, false);
+			return group;
+		}
+
+		/// <summary>The "UICombatPrepare" screen of the Global bundle: slot and season king items, shown or hidden groups, buttons, and the "RA" avatar art.</summary>
+		protected void ShipPrepareScreen()
+		{
+			UICombatPrepareItemController item = Prefabs.Make<UICombatPrepareItemController>("UICombatPrepareItem");
+			Group(item.foodIcon, "food");
+			for (int i = 1; i <= 5; i++)
+				Prefabs.Child(item.starRoot.gameObject, "xing-" + i);
+			item.roleRoot = Prefabs.Make<UIHeroController>("UIHero").gameObject;
+			Prefabs.Child(item.info, "remove").AddComponent<SetTeamDelegate>().uiRoot = item.gameObject;
+			// The season's king item: his figure and his season battle properties.
+			UICombatPrepareKingItemController king = Prefabs.Make<UICombatPrepareKingItemController>("UICombatPrepareKingItem");
+			king.kingRoot = Prefabs.Make<UIKingdomController>("UIKingdomRoot").gameObject;
+			king.property = new UILabel[4];
+			for (int i = 0; i < 4; i++)
+				king.property[i] = Prefabs.Child(king.gameObject, "property" + i).AddComponent<UILabel>();
+
+			UICombatPrepareController screen = Prefabs.Make<UICombatPrepareController>("UICombatPrepare");
+			screen.itemPrefab = item.gameObject;
+			screen.kingSeasonKingItem = king.gameObject;
+			screen.gridTrans.gameObject.AddComponent<UIGrid>();
+			Group(screen.reviveFoodIcon, "reviveFood");
+			Group(screen.passiveSkillName, "passiveSkill");
+			Group(screen.fightForce, "fightForceCaption").AddComponent<UILabel>();
+			screen.startBattleButton.AddComponent<ToBattleDelegate>().uiRootCtrl = screen;
+			screen.confirmArenaTeamButton.AddComponent<SaveBattleArrayDelegate>().rootCtrl = screen;
+			Prefabs.Child(screen.gameObject, "autoAllocate").AddComponent<AutoAllocateDelegate>().uiRootCtrl = screen;
+			Prefabs.Child(screen.gameObject, "fetterButton").AddComponent<OpenBattlePerpareFetterDelegate>().fetter = screen.fetterTrans.gameObject;
+			AssetBundle.RegisterAsset("UICombatPrepare", screen.gameObject);
+
+			RoleAvatorController avatar = Prefabs.Make<RoleAvatorController>("RA");
+			avatar.gameObjectParam = new GameObjectCollection();
+			avatar.gameObjectParam.param.Add(new GameObjectCollectionItem { key = "A-MO-1", obj = Prefabs.Child(avatar.gameObject, "A-MO-1") });
+			AssetBundle.RegisterAsset("RA", avatar.gameObject);
+		}
+
 		protected void Strings(string json)
 		{
 			app.Config["string"] = LitJson.JsonMapper.ToObject(json);

@@ -335,15 +335,19 @@ namespace Game.Tests
 		public void SigningUpForTheSeasonShowsItSignedAndOpensTheSeasonTeamsPrepareScreen()
 		{
 			StartServer(("MKingdomSeasonOperation_2.json", J("{'ResKingdomSeason': {'Season': 3, 'CurKingdomSeasonStage': '32', 'State': 1, 'ApplyPlayerIdList': ['e-1', 'p-1']}}")));
-			AssetBundle.RegisterAsset("UICombatPrepare", Prefabs.Make<UIController>("UICombatPrepare").gameObject);
+			ShipPrepareScreen();
 			Stationed(600);
+			kingdom.BuffList = new List<int> { 40, 30 };
 			UIKingdomSeasonSceneController screen = SeasonScreen(new DKingdomSeason { Season = 3, CurKingdomSeasonStage = "32", State = 1, ApplyPlayerIdList = new List<string> { "e-1" } });
 			Assert.Equal(("Season 3", "ui.kingbattle.places: 31", true, false), (screen.applySeason.text, screen.residueNum.text, screen.applyButton[0].gameObject.activeSelf, screen.applyButton[1].gameObject.activeSelf));
 			Click(screen.applyButton[0].gameObject);
 			RunUntil(() => TopUI() == "UICombatPrepare");
 			Assert.Equal((MKingdomSeasonOperationConstants.APPLY_SEASON, "ui.kingbattle.places: 30", false, true), (Sent<MKingdomSeasonOperation>().OpType, screen.residueNum.text, screen.applyButton[0].gameObject.activeSelf, screen.applyButton[1].gameObject.activeSelf));
-			Dictionary<string, object> param = (Dictionary<string, object>)UIManager.Instance.getCurUI().GetComponent<UIController>().transData;
+			UICombatPrepareController prepare = UIManager.Instance.getCurUI().GetComponent<UICombatPrepareController>();
+			Dictionary<string, object> param = (Dictionary<string, object>)prepare.transData;
 			Assert.Equal((BattleEnemyType.BET_MONSTER, BattleType.BT_PVP_KINGDOM_SEASON), ((BattleEnemyType)param["EnemyType"], (BattleType)param["BattleType"]));
+			// The season team is saved, not started; the king leads it with his buffs.
+			Assert.Equal((true, false, "40"), (prepare.confirmArenaTeamButton.activeSelf, prepare.startBattleButton.activeSelf, prepare.gridTrans.GetComponentInChildren<UICombatPrepareKingItemController>().property[0].text));
 		}
 
 		[Theory]
