@@ -22,12 +22,12 @@ public class BattleKingController : BattleMonsterController {
 		
 		kingdomSpec = FennoDexApplication.getSpecItem<IKingdom>("kingdom-" + dKingdom.KingdomImage.ToString());
 		
-		string[] skillIdList = kingdomSpec.SkillIdList;
+		string[] skillIdList = kingdomSpec.SkillIdList == null ? null : (string[])kingdomSpec.SkillIdList.Clone();
 		
 		if (skillIdList != null)
 		{
 			// The first two skill slots keep the spec's skills, and the remaining slots take
-			// dKingdom.SkillList in order. This writes into the spec's own array.
+			// dKingdom.SkillList in order. This writes into a copy of the spec's array.
 			for (int i = 0; i < skillIdList.Length - 2; ++i)
 			{
 				skillIdList[i+2] = dKingdom.SkillList[i];
@@ -155,8 +155,8 @@ public class BattleKingController : BattleMonsterController {
 	
 	protected override void onUnload() {
 		if(avator != null) {
-			// The key here is "KING" while onReload loads "KINGMan".
-			CacheManager.unloadGameObject("Global", "KING", avator);
+			// The key here matches the one onReload loads, "KINGMan".
+			CacheManager.unloadGameObject("Global", "KINGMan", avator);
 			avator = null;
 			avatorCtrl = null;
 			animationObj = null;
