@@ -19,11 +19,11 @@ public class BattleKingSeasonController : BattleHeroController {
 		// The spec is looked up by "kingdom-" plus the image number, so KingdomImage 2 reads spec
 		// "kingdom-2".
 		kingdomSpec = FennoDex.Application.FennoDexApplication.getSpecItem<IKingdom> ("kingdom-" + dKingdom.KingdomImage.ToString ());
-		string[] skillIds = kingdomSpec.SkillIdList;
+		string[] skillIds = kingdomSpec.SkillIdList == null ? null : (string[])kingdomSpec.SkillIdList.Clone();
 		if (skillIds != null) {
 			// The first two skill slots keep the spec's own ids and the rest take
 			// dKingdom.SkillList in order; a 4-slot list reads SkillList[0] and [1] into slots 2
-			// and 3. This writes into the spec's array, so CycleSkill below sees the replaced ids.
+			// and 3. This writes into a copy of the spec's array, which CycleSkill below takes.
 			for (int i = 0; i < skillIds.Length-2; i++) {
 				skillIds[i+2] = dKingdom.SkillList[i];
 			}
@@ -54,7 +54,7 @@ public class BattleKingSeasonController : BattleHeroController {
 		spec.AttackSpeed = kingdomSpec.AttackSpeed;
 		spec.ActiveSkill = "null";
 		spec.CycleActCount =kingdomSpec.SkillInterval[(int) SkillInterval.SkillInterval_Times];
-		spec.CycleSkill = kingdomSpec.SkillIdList;
+		spec.CycleSkill = skillIds;
 		spec.PassiveSkill = "null";
 		spec.HideSkill = "null";
 		spec.Job = (int)EnumJob.Melee;
@@ -190,8 +190,8 @@ public class BattleKingSeasonController : BattleHeroController {
 
 	protected override void onUnload () {
 		if (avator != null) {
-			// Unloads under "KING", while onReload loads "KingSeasonMan".
-			FennoDex.Cache.CacheManager.unloadGameObject("Global", "KING", avator);
+			// Unloads under "KingSeasonMan", the key onReload loads it with.
+			FennoDex.Cache.CacheManager.unloadGameObject("Global", "KingSeasonMan", avator);
 			avator = null;
 			avatorCtrl = null;
 			animationObj = null;
