@@ -464,11 +464,12 @@ public class BattlePVEController : BattleWithSkillBubbleController
 			// Jumping startSkillTimer to the opening time skips the opening cast. Rotation then
 			// proceeds on the normal interval.
 			startSkillTimer = interruptTime;
-			skillInterval = monsterCtrl.spec.SkillInterval [monsterSkillIdx];
+			monsterSkillIdx++;
 			if (monsterSkillIdx >= curMonsterSkillList.GetLength(0)) {
 				monsterSkillIdx = 0;
 			}
             updateMonsterSkillIdx();
+			skillInterval = monsterCtrl.spec.SkillInterval [monsterSkillIdx];
         } else if (skillInterval - skillTimer >= 0 && skillInterval - skillTimer < 3) {
 			battleUIScript.interruptSkill = true;
 			skillTimer = 0;
