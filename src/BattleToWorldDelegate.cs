@@ -102,6 +102,7 @@ public class BattleToWorldDelegate : UIDelegate
 					UIManager.Instance.popAllUI();
 
 				}, null, "CommonConfirm");
+				return;
 			}else{
 				FennoDexApplication.switchScene("WildAdventure", null);
 			}
@@ -114,7 +115,7 @@ public class BattleToWorldDelegate : UIDelegate
 			break;
 		}
 
-		// Runs after every case, including the wild one, so open UI closes at once.
+		// Runs after every case except the wild confirm dialog, so open UI closes at once.
 		UIManager.Instance.popAllUI();
 		}
 
