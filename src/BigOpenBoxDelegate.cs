@@ -94,7 +94,7 @@ public class BigOpenBoxDelegate : UIDelegate
 
         // Nonzero currency amounts become ids of the form "r<slot>X<amount>"; for example, 50 in
         // slot 1 gives "r1X50".
-        if (res.Award.Res != null)
+        if (res.Award != null && res.Award.Res != null)
         {
             if (res.Award.Res[0] != 0)
             {
@@ -109,7 +109,10 @@ public class BigOpenBoxDelegate : UIDelegate
                 res.Award.AwardIdList.Add("r2X" + res.Award.Res[2].ToString());
             }
         }
-        LuaUtil.collectAward(res.Award.AwardIdList.ToArray(), 1);
+        if (res.Award != null)
+        {
+            LuaUtil.collectAward(res.Award.AwardIdList.ToArray(), 1);
+        }
         K0Util.instance.checkMessageExtension(res);
         UIManager.waiting.hide();
         // The chest's collider is turned off so it cannot be opened twice.
