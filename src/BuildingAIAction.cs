@@ -29,10 +29,12 @@ public class BuildingAIAction : TimingAction{
             }
 		}
 		//AI事件迭代
-		GameEvent buildingAIEvent = LuaUtil.createGameEvent("Game.BuildingAI");
-		buildingAIEvent.Param.Add("cityCtrl", cityCtrl);
-		buildingAIEvent.Param.Add("delay","3");
-		EventManager.Instance.pushEvent(buildingAIEvent, cityCtrl.gameObject);
+		if(cityCtrl!=null){
+			GameEvent buildingAIEvent = LuaUtil.createGameEvent("Game.BuildingAI");
+			buildingAIEvent.Param.Add("cityCtrl", cityCtrl);
+			buildingAIEvent.Param.Add("delay","3");
+			EventManager.Instance.pushEvent(buildingAIEvent, cityCtrl.gameObject);
+		}
 		
 		base.handleInvoke();
 	}
