@@ -31,7 +31,7 @@ public class CancelSmeltHeroListDelegate :UIDelegate
 						break;
 					}
 				}else{
-					if(str.Contains(rootCtrl.refId)){
+					if(!str.StartsWith("c-") && str.Contains(rootCtrl.refId)){
 						smeltHeroList.Remove(str);
 						break;
 					}
