@@ -77,15 +77,15 @@ public class ChooseMedicaDelegate : UIDelegate
 
 
 
-        // A null ResMedica goes to removePlayerData, which covers the case where the last potion
-        // of this entry was used up.
+        // A null ResMedica means the last potion of this entry was used up, so the used item is
+        // passed to removePlayerData.
         if (message.ResMedica != null)
         {
             K0Util.instance.updatePlayerData("MedicaList", message.ResMedica);
         }
         else
         {
-            K0Util.instance.removePlayerData("MedicaList", message.ResMedica);
+            K0Util.instance.removePlayerData("MedicaList", uiRootCtrl.ItemData);
         }
         UIManager.waiting.hide();
         
