@@ -20,12 +20,13 @@ public class CollectAwardDelegate : UIDelegate
     public UICommonHuoDeController ctrl;
     public int popUINumber = 1;
     /// <summary>
-    /// Never cleared, so heroes from an earlier click on the same component stay in the list.
+    /// Rebuilt on each click with the heroes matched by the current rewards.
     /// </summary>
     private List<DHero> heroList = new List<DHero>();
 	public void onClick(GameObject obj)
 	{
 		if (ctrl.refIdList.Count > 0) {
+			heroList = new List<DHero>();
 			DBag bag = FennoDexApplication.Instance.Variables["DBag"] as DBag;
 			List<DHero> backHeorList = FennoDexApplication.Instance.Variables ["HeroBagList"] as List<DHero>;
             List<DHero> bagHeroList = FennoDexApplication.Instance.Variables["HeroList"] as List<DHero>;
