@@ -68,9 +68,10 @@ public class CollectFriendRewardDungeonAction: NormalAction{
 		if(friend){
 			DPlayerProfile profile = HomeController.getPlayerProfile(friend);
 			// Five collections is the limit checked on the client. At 5 or more an error is shown
-			// and no request is sent, and finish() is not called on this path.
+			// and no request is sent, and finish() is called so the next action can run.
 			if(profile.HarvestNum >= 5){
 				UIManager.Instance.popErrorDlg("ui.dungeon.harvest.overmaxnum");
+				finish();
 				return;
 			}
 		}
