@@ -104,7 +104,7 @@ public class CollectRewardDungeonAction: NormalAction{
 
 	/// <summary>
 	/// The harvest-state and count checks apply only at a friend's home. On those error paths the
-	/// action never calls finish().
+	/// action calls finish() and sends no request.
 	/// </summary>
 	private void action(){
 		bool friend=(bool)FennoDexApplication.Instance.Variables["isFriendHome"];
@@ -113,10 +113,12 @@ public class CollectRewardDungeonAction: NormalAction{
 			DPlayerProfile profile = HomeController.getPlayerProfile(friend);
 			if(profile.HarvestState == (int)DungeonHarvestState.DHS_COLLECTED){
 				UIManager.Instance.popErrorDlg("ui.dungeon.harvest.done");
+				finish();
 				return;
 			}
 			if(profile.HarvestNum >= 5){
 				UIManager.Instance.popErrorDlg("ui.dungeon.harvest.overmaxnum");
+				finish();
 				return;
 			}
 		}
