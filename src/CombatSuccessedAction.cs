@@ -147,14 +147,21 @@ public class CombatSuccessedAction : TimingAction
     void battleWorldFinish()
     {
         Dictionary<string, double> monsterHpMap = new Dictionary<string, double>();
-        // Null entries in enemyList are skipped. Any other monsters that share a spec Id make Add
-        // throw.
+        // Null entries in enemyList are skipped. Monsters that share a spec Id have their damage
+        // added together.
         foreach (BattleMonsterController monster in battleCtrl.enemyList)
         {
             if (monster != null)
             {
-                // The value sent for each monster is the damage it took, keyed by its spec id.
-                monsterHpMap.Add(monster.spec.Id, monster.damage);
+                // The value sent for each spec id is the damage its monsters took.
+                if (monsterHpMap.ContainsKey(monster.spec.Id))
+                {
+                    monsterHpMap[monster.spec.Id] += monster.damage;
+                }
+                else
+                {
+                    monsterHpMap.Add(monster.spec.Id, monster.damage);
+                }
             }
 
         }
