@@ -79,7 +79,7 @@ public class CompleteActivityDelegate : UIDelegate
         DTask task = taskMessage.Task;
 
         // Award item lists are only merged when the returned task reached state 4.
-        if (task.State == 4)
+        if (task.State == 4 && taskMessage.Award != null)
         {
             K0Util.instance.updatePlayerDataList("HeroBagList", taskMessage.Award.BagHeroList);
             K0Util.instance.updatePlayerDataList("HeroChipList", taskMessage.Award.HeroChipList);
@@ -106,7 +106,7 @@ public class CompleteActivityDelegate : UIDelegate
                 K0Util.instance.updatePlayerData(taskMessage.Award.BagProfile);
             }
         }
-        else
+        else if (taskMessage.PlayerProfile != null)
         {
             K0Util.instance.updatePlayerData(taskMessage.PlayerProfile);
             mainCtrl.updateTaskCount(taskMessage.PlayerProfile);
