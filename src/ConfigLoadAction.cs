@@ -273,8 +273,7 @@ public class ConfigLoadAction : NormalAction
 			{
 				Debug.LogError(e.Message);
 			}
-			// On a failed read the md5 stays at the head of fileList, so the same file is retried
-			// on the next pass.
+			// The md5 leaves fileList after a read, so the next pass moves on to the next file.
 			fileList.Remove(md5);
 			fileDic.Remove(md5);
 			UIManager.loading.addValue(1f/sum);
@@ -282,6 +281,9 @@ public class ConfigLoadAction : NormalAction
 		else
 		{
 			Debug.LogWarning(www.error);
+			fileList.Remove(md5);
+			fileDic.Remove(md5);
+			UIManager.loading.addValue(1f/sum);
 		}
 
 		if(fileList.Count == 0)
