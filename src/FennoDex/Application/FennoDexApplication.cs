@@ -239,7 +239,7 @@ namespace FennoDex.Application {
         }
 
         /// <summary>
-        /// 输入HH:mm:ss，返回修正后的时间
+        /// 输入HHmmss，返回修正后的时间
         /// </summary>
         /// <param name="spectime"></param>
         /// <returns></returns>
@@ -247,7 +247,7 @@ namespace FennoDex.Application {
             string date = DateTime.Today.ToString("yyyyMMdd");
             string time = date + spectime;
             DateTime dateTime = DateTime.ParseExact(time, "yyyyMMddHHmmss", System.Globalization.CultureInfo.CurrentCulture);
-            long ms = (long)(dateTime - new DateTime(1970, 1, 1)).TotalMilliseconds;
+            long ms = (long)(dateTime.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
 
             return ms - _timeSpan;
         }
