@@ -311,14 +311,17 @@ namespace FennoDex.Network.Http
 					if (code.Equals("200"))
 					{
 						// An empty data list still completes every request, with a null response.
-						// These callbacks are invoked without a null check.
+						// Requests with no callback set are skipped.
 						if (container.Data == null || container.Data.Count == 0)
 						{
 							for (int i = 0; i < reqList.Count; i++)
 							{
 								FennoDex.Network.Http.Request.IRequest req = reqList[i];
 								req.ResponseData = null;
-								req.HandleMessage(req);
+								if (req.HandleMessage != null)
+								{
+									req.HandleMessage(req);
+								}
 							}
 						} else
 						{
