@@ -187,7 +187,7 @@ namespace FennoDex.Network.Tcp {
 		#region public method
 		private void sendData() {
 			// Packets go out in order and leave the queue only after Send returns.
-			while (sendQueue.Count != 0) {
+			while (sendQueue.Count != 0 && IsRunning) {
 				object o = sendQueue.Peek();
 				if (IsRunning) {
 					byte[] data = (byte[])o;
@@ -261,6 +261,10 @@ namespace FennoDex.Network.Tcp {
 								if (dataTail != null && tailLength > 0) {
 									msgBuffer.Write(dataTail, 0, (int)tailLength);
 								}
+
+								if (msgBuffer.Length >= 4) {
+									msgBuffer.Seek(0, SeekOrigin.Begin);
+								}
 							} else {
 								// 剩余数据接收
 								msgBuffer.Seek(0, SeekOrigin.End);
@@ -274,11 +278,11 @@ namespace FennoDex.Network.Tcp {
 		}
 
 		/// <summary>
-		/// Only a connected socket is closed. Every such close raises TCP_CONNECTION with
+		/// Any socket still held is closed, connected or not. Every such close raises TCP_CONNECTION with
 		/// "error.client.tcpConnection".
 		/// </summary>
 		private void close() {
-			if (socket != null && socket.Connected) {
+			if (socket != null) {
 				try {
 					socket.Shutdown(SocketShutdown.Both);
 				} catch {
