@@ -271,7 +271,9 @@ namespace FennoDex.Resource {
 				Logger.d("unload bundle " + bundle);
 				// Unload(true) also destroys assets already loaded from this bundle, so objects
 				// using them lose them.
-				bundleDict[bundle].ab.Unload(true);
+				if (bundleDict[bundle].ab != null) {
+					bundleDict[bundle].ab.Unload(true);
+				}
 				bundleDict.Remove(bundle);
 			}
 		}
@@ -283,7 +285,7 @@ namespace FennoDex.Resource {
 			BundleItem item;
 			bundleDict.TryGetValue(bundleName,out item);
 			// A failed load removes the entry, so the next loadBundle tries again.
-			if (item.callback != null) {
+			if (item != null && item.callback != null) {
 				if (ab == null) {
 					//加载失败即时清理bundleDict
 					bundleDict.Remove(bundleName);
@@ -298,7 +300,9 @@ namespace FennoDex.Resource {
 			//可能存在：bundle释放了但还在加载的情况
 			//无回调函数，释放资源
 			else {
-				unloadBundle(bundleName);
+				if (ab != null) {
+					ab.Unload(true);
+				}
 			}
 		}
 
