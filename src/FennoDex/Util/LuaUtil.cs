@@ -151,7 +151,7 @@ public static class LuaUtil
 		if(key.Contains("medica")){
 			string[] spic = key.Split('X');
 			IMedica tempGem =  FennoDexApplication.getSpecItem<IMedica>(spic[0]);
-			ctrl.creatCoin(tempGem.Icon, "X"+key, trans);
+			ctrl.creatCoin(tempGem.Icon, "X"+spic[1], trans);
 		}
 
 		if(key.Contains("prop")){
@@ -482,13 +482,13 @@ public static class LuaUtil
 		// its string form only.
 		float days = (float)time / (float)(24*3600*1000);//相差几天
 
-		string[] dayParts = days.ToString().Split('.');
+		string[] dayParts = days.ToString(CultureInfo.InvariantCulture).Split('.');
 		// Only the first decimal digit is kept, so hours move in steps of 2.4 and are rounded up.
 		// For example, 1.5 days gives {1, 12} and 1.04 days gives {1, 0}.
 		string pow = "0." + (dayParts.Length > 1 ? dayParts[1].Substring(0,1) : "0");
 		// Whole days come from integer division, so they never round up.
 		request[0] = time/(24*3600*1000);
-		request[1] = (long)Math.Ceiling(float.Parse(pow)*24);
+		request[1] = (long)Math.Ceiling(float.Parse(pow, CultureInfo.InvariantCulture)*24);
 		return request;
 	}
 	
@@ -737,10 +737,10 @@ public static class LuaUtil
 		// StartTime and CloseTime use the yyyyMMddHHmmss format. Both times are converted to
 		// milliseconds since 1970 so they can be compared with the global time.
 		DateTime dt = DateTime.ParseExact(gourmetTask.StartTime, "yyyyMMddHHmmss", CultureInfo.CurrentCulture);
-		long realStartTime = (long)(dt - new DateTime(1970, 1, 1)).TotalMilliseconds;
+		long realStartTime = (long)(dt.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
 
 		DateTime dtClose = DateTime.ParseExact(gourmetTask.CloseTime, "yyyyMMddHHmmss", CultureInfo.CurrentCulture);
-		long realCloseTime = (long)(dtClose - new DateTime(1970, 1, 1)).TotalMilliseconds;
+		long realCloseTime = (long)(dtClose.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
 
 		// Result codes are: 0 = no task, 1 = not started (seconds until the start in [1]), 2 =
 		// running (seconds until close in [1]), 3 = closed.
@@ -1411,7 +1411,7 @@ public static class LuaUtil
 		// same (lv-1)/upTimes+1 rule.
 		ITechnology techSpec = FennoDexApplication.getSpecItem<ITechnology>(((guilds.SkillLvList[5]-1)/guildSpec.GuildTechnologhUpTimes+1).ToString());
 
-		float result = float.Parse(techSpec.TechnologyList[5]);
+		float result = float.Parse(techSpec.TechnologyList[5], CultureInfo.InvariantCulture);
 		return result;
 	}
 
@@ -1622,7 +1622,7 @@ public static class LuaUtil
 		ITechnology techSpec = FennoDexApplication.getSpecItem<ITechnology>(((gd.SkillLvList[type]-1)/guildSpec.GuildTechnologhUpTimes+1).ToString());
 		// The same index type selects both the skill level and the value within the technology
 		// row.
-		return float.Parse(techSpec.TechnologyList[type]);
+		return float.Parse(techSpec.TechnologyList[type], CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>
