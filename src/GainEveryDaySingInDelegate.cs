@@ -73,7 +73,7 @@ public class GainEveryDaySingInDelegate : UIDelegate {
 		UIMainController.Instance.updateRes ();
 		// The level-up popup is given the old level and appears only when the award raised the
 		// level.
-		if (reqBody.Award.PlayerProfile.Level_K > beforePlayerLevel) {
+		if (reqBody.Award.PlayerProfile != null && reqBody.Award.PlayerProfile.Level_K > beforePlayerLevel) {
 			UIMainController.Instance.setUIKingdomLevelUp(beforePlayerLevel);
 		}
 		// Hiding the overlay last keeps input blocked until every refresh is done.
