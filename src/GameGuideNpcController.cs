@@ -281,7 +281,9 @@ public class GameGuideNpcController : UIRoleController {
 		// A returned building means the hero was placed in one; otherwise the hero goes to the
 		// bag.
 		if (message.ResBuilding != null) {
-			waitHeroCtrl.setData(message.ResHero);
+			if (message.ResHero != null) {
+				waitHeroCtrl.setData(message.ResHero);
+			}
 			waitHeroCtrl.title.SetActive(true);
 			// The label shows the position one-based, e.g. Pos 0 shows "1".
 			waitHeroCtrl.text.text = (message.Pos+1).ToString();
@@ -296,11 +298,13 @@ public class GameGuideNpcController : UIRoleController {
 			bCtrl.setData(message.ResBuilding);
 			AudioManager.instance.playSound("recSuc-1", waitHeroCtrl.avatorCtrl.gameObject);
 			
+			if (message.ResHero != null) {
 			IHero hero = FennoDexApplication.getSpecItem<IHero>(message.ResHero.RefId);
 			Dictionary<string, object> extensions = new Dictionary<string, object>();
 	        extensions.Add("heroId", hero.Id);
 	        extensions.Add("hero_quality", hero.Quality.ToString());
 	        GameDataStatistics.onEvent(GameDataStatistics.EVENTID_GAIN_HERO, extensions);
+			}
 		}
 		else {
 			List<DBuilding> bList = FennoDexApplication.Instance.Variables["BuildingList"] as List<DBuilding>;
