@@ -130,7 +130,10 @@ public class GetDiamondFromFriendDelegate : UIDelegate
 
         // The ids are shown through the Lua side. The second argument is passed as 1, as in the
         // other award popups here.
-        LuaUtil.collectAward(mGetDiamond.Award.AwardIdList.ToArray(), 1);
+        if (mGetDiamond.Award != null)
+        {
+            LuaUtil.collectAward(mGetDiamond.Award.AwardIdList.ToArray(), 1);
+        }
 
 
         K0Util.instance.checkMessageExtension(mGetDiamond);
