@@ -109,13 +109,15 @@ public class GetGoodWillAwardDelegate : UIDelegate
         }
 
 
-        LuaUtil.collectAward(mMSocialOper.Award.AwardIdList.ToArray(), 1);
+        if (mMSocialOper.Award != null)
+            LuaUtil.collectAward(mMSocialOper.Award.AwardIdList.ToArray(), 1);
 
 
         K0Util.instance.checkMessageExtension(mMSocialOper);
 
         // The goodwill bar is reset from the returned friend's FavourableDegree after the claim.
-        uiRootCtrl.setGoodWillMethod(mMSocialOper.Friend.FavourableDegree);
+        if (mMSocialOper.Friend != null)
+            uiRootCtrl.setGoodWillMethod(mMSocialOper.Friend.FavourableDegree);
         UIManager.waiting.hide();
 
 
