@@ -49,7 +49,8 @@ public class GiveDiamondToFriendDelegate : UIDelegate
         uiRootCtrl.judgeGiveandGet();
         // Giving a diamond changes goodwill, so the bar is refreshed from the returned friend
         // record.
-        uiRootCtrl.setGoodWillMethod(mGiveDiamond.Friend.FavourableDegree);
+        if (mGiveDiamond.Friend != null)
+            uiRootCtrl.setGoodWillMethod(mGiveDiamond.Friend.FavourableDegree);
 
         K0Util.instance.checkMessageExtension(mGiveDiamond);
         UIManager.waiting.hide();
