@@ -239,11 +239,11 @@ public class GuildSceneController:SceneController
 			long time =  guildBattle.EndTime - FennoDexApplication.Instance.getGlobalTime();
 			
 			// Once the battle end has passed, the clock is pinned at zero instead of showing
-			// negative parts, and the return skips the task countdown below for this frame.
+			// negative parts, and the task countdown below still runs.
 			if(time<0)
 			{
 				downCount.text = "00:00:00";
-				return;
+				time = 0;
 			}
 			
 			// Splits the remaining milliseconds into h:m:s; hours are not wrapped at 24. Example:
@@ -555,6 +555,8 @@ public class GuildSceneController:SceneController
 		{
 			bool needCreate = false;
 			IGuardianEvolution iGuardianEvolution = FennoDexApplication.getSpecItem<IGuardianEvolution>(guild.CurGuardianOrderEtc.ToString());
+			if(iGuardianEvolution == null)
+				return;
 			int curEvoStage = iGuardianEvolution.EvolutionStage;
 			// The beast is rebuilt only when its ref id or its evolution stage changes; repeat
 			// calls with the same data leave the current object as it is.
