@@ -77,9 +77,9 @@ public class HeroListDelegate : UIDelegate
                 dictionary2.Add("reason", "dungeonTeam");
                 dictionary2.Add("dungeonClick", "true");
                 dictionary2.Add("showList", this.showList);
-                // The index is the slot position, which matches list2 only when no earlier dungeon
-                // hero was left out.
-                dictionary2.Add("index", index - 1);
+                // The index is the clicked hero's position in list2, which leaves out dungeon
+                // heroes not found in the hero list.
+                dictionary2.Add("index", this.showList.IndexOf(this.heroData));
                 LuaUtil.setGameEventParam(gameEvent2, "param", dictionary2);
                 EventManager.Instance.pushEvent(gameEvent2, variable2);
                 // Cleared so a later click cannot reuse this hero.
