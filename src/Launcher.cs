@@ -146,7 +146,7 @@ public class Launcher : MonoBehaviour
 					using (StreamReader reader = new StreamReader(new MemoryStream(www.bytes)))
 					{
 						// Only the first line of the downloaded file is used as the new address.
-						serverConfigUrl = reader.ReadLine();
+						serverConfigUrl = reader.ReadLine() ?? gateIp;
 					}
 					if (DnsResolve(serverConfigUrl))
 					{
