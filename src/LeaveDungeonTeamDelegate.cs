@@ -34,12 +34,16 @@ public class LeaveDungeonTeamDelegate: UIDelegate{
 		}
         if (!heroData.DungeonId.Equals("null") && !heroData.DungeonId.Equals(string.Empty)) {
             List<DDungeon> dungeonList = FennoDexApplication.Instance.Variables["DungeonList"] as List<DDungeon>;
+            dungeonData = null;
             foreach (DDungeon dungeonList_i in dungeonList) {
 				if (dungeonList_i.Id_I.Equals(heroData.DungeonId)) {
 					dungeonData = dungeonList_i;
 					break;
 				}
 			}
+            if (dungeonData == null) {
+                return;
+            }
             if (dungeonData.FightState == 0) {
                 HttpRequest hrq = HttpRequest.createInstance(typeof(MDungeonOperation));
                 hrq.HandleMessage = handleMessage;
