@@ -41,7 +41,9 @@ public class LoadingDoneStartSwitchAction : NormalAction
             loadingCallBack = null;
             callBack();
         }
-        UIManager.loading.hide();
+        if (!ResourceLoadAction.isLoading){
+            UIManager.loading.hide();
+        }
         finish();
     }
 	//普通登录加载
