@@ -52,6 +52,7 @@ public class MonsterSkillState : MonsterState {
         fsm.ctrl.gameObject.GetComponent<FennoDex.Action.ActionProcessor>().reset();
 
         BattleMonsterController temp = this.fsm.ctrl as BattleMonsterController;
+        skillSpec = null;
         // kuang selects NewSkillList instead of SkillList. The same skillIdx indexes whichever
         // list is used, and "null" marks an empty slot.
         if (!temp.kuang)
