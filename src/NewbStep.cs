@@ -174,8 +174,8 @@ public class NewbStep : State
 
         //在等待运行过程中，场景加载的问题
         string currentScene = FennoDexApplication.Instance.Variables["current_scene"] as string;
-        // This reverse prefix check picks up a scene that finished loading after onEnter ran.
-        if (currentScene.StartsWith(spec.Scene))
+        // This prefix check, matching canBeRun, picks up a scene that finished loading after onEnter ran.
+        if (spec.Scene.StartsWith(currentScene))
         {
             onEnterImpl();
         }
