@@ -40,7 +40,7 @@ public class NewbStepCameraFollow : NewbStep
         if (sw == true)
         {
             //如果当前场景下的没有在目标物体，自动完成这个任务。
-            Transform target = targetParent.FindChild(targetName);
+            Transform target = targetParent != null ? targetParent.FindChild(targetName) : this.target;
             // The step auto-completes if the target is gone or has been replaced by another object
             // with the same name, which the instance id check detects.
             if (target == null || target.gameObject.GetInstanceID() != targetId)
@@ -81,8 +81,8 @@ public class NewbStepCameraFollow : NewbStep
     }
 
     /// <summary>
-    /// This resolves the camera and records the target's identity once. It assumes the target
-    /// exists; if it is not found, targetParent stays null and run throws.
+    /// This resolves the camera and records the target's identity once. If the target is not
+    /// found, target stays null and run auto-completes the step.
     /// </summary>
     private void processImpl()
     {
