@@ -108,7 +108,7 @@ public class NewbStepDialogue : NewbStep
         {
             processImpl();
         }
-        else if (eve.type == NewbFSM.NewbEventType.NET_CLICK_UI)
+        else if (eve.type == NewbFSM.NewbEventType.NET_CLICK_UI && isShow)
         {
             fsm.executeNextStep(true);
         }
