@@ -95,6 +95,7 @@ public class OpenDungeonAction : FrameAction {
 							running = false;
 							// All flags are reset so the component can run again.
 							tempMark = false;
+							hasReceiveMsg = false;
 							switchMask.SetActive(false);
 							if(dungeonCtrl != null){
 								dungeonCtrl.challenageCtrl.init();
