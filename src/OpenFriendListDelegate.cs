@@ -35,9 +35,9 @@ public class OpenFriendListDelegate : UIDelegate
 
         recommendFriendList = mFriend.RandFriendList;
 
-        // The own-friend list is only taken when the recommended list is present. Otherwise it
+        // The own-friend list is only taken when the response carries it. Otherwise it
         // keeps whatever value the previous click left.
-        if (mFriend.RandFriendList != null)
+        if (mFriend.FriendList != null)
         {
             ownFriendList = mFriend.FriendList;
         }
