@@ -20,6 +20,8 @@ public class OpenMedicaDetailDelegate : UIDelegate
 {
     public GameObject uiRoot;
 
+    private DMedica usedMedica;
+
     public void onClick(GameObject obj)
     {
         UIBackItemController logic = uiRoot.GetComponent<UIBackItemController>();
@@ -64,6 +66,7 @@ public class OpenMedicaDetailDelegate : UIDelegate
                 message1.MedicaId = dmedica.Id_I;
                 // Needs a DBag already stored under "DBag".
                 message1.BagId = bag.Id_I;
+                usedMedica = dmedica;
                 HttpTransport.Instance.post(req1);
                 UIManager.waiting.show();
             }
@@ -93,7 +96,7 @@ public class OpenMedicaDetailDelegate : UIDelegate
         }
         else
         {
-            K0Util.instance.removePlayerData("MedicaList", message.ResMedica);
+            K0Util.instance.removePlayerData("MedicaList", usedMedica);
         }
         UIManager.waiting.hide();
         K0Util.instance.checkMessageExtension(message);
