@@ -63,6 +63,11 @@ public class OpenSlotAction : ConfirmAction
 	{
 		// Compares the gold shown on screen, not a stored balance; both strings must parse as
 		// integers or this throws.
+		if(goldNum == null)
+		{
+			this.onCancel();
+			return;
+		}
 		if(int.Parse(UIMainController.Instance.goldLabel.text) < int.Parse(goldNum))
 		{
 			// Not enough gold: the dialog is closed and the buy-gold flow is raised on the
