@@ -46,11 +46,9 @@ public class PopConfirmDlgAction : ConfirmAction
 				this.show(JsonUtil.getString(message));
 		}
 		
-		if( e.Param.ContainsKey("confirm") )
-			confirmDelegate = e.Param["confirm"] as callBack;
+		confirmDelegate = e.Param.ContainsKey("confirm") ? e.Param["confirm"] as callBack : null;
 		
-		if( e.Param.ContainsKey("cancel") )
-			cancelDelegate = e.Param["cancel"] as callBack;
+		cancelDelegate = e.Param.ContainsKey("cancel") ? e.Param["cancel"] as callBack : null;
 	}
 
 	protected override void onConfirm()
