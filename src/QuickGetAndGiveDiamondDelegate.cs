@@ -120,8 +120,10 @@ public class QuickGetAndGiveDiamondDelegate : UIDelegate
 		UIMainController.Instance.updateRes();
 
 		
-		// Reads mc.Friend without a null check, unlike the update above.
-		uiRootCtrl.setGoodWillMethod (mc.Friend.FavourableDegree);
+		// Reads mc.Friend only when present, like the update above.
+		if (mc.Friend != null) {
+			uiRootCtrl.setGoodWillMethod (mc.Friend.FavourableDegree);
+		}
 		
 		if(mc.FriendList != null){
 			object []glf = new object[1];
@@ -130,7 +132,7 @@ public class QuickGetAndGiveDiamondDelegate : UIDelegate
 				if(mc.FriendIdList.Count>0){
 					// Each nonzero entry of the three-slot Res array becomes an award id such as
 					// "r0X" + amount; for example, Res = {0, 500, 0} adds only "r1X500".
-					if(mc.Award.Res != null){
+					if(mc.Award != null && mc.Award.Res != null){
 						if(mc.Award.Res[0] != 0){
 							mc.Award.AwardIdList.Add("r0X"+mc.Award.Res[0]);
 						}
@@ -142,7 +144,9 @@ public class QuickGetAndGiveDiamondDelegate : UIDelegate
 						}
 					}
 
-					LuaUtil.collectAward(mc.Award.AwardIdList.ToArray(), 1);
+					if(mc.Award != null){
+						LuaUtil.collectAward(mc.Award.AwardIdList.ToArray(), 1);
+					}
 				}else{
 					// An empty FriendIdList in the reply shows the "nothing to send" message
 					// instead of the award popup.
