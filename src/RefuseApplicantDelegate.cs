@@ -39,8 +39,9 @@ public class RefuseApplicantDelegate : UIDelegate {
 	void handleMessage(IRequest req)
 	{
 		var rep = req.getResponseData() as MGuildOperation;
-		// The row is only detached from the grid here, not destroyed.
+		// The row is detached from the grid here, then destroyed.
 		this.uiRootCtrl.uirootctrl.item4Trans.GetComponent<UIGrid>().RemoveChild(uiRootCtrl.transform);
+		Destroy(uiRootCtrl.gameObject);
 		
 		LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "DGuild", rep.Guild);
 		
