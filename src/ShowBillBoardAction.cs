@@ -43,12 +43,16 @@ public class ShowBillBoardAction : TimingAction
     protected override void handleInvoke()
     {
         // No request is sent while the tutorial state machine is running, so the waiting mask
-        // shown in execute stays up.
+        // shown in execute is hidden here instead.
         if (!NewbFSM.instance.isRunning)
         {
             HttpRequest req = HttpRequest.createInstance(typeof(MAnnouncementList));
             req.HandleMessage = new RequestCallback(handleHttpMessage);
             HttpTransport.Instance.post(req);
+        }
+        else
+        {
+            UIManager.waiting.hide();
         }
         base.handleInvoke();
     }
