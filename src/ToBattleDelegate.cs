@@ -166,14 +166,13 @@ public class ToBattleDelegate : UIDelegate
 		}
 		else if(uiRootCtrl.battleType == BattleType.BT_PVP_KINGDOM_SEASON) 
 		{
-			HttpRequest request = HttpRequest.createInstance(typeof(MEnterBattle));
-			MEnterBattle c2sInfo = request.RequestData as MEnterBattle;
+			HttpRequest request = HttpRequest.createInstance(typeof(MKingdomSeasonOperation));
+			MKingdomSeasonOperation c2sInfo = request.RequestData as MKingdomSeasonOperation;
 			request.HandleMessage = handleKingSeasonMessage;
-			// The OpType comes from MKingdomSeasonOperationConstants while the request type is
-			// MEnterBattle, and the response is read as MKingdomSeasonOperation.
+			// The OpType comes from MKingdomSeasonOperationConstants, the request type is
+			// MKingdomSeasonOperation, and the response is read as MKingdomSeasonOperation.
 			c2sInfo.OpType = MKingdomSeasonOperationConstants.START_BATTLE;
 			c2sInfo.TeamList = teamList;
-			c2sInfo.UsedFoods = uiRootCtrl.getUsedFoods();
 			HttpTransport.Instance.post(request);
 			UIManager.waiting.show();
 		}        
