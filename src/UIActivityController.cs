@@ -142,6 +142,7 @@ public class UIActivityController : UIController
 		// number opens first.
 		typeList.Sort ();
 		sortActivity ();
+		curType = default(activityType);
 
 		initBeginDetail ();
 
@@ -221,7 +222,7 @@ public class UIActivityController : UIController
 			iconTable.Add(typeList[i], iconItem);
 			iconItem.ctrl = this; 
 			// getTaskList also changes curType and taskList here. When the loop ends they belong
-			// to the last icon, until initBeginDetail switches tabs.
+			// to the last icon; init then clears curType so that initBeginDetail opens the first tab.
 			iconItem.setData(getTaskList(typeList[i]));
 			if(type == 12){
 				// A direct cast. "Exchange_activity" and "Luxury_gift" must already be stored as
@@ -312,9 +313,9 @@ public class UIActivityController : UIController
 		changeBaseboard (1);
 		destroyGridItem (girdTrans);
 		// Tasks for the matching charge-days event are added below the daily-charge tasks. The
-		// choice reads curType before getTaskList changes it.
+		// choice follows acType.
 		List<DTask> list = new List<DTask>();
-		if(curType == activityType.ACTIVITY_CHARGE_DAYS){
+		if(acType == (int)activityType.ACTIVITY_DAILYCHARGE){
 			list = getTaskList((int)activityType.ACTIVITY_CHARGE_DAYS);
 		}else{
 			list = getTaskList ((int)activityType.CLC_ACTIVITY_CHARGE_DAYS);
@@ -798,8 +799,10 @@ public class UIActivityController : UIController
 			needDiamond.gameObject.SetActive (false);
 			return 1.0f;
 		}
-		// The label's current text is used as the string key for JsonUtil.getString.
-		needDiamondText = this.needDiamond.text;
+		// The label's original text is kept and used as the string key for JsonUtil.getString.
+		if (needDiamondText == null) {
+			needDiamondText = this.needDiamond.text;
+		}
 		// IVip specs for level and level+1 must exist. Levels of 15 or more return before the
 		// lookup.
 		IVip spec = FennoDexApplication.getSpecItem<IVip> (level.ToString());
