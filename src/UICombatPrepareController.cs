@@ -442,6 +442,11 @@ public class UICombatPrepareController : UIController {
 	
 	private void createFetter()
 	{
+		for (int i = fetterTrans.childCount - 1; i >= 0; i--) {
+			Transform child = fetterTrans.GetChild(i);
+			child.parent = null;
+			Destroy(child.gameObject);
+		}
 		DKingdom dkingdom = HomeController.getKingdom(false);
 		if (dkingdom.FetterHave != null) {
 			foreach(string key in dkingdom.FetterHave.Keys)
