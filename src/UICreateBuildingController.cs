@@ -53,9 +53,9 @@ public class UICreateBuildingController : UIController
 				// Ids must have a '-' and a numeric second part, or Split/int.Parse throws.
 				var idParts = b.Id.Split('-');
 				var subId = int.Parse(idParts[1]);
-				// On rebuild this first pass still depends only on the current building being
-				// level 1, not on b's own level.
-				if(buildingSpec.Level==1 && b.BuildAttribute[0] == 6)
+				// On rebuild this first pass requires both the current building and b to be
+				// level 1.
+				if(buildingSpec.Level==1 && b.Level==1 && b.BuildAttribute[0] == 6)
 				{
 					var item = Instantiate(itemPrefab) as GameObject;
 
