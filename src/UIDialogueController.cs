@@ -79,6 +79,11 @@ public class UIDialogueController : UIController {
 		Logger.i("hero head icon : " + heroName);
 		// Generated textures are destroyed before replacing them, so repeated lines do not keep
 		// old textures in memory.
+		if(headTex_Hero_r.mainTexture != null)
+		{
+			Destroy(headTex_Hero_r.mainTexture);
+			headTex_Hero_r.mainTexture = null;
+		}
 		if(headTex_l.mainTexture != null) 
 		{
 			Destroy(headTex_l.mainTexture);
@@ -140,12 +145,17 @@ public class UIDialogueController : UIController {
 	}
 
 	/// <summary>
-	/// Handles "m-" ids with generated monster textures; other ids not starting with "hero" become
-	/// sprite names.
+	/// Handles "m-" ids with generated monster textures; other ids not starting with "hero" or "king"
+	/// become sprite names.
 	/// </summary>
 	void setMonsterTex(string monsterName)
 	{
 		Logger.i("monster head icon : " + monsterName);
+		if(headTex_Monster_l.mainTexture != null)
+		{
+			Destroy(headTex_Monster_l.mainTexture);
+			headTex_Monster_l.mainTexture = null;
+		}
 		if(headTex_r.mainTexture != null) 
 		{
 			Destroy(headTex_r.mainTexture);
@@ -170,7 +180,7 @@ public class UIDialogueController : UIController {
 			}
 
 		}
-		else if(!monsterName.StartsWith("hero"))
+		else if(!monsterName.StartsWith("hero") && !monsterName.StartsWith("king"))
 		{
 			if(isVer == 1)
 			{
@@ -189,11 +199,22 @@ public class UIDialogueController : UIController {
 	}
 
 	/// <summary>
-	/// Frees the generated textures; hero and monster textures on other fields are not destroyed
-	/// here.
+	/// Frees the generated textures on all portrait fields.
 	/// </summary>
 	void OnDestroy()
 	{
+		if(headTex_Hero_r.mainTexture != null)
+		{
+			Destroy(headTex_Hero_r.mainTexture);
+			headTex_Hero_r.mainTexture = null;
+		}
+
+		if(headTex_Monster_l.mainTexture != null)
+		{
+			Destroy(headTex_Monster_l.mainTexture);
+			headTex_Monster_l.mainTexture = null;
+		}
+
 		if(headTex_l.mainTexture != null) 
 		{
 			Destroy(headTex_l.mainTexture);
