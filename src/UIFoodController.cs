@@ -339,8 +339,8 @@ public class UIFoodController : UIController
 
 		/// <summary>
 		/// Redraws all nine tables. Food items are created only while foodGrid holds fewer than
-		/// nine children. Each pass reuses the last created foodObj, and its icon is cleared before
-		/// the table sets it again.
+		/// nine children; later passes reuse the item at the table's index, and its icon is cleared
+		/// before the table sets it again.
 		/// </summary>
 		public void createTableItem ()
 		{ 
@@ -353,6 +353,8 @@ public class UIFoodController : UIController
 						if (foodGrid.childCount < 9) {
 								foodObj = Object.Instantiate (food)as GameObject;
 								LuaUtil.initGameObject (foodObj, foodGrid, i);
+						} else {
+								foodObj = foodGrid.GetChild (i).gameObject;
 						}
 				
 					
@@ -421,15 +423,21 @@ public class UIFoodController : UIController
 		}
 
 		/// <summary>
-		/// Replaces the matching stove and refreshes the controller at the same index. This relies
-		/// on stoveList order matching the slot order of stoveLCtrlist.
+		/// Replaces the matching stove and refreshes the controller of the slot whose id in the
+		/// food city's FoodStoveList matches the stove.
 		/// </summary>
 		public void updateStoveData (DFoodStove stove, int m)
 		{
 				for (int i=0; i<stoveList.Count; i++) {
 						if (stoveList [i].Id_I.Equals (stove.Id_I)) {
 								stoveList [i] = stove;
-								stoveLCtrlist [i].setData (this, cameraTrans, stoveList [i], null);
+								bool friend = (bool)FennoDexApplication.Instance.Variables ["isFriendHome"];
+								DFoodCity city = HomeController.getFoodCity (friend);
+								for (int j=0; j<stoveLCtrlist.Count && j<stoveList.Count; j++) {
+										if (stove.Id_I.Equals (city.FoodStoveList [j])) {
+												stoveLCtrlist [j].setData (this, cameraTrans, stoveList [i], null);
+										}
+								}
 						}
 				}
 		}
