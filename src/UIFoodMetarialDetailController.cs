@@ -90,6 +90,9 @@ public class UIFoodMetarialDetailController : UIController {
 	/// slotted into the bag named by "DBag".
 	/// </summary>
 	public void slotfoodMetarial(){
+		if (foodMetarialData == null) {
+			return;
+		}
 		DBag bag = FennoDexApplication.Instance.Variables ["DBag"] as DBag;
 		HttpRequest req = HttpRequest.createInstance (typeof(com.message.thrift.city.MBagOperation));
 		req.HandleMessage = handleMessage;
