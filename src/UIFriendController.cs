@@ -42,9 +42,10 @@ public class BackHomeDelegate : UIDelegate {
 	{
 		MCityOperation mc = MessageUtil.getResponseData(req) as MCityOperation;
 
-		// If ResCity is missing, the method returns before hiding the waiting indicator.
+		// If ResCity is missing, the method hides the waiting indicator and returns.
 		if(mc.ResCity == null)
 		{
+			UIManager.waiting.hide ();
 			return;
 		}
 		
