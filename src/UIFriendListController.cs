@@ -380,6 +380,12 @@ public class UIFriendListController : UIController {
             DestroyImmediate(GridTrans.GetChild(0).gameObject);
         }
 
+        if (this.friendListType == FriendListType.FLT_OWN) {
+            myfriendListItme.Clear();
+            this.giveDiamondFriendIdList.Clear();
+            this.getDiamondFriendIdList.Clear();
+        }
+
         for (int i = 0, n = containers.Count; i < n; i++) {
             DFriend player = containers[i];
 
@@ -387,10 +393,19 @@ public class UIFriendListController : UIController {
             obj = Instantiate(itemPrefab) as GameObject;
             LuaUtil.initGameObject(obj, GridTrans, i.ToString());
 
-            // Items are passed the bare DFriend here, unlike the dictionary used in myFriends and
+            // Items are passed the same parameter dictionary used in myFriends and
             // recommendFriends.
-            UIItemController ctrl = obj.GetComponent<UIItemController>();
-            ctrl.InitItem(player);
+            UIFriendListItemController ctrl = obj.GetComponent<UIFriendListItemController>();
+            ctrl.friendListType = this.friendListType;
+            Dictionary<string, object> _param = new Dictionary<string, object>();
+            _param.Add("playerData", player);
+            _param.Add("UICtrl", this);
+            if (this.friendListType == FriendListType.FLT_OWN) {
+                myfriendListItme[player.Id_I] = ctrl as UIMyFriendListItemController;
+                _param.Add("initGiveButton", adjustGiveDiamond(player));
+                _param.Add("initGetButton", adjustGetDiamond(player));
+            }
+            ctrl.InitItem(_param);
 
         }
 
