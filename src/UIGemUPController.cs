@@ -168,6 +168,12 @@ public class UIGemUPController : UIController
 			dataDic.Add( "oldGemData2" , rep.ResOldGem );
 			K0Util.instance.updatePlayerData( "GemList" , rep.ResOldGem );
 		}
+		else
+		{
+			// The whole stack was consumed: an empty DGem stands for it on the result screen.
+			dataDic.Add( "oldGemData2" , new DGem() );
+			K0Util.instance.removePlayerData( "GemList" , gemData );
+		}
 
 		if ( rep.ResNewGem != null)
 		{
