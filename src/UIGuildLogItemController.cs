@@ -25,7 +25,7 @@ public class UIGuildLogItemController : UIController
         string[] temp = content.Split(new char[] { '<', 'G', 'M', ';' });
 
         logTime.text = temp[0];
-        object[] tempParams = new object[(temp.Length - 8) / 4 + 1];
+        object[] tempParams = new object[temp.Length < 8 ? 0 : (temp.Length - 8) / 4 + 1];
         for (int i = 0; i < tempParams.Length; i++)
         {
             tempParams[i] = temp[ i * 4 + 8];
