@@ -61,9 +61,9 @@ public class UIGuildSearchController:UIController
 				slider.value = (float)(guild.Exp-preLvTotalExp)/ guildExp.CurExp;
 				masterName.text = guild.MasterName;
 				peopleNum.text =  guild.MemberList.Count.ToString () + "/" + LuaUtil.guildMaxMemberNum (guild).ToString ();
-				// The guardian line is shown only when a guardian object was passed in, not when
-				// CurGuardianRefId is set.
-				if(guardian!=null)
+				// The guardian line is shown only when a guardian object was passed in and its
+				// evolution spec exists, not when CurGuardianRefId is set.
+				if(guardian!=null && evo!=null)
 						this.guardianInfo.text = "Lv"+guild.CurGuardianLv.ToString()+" "+JsonUtil.getString("ui.guild." + guild.CurGuardianRefId + ".name" + (evo.EvolutionStage).ToString(), new object[]{})+" +"+guild.CurGuardianOrderEtc.ToString();
 				else
 						this.guardianInfo.text =string.Empty;
