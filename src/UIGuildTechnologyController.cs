@@ -81,6 +81,7 @@ public class UIGuildTechnologyController : UIController
 				if (memberInfo.TechnologyUpTimes [0] == 0) {
 						expObj [1].SetActive (false);
 						expObj [0].SetActive (true);
+						expObj [0].GetComponent<UIButton> ().isEnabled = true;
 				} else if (memberInfo.TechnologyUpType [0] == type) {
 						expObj [1].SetActive (true);
 						expObj [0].SetActive (false);
@@ -92,6 +93,7 @@ public class UIGuildTechnologyController : UIController
 				if (memberInfo.TechnologyUpTimes [1] == 0) {
 						diamondObj [1].SetActive (false);
 						diamondObj [0].SetActive (true);
+						diamondObj [0].GetComponent<UIButton> ().isEnabled = true;
 				} else if (memberInfo.TechnologyUpType [1] == type) {
 						diamondObj [1].SetActive (true);
 						diamondObj [0].SetActive (false);
