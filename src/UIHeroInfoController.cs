@@ -389,6 +389,7 @@ public class UIHeroInfoController : UIController
 		// to run once here to refresh the data and show the slot effect.
 		if (FennoDexApplication.Instance.Variables.TryGetValue ("EquipType", out obj)) {
 			isInit = true;
+			tempData = heroData;
 			OnEnable ();
 		}
 		// When visiting a friend's home, the normal action buttons are hidden regardless of the
@@ -588,7 +589,10 @@ public class UIHeroInfoController : UIController
 		} else {
 			 tempHeroList = FennoDexApplication.Instance.Variables ["HeroBagList"] as IList;
 		}
-		 heroData = (LuaUtil.getValueWithIdFromList (tempHeroList, "Id_I", (heroData as DHero).Id_I)) as DHero;
+		 DHero foundHero = (LuaUtil.getValueWithIdFromList (tempHeroList, "Id_I", (heroData as DHero).Id_I)) as DHero;
+		 if (foundHero != null) {
+			 heroData = foundHero;
+		 }
 
 		object param = null;
 		if (FennoDexApplication.Instance.Variables.TryGetValue ("EquipType", out param)) {
