@@ -180,8 +180,8 @@ public class UIHolidayActivityController : UIController
         {
             DTask dt = profileTask[i];
             ITask spec = FennoDexApplication.getSpecItem<ITask>(dt.RefId);
-            // Profile tasks without a spec are skipped here, but getTaskList and the comparers do
-            // not check for null.
+            // Profile tasks without a spec are skipped here and in getTaskList, and sort last by
+            // ranking.
             if (spec == null) continue;
             int type = System.Int32.Parse(spec.ConditionParam[0]);
             // Type 6 marks a holiday event task; each event type is added once, in the order it is
@@ -472,6 +472,7 @@ public class UIHolidayActivityController : UIController
 		foreach (DTask dt in profile.TaskList)
 		{
             ITask spec = FennoDexApplication.getSpecItem<ITask>(dt.RefId);
+			if (spec == null) continue;
 			int type=System.Int32.Parse(spec.ConditionParam[0]);
 			if (type==a&&spec.Type==6)
 			{	
@@ -605,6 +606,7 @@ public class UIHolidayActivityController : UIController
     { 
         ITask lfirst = FennoDexApplication.getSpecItem<ITask>(left.RefId);
         ITask Rsecond = FennoDexApplication.getSpecItem<ITask>(right.RefId);
+        if (lfirst == null || Rsecond == null) return (lfirst == null ? 1 : 0) - (Rsecond == null ? 1 : 0);
         if (lfirst.Ranking > Rsecond.Ranking) return -1;
         if (lfirst.Ranking < Rsecond.Ranking) return 1;
         return 0;
