@@ -118,12 +118,16 @@ public class UIHolidayActivityItemController : UIController {
 
 		}
 
-        // The exchange button is disabled when the player lacks the needed items; it is never
-        // re-enabled here.
+        // The exchange button is disabled when the player lacks the needed items, and enabled
+        // when they have them.
         if (!UIItemController.judgmentNum(needAward))
         {
 
             buttonGo.GetComponent<UIButton>().isEnabled=false;
+        }
+        else
+        {
+            buttonGo.GetComponent<UIButton>().isEnabled=true;
         }
 
 	}
