@@ -276,11 +276,11 @@ public class UIKingDetailController : UIController
 	
 	/// <summary>
 	/// Kingdom skills override spec skills starting at index 2, so the first two spec skills always
-	/// stay. The string "null", null and empty are treated as no skill. The spec array is changed
-	/// in place.
+	/// stay. The string "null", null and empty are treated as no skill. A copy of the spec array is
+	/// changed.
 	/// </summary>
 	void initSkill(){
-		string[] kingdomSkillList = kingSpec.SkillIdList;
+		string[] kingdomSkillList = (string[])kingSpec.SkillIdList.Clone();
 		
 		for(int i=0; i<kingdom.SkillList.Count;i++){
 			if(kingdom.SkillList[i] != "null" && kingdom.SkillList[i] != null 
@@ -492,7 +492,7 @@ public class UIKingDetailController : UIController
 		}
 		if (giftAnchor.childCount != 0) {
 			GameObject giftClick =giftAnchor.GetChild(0).gameObject;
-			if(giftClick.activeSelf){
+			if(giftClick.activeSelf || titleGob.activeSelf){
 				return;
 			}
 			refreshKing ();
