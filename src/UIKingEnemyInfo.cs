@@ -118,13 +118,13 @@ public class UIKingEnemyInfo : UIController
         // "vipshuzi-2"; three digits would lose the last one.
         if (tempVip >= 10)
         {
+            vipTrans.FindChild("2").gameObject.SetActive(true);
             vipTrans.FindChild("1").GetComponent<UISprite>().spriteName = "vipshuzi-" + tempVip.ToString().Substring(0, 1);
             vipTrans.FindChild("2").GetComponent<UISprite>().spriteName = "vipshuzi-" + tempVip.ToString().Substring(1, 1);
         }
         else
         {
-            // The second digit is hidden here and never shown again on this object, so a later
-            // two-digit rival would show only one digit.
+            // The second digit is hidden here; a later two-digit rival shows it again.
             vipTrans.FindChild("2").gameObject.SetActive(false);
             vipTrans.FindChild("1").GetComponent<UISprite>().spriteName = "vipshuzi-" + tempVip.ToString();
         }
@@ -152,9 +152,10 @@ public class UIKingEnemyInfo : UIController
         {
             return;
         }
+        skillArray = (string[])skillArray.Clone();
 
         // The first two spec skills are kept and the rest are replaced by the rival's skills;
-        // SkillList needs at least Length - 2 entries. This writes into the spec's own array.
+        // SkillList needs at least Length - 2 entries. This writes into a copy of the spec's array.
         for (int i = 0; i < skillArray.Length - 2; i++)
         {
             skillArray[i + 2] = enemy.SkillList[i];
