@@ -36,8 +36,8 @@ public class UIKingNameController : UIController
 
         LitJson.JsonData stringconfig = FennoDexApplication.Instance.Config["string"] as LitJson.JsonData;
 
-        // This runs before "sex" is read below, so it always uses the chooseSex value already
-        // stored, which is 0 on a fresh instance.
+        // This runs before "sex" is read below, so it uses the chooseSex value already
+        // stored; the save_king_name branch sets the label again once "sex" is read.
         contentLabel.text = FennoDex.Util.JsonUtil.getString("ui.chooseSex.name." + chooseSex);
         if (type.Equals("change_king_name"))
         {
@@ -56,6 +56,7 @@ public class UIKingNameController : UIController
             // Only the first-time save path gets the sex, and it has no close button, so the
             // dialog cannot be dismissed without a name.
             chooseSex = (int)m["sex"];
+            contentLabel.text = FennoDex.Util.JsonUtil.getString("ui.chooseSex.name." + chooseSex);
             title.text = FennoDex.Util.JsonUtil.getString("ui.king.input name");
         }
     }
