@@ -95,6 +95,7 @@ public class UIKingSceneController : UIController
     private void createEnemyItem()
     {
         // Three slots are fixed; existing cards are reused, and their diff is "1" to "3" by slot.
+        uiEnemyList.Clear();
         for (int i = 0; i < 3; i++)
         {
             GameObject enemyItem;
@@ -110,8 +111,7 @@ public class UIKingSceneController : UIController
 
             UIKingEnemy itemTemp = enemyItem.GetComponent<UIKingEnemy>();
             itemTemp.diff = (i + 1).ToString();
-            // The list is not cleared first, so a second init adds the three cards again and the
-            // count no longer matches three rivals.
+            // The list is cleared first, so a second init keeps the count matching three rivals.
             uiEnemyList.Add(itemTemp);
         }
     }
