@@ -29,6 +29,7 @@ public class UIKingSelectController : UIController
     public UnityEngine.GameObject viewCamera;
 
     private UnityEngine.GameObject role;
+    private UnityEngine.GameObject role1;
 
     private IKingdom kingSpec1;
     private IKingdom kingSpec2;
@@ -45,6 +46,7 @@ public class UIKingSelectController : UIController
         // Two avatar previews are built from the kingdom-1 and kingdom-2 specs, facing right and
         // rendered against viewCamera.
         role = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(avator1);
+        role1 = role;
         role.initGameObject(avatorTrans1, null);
         UIKingdomController kingController = role.GetComponent<UIKingdomController>();
         kingController.refCameraTrans = viewCamera.transform;
@@ -87,8 +89,8 @@ public class UIKingSelectController : UIController
 
     void OnDisable()
     {
-        // Only the avatar last stored in role is destroyed here; the first preview is not
-        // referenced.
+        // Both avatar previews are destroyed here; role1 holds the first one.
+        UnityEngine.Object.DestroyImmediate(role1);
         UnityEngine.Object.DestroyImmediate(role);
     }
 }
