@@ -45,7 +45,7 @@ public class UIKingTitleItemController : UIController
         {
             // Owned titles show remaining days from the expiry in milliseconds, rounded up: 1.2
             // days left shows 2.
-            int TempDay = (int)Math.Ceiling((bag.HaveTitleList[name] - FennoDexApplication.Instance.getGlobalTime()) / (1000.0 * 60 * 60 * 24));
+            int TempDay = (int)Math.Ceiling((bag.HaveTitleList[kingTitleInfo.Id] - FennoDexApplication.Instance.getGlobalTime()) / (1000.0 * 60 * 60 * 24));
             time.text = JsonUtil.getString("ui.king.title.time.limit", TempDay);
         }
         else
