@@ -56,10 +56,11 @@ public class UIKingdomSeasonCombatResultController : UIController {
             }
         }
 
-        this.kingHead[0].mainTexture = UIKingdomController.generateKingHeadTexture(mydom, 
+        bool selfSecond = matching.PlayeridList.Count > 1 && id == matching.PlayeridList[1];
+        this.kingHead[0].mainTexture = UIKingdomController.generateKingHeadTexture(selfSecond ? enemydom : mydom, 
                 true, 
                 UIRoleController.CS_KING_HEAD);
-        this.kingHead[1].mainTexture = UIKingdomController.generateKingHeadTexture(enemydom, 
+        this.kingHead[1].mainTexture = UIKingdomController.generateKingHeadTexture(selfSecond ? mydom : enemydom, 
                 true, 
                 UIRoleController.CS_KING_HEAD);
     }
