@@ -104,9 +104,8 @@ public class UIKingdomSeasonSceneController : UIController {
         {
             this.applyButton[0].gameObject.SetActive(true);
             this.applyButton[1].gameObject.SetActive(false);
-            // Strictly greater, so the button stays enabled when the count equals MaxPeople
-            // exactly.
-            if(season.ApplyPlayerIdList.Count > seasonInfo.MaxPeople)
+            // Greater or equal, so the button is disabled once the count reaches MaxPeople.
+            if(season.ApplyPlayerIdList.Count >= seasonInfo.MaxPeople)
             {
                 this.applyButton[0].enabled = false;
             }
