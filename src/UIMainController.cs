@@ -807,7 +807,7 @@ public class UIMainController : UIController {
 
         bool haveFinishDailyTask = false;
 
-        for (int i = 0; i < playerInfo.TaskList.Count; i++)
+        for (int i = 0; playerInfo.TaskList != null && i < playerInfo.TaskList.Count; i++)
         {
             if (!playerInfo.TaskList[i].RefId.StartsWith("task-"))
             {
