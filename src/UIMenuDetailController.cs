@@ -91,19 +91,20 @@ public class UIMenuDetailController : UIController
         {
             lab2.gameObject.SetActive(false);
         }
-        // Ingredient slots are named by their index, so old ones are found by "0", "1", and so on.
+        // Ingredient slots are named by their index; old ones are removed by their child position.
         // Destroy only runs at the end of the frame, so the new slots coexist with the old ones
         // until then.
         if (guild.childCount != 0)
         {
             for (int i = 0; i < guild.childCount; i++)
             {
-                Destroy(guild.transform.FindChild(i.ToString()).gameObject);   // 重新填充左边菜谱 所需要的材料信息
+                Destroy(guild.GetChild(i).gameObject);   // 重新填充左边菜谱 所需要的材料信息
             }
         }
         needMateral();
         // There are two buff lines. Team buff has first claim on lab3, then monster buff, then
         // guardian satiation; lab4 takes the next one or is hidden.
+        lab4.gameObject.SetActive(true);
         if (mfood.TeamBuff != 0.0f)
         {
             // TeamBuff is a fraction, e.g. 0.15 is shown as +15%.
