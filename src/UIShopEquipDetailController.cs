@@ -246,7 +246,9 @@ public class UIShopEquipDetailController : UIController
         int buweiNum = equipInfo.Type;
         GameObject go = null;
 
-        buweiLabel.text = JsonUtil.getString("ui.common.buwei.odd");
+        // Types 1 to 7 name the slot as in UIKingEquipDetailInfoController; any other type shows "odd".
+        string[] buweiKeys = { "odd", "shield", "both", "head", "upper", "et_lower", "wing" };
+        buweiLabel.text = JsonUtil.getString("ui.common.buwei." + (buweiNum >= 1 && buweiNum <= buweiKeys.Length ? buweiKeys[buweiNum - 1] : "odd"));
 
         // The avatar is a new instance parented to avatorAnchor, and its sprite is the equipment
         // icon.
