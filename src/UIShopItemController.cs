@@ -89,11 +89,20 @@ public class UIShopItemController : UIGameItemController
     }
 
     /// <summary>
-    /// Head textures made in initHero are owned by this item and are destroyed with it. Cached
-    /// entries in cacheTextrueList share that same texture.
+    /// Head textures made in initHero, all kept in cacheTextrueList, are owned by this item and
+    /// are destroyed with it.
     /// </summary>
     protected void OnDestroy()
     {
+        foreach (Texture cachedTex in cacheTextrueList.Values)
+        {
+            if (cachedTex != null && cachedTex != headTex.mainTexture)
+            {
+                Destroy(cachedTex);
+            }
+        }
+        cacheTextrueList.Clear();
+
         if (headTex.mainTexture != null)
         {
             Destroy(headTex.mainTexture);
@@ -294,6 +303,8 @@ public class UIShopItemController : UIGameItemController
         IMedica medicaInfo = FennoDexApplication.getSpecItem<IMedica>(refId);
         int type = medicaInfo.Type;
         List<DMedica> medicaDataList = FennoDexApplication.Instance.Variables["MedicaList"] as List<DMedica>;
+        resItem.SetActive(false);
+        heroAndEquipItem.SetActive(true);
         JsonData stringConfig = FennoDexApplication.Instance.Config["string"] as JsonData;
         clipSprite.gameObject.SetActive(false);
         equipIconSprite.gameObject.SetActive(false);
@@ -328,6 +339,8 @@ public class UIShopItemController : UIGameItemController
         isChip = false;
         int type = gemInfo.Type;
         List<DGem> gemDataList = FennoDexApplication.Instance.Variables["GemList"] as List<DGem>;
+        resItem.SetActive(false);
+        heroAndEquipItem.SetActive(true);
         ItemNum.text = "X" + itemNum;
         JsonData stringConfig = FennoDexApplication.Instance.Config["string"] as JsonData;
         equipIconSprite.gameObject.SetActive(false);
@@ -348,6 +361,8 @@ public class UIShopItemController : UIGameItemController
     //显示道具
     protected override void initProp()
     {
+        resItem.SetActive(false);
+        heroAndEquipItem.SetActive(true);
         clipSprite.gameObject.SetActive(false);
         equipIconSprite.gameObject.SetActive(false);
         this.gemIconSprite.gameObject.SetActive(false);
