@@ -69,8 +69,8 @@ public class UISkillController : UIController
     public UIButton foodButton;
     public UISprite foodBox;
 	/// <summary>
-	/// Kept between calls: if the hero's food is not found in FoodList, the count from the previous
-	/// refresh is compared instead.
+	/// Kept between calls: in the no-points branch, if the hero's food is not found in FoodList, the
+	/// count from the previous refresh is compared instead.
 	/// </summary>
 	private int foodNum;
 
@@ -295,12 +295,9 @@ public class UISkillController : UIController
                     foodBox.gameObject.SetActive(true);
                     global::System.Collections.Generic.List<global::com.model.thrift.game.DFood> foodList = FennoDexApplication.Instance.Variables["FoodList"] as global::System.Collections.Generic.List<global::com.model.thrift.game.DFood>;
                     global::com.model.thrift.game.DFood food = FennoDex.Util.LuaUtil.getValueWithIdFromList(foodList, "RefId", foodRefId) as global::com.model.thrift.game.DFood;
-                    if (food != null)
-                    {
-                        foodNum = food.FoodNum;
-                    }
-                    // Food count and skill points are both needed; buttons are only switched on
-                    // here and off in the no-points branch.
+                    foodNum = food != null ? food.FoodNum : 0;
+                    // Food count and skill points are both needed; the food button is switched on
+                    // only when both are met.
                     if (foodNum >= gold)
                     {
                         lackFood.SetActive(false);
@@ -309,6 +306,7 @@ public class UISkillController : UIController
                     else
                     {
                         lackFood.SetActive(true);
+                        foodButton.isEnabled = false;
                         UITipsController.attachTip(lackFood.gameObject, foodRefId, TipOrientation.TO_RT);
                     }
                 }
