@@ -248,12 +248,12 @@ public class UIUndergroundInfoController : UIController
                     }
                     else if (this.gold == 1.1f)
                     {
-                        this.gold = this.gold + 0.2f;
+                        this.gold = 1.3f;
 
                     }
-                    else if (this.gold == 1.3)
+                    else if (this.gold == 1.3f)
                     {
-                        this.gold = this.gold + 0.7f;
+                        this.gold = 2.0f;
                         
                     }
                     gz.SetActive(true);
