@@ -40,6 +40,7 @@ public class UnloadKingEquipDelegate : UIDelegate
 		}
 		List<DEquip> dequipList = FennoDexApplication.Instance.Variables["EquipList"] as List<DEquip>;
 		// The equip is matched by RefId against the spec id and the first match is used.
+		equipData = null;
 		foreach (DEquip dequip in dequipList)
 		{
 			if (dequip.RefId == component.equipInfo.Id)
@@ -47,6 +48,10 @@ public class UnloadKingEquipDelegate : UIDelegate
 				equipData = dequip;
 				break;
 			}
+		}
+		if (equipData == null)
+		{
+			return;
 		}
 		DBag dBag = FennoDexApplication.Instance.Variables["DBag"] as DBag;
 		DPlayerProfile dPlayerProfile = FennoDexApplication.Instance.Variables["DPlayerProfile"] as DPlayerProfile;
@@ -56,7 +61,7 @@ public class UnloadKingEquipDelegate : UIDelegate
 		mKingdomOperation.OpType = MKingdomOperationConstants.UNLOAD_EQUIP;
 		mKingdomOperation.BagId = dBag.Id_I;
 		mKingdomOperation.PlayerId = dPlayerProfile.Id_I;
-		// equipData keeps its value from an earlier click when no equip matches.
+		// equipData holds the equip matched on this click.
 		mKingdomOperation.EquipId = equipData.Id_I;
 		HttpTransport.Instance.post(httpRequest);
 		UIManager.waiting.show();
