@@ -124,7 +124,7 @@ public class UseExpMedicaDelegate : UIDelegate
 					
                 // A count of "1" means the potion just sent was the last one, so the hold stops
                 // rather than firing on an empty slot before the reply arrives.
-                if (ctrl.exp1.text.Equals ("1") || ctrl.exp2.text.Equals ("1") || ctrl.exp3.text.Equals ("1") || ctrl.exp4.text.Equals ("1")) {
+                if ((obj.name.Contains ("1") && ctrl.exp1.text.Equals ("1")) || (obj.name.Contains ("2") && ctrl.exp2.text.Equals ("1")) || (obj.name.Contains ("3") && ctrl.exp3.text.Equals ("1")) || (obj.name.Contains ("4") && ctrl.exp4.text.Equals ("1"))) {
                     isPressed = false;
                     return;
                 }
@@ -173,7 +173,7 @@ public class UseExpMedicaDelegate : UIDelegate
             
         K0Util.instance.checkMessageExtension(m);
 
-        if (ctrl.exp1.text.Equals ("1") || ctrl.exp2.text.Equals ("1") || ctrl.exp3.text.Equals ("1") || ctrl.exp4.text.Equals ("1")) {
+        if ((obj.name.Contains ("1") && ctrl.exp1.text.Equals ("1")) || (obj.name.Contains ("2") && ctrl.exp2.text.Equals ("1")) || (obj.name.Contains ("3") && ctrl.exp3.text.Equals ("1")) || (obj.name.Contains ("4") && ctrl.exp4.text.Equals ("1"))) {
             isPressed = false;
             return;
         }
