@@ -50,9 +50,9 @@ public class VisitFriendDelegate : UIDelegate
 		object obj = MessageUtil.getResponseData (req);
 		
 		MCityOperation mplayer = obj as MCityOperation;
-		// With no city in the reply the method returns early and the waiting overlay stays
-		// visible.
+		// With no city in the reply the method hides the waiting overlay and returns early.
 		if (mplayer.ResCity == null) {
+			UIManager.waiting.hide ();
 			return;
 		}
 		// Friend data is stored under "F-" keys, so the player's own DPlayerProfile, DCity and
