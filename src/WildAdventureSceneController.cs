@@ -140,12 +140,13 @@ public class WildAdventureSceneController : SceneController {
 	
 	
 		//当玩家没有探索过此野区时，显示默认的背景图
-		if (level.CarriageState <= 1) {
+		if (level == null || level.CarriageState <= 1) {
 			h1.gameObject.SetActive (false);
 			h2.gameObject.SetActive (false);
 			h3.gameObject.SetActive (false);
 			h4.gameObject.SetActive (false);
 		}
+		if (level != null) {
 		if(level.CarriageState==2){
 			h1.gameObject.SetActive(true);
 			h2.gameObject.SetActive(false);
@@ -188,6 +189,7 @@ public class WildAdventureSceneController : SceneController {
 			h2.gameObject.SetActive(true);
 			h3.gameObject.SetActive(true);
 			h4.gameObject.SetActive(true);
+		}
 		}
 
 
@@ -402,7 +404,6 @@ public class WildAdventureSceneController : SceneController {
 				IFoodWildLevel level = FennoDexApplication.getSpecItem<IFoodWildLevel>(foodcity.WildLevel);
 				happenedMeetMonster(monsterId);
 			}else{
-				string award =foodcity.WildAwardList[foodcity.WildAwardList.Count-1] ;
 				
 				HttpRequest request = HttpRequest.createInstance (typeof(MFoodWildBattle));
 				request.HandleMessage = handleHttpMessage1;
