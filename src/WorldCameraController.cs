@@ -184,7 +184,7 @@ public class WorldCameraController : SceneCamera {
 			if (rect.xMin < 0) {
 				myTrans.Translate(Mathf.CeilToInt(0-rect.xMin),0,0);
 			} else if (rect.xMax > sceneSize.x) {
-				myTrans.Translate(Mathf.CeilToInt(sceneSize.x - rect.xMax),0,0);
+				myTrans.Translate(Mathf.CeilToInt(Mathf.Max(sceneSize.x - rect.xMax, 0 - rect.xMin)),0,0);
 			}
 		}
 	}
