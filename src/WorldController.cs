@@ -309,6 +309,8 @@ public class WorldController : SceneController
 	{
 		initCurLayerLevelList();
 		initCamera();
+		if(kingTrans == null)
+			return;
 		kingCtrl.setBaseAnimation("idle", 1.0f);
 		Vector3 pos = kingTrans.position;
 		pos.x = getPosByLevelIdx(curUnlockedLevelIdx);
@@ -339,6 +341,8 @@ public class WorldController : SceneController
 			}
 		}
 
+		if(kingTrans == null)
+			return;
 		Vector3 pos = kingTrans.position;
 		pos.x = getPosByLevelIdx(curUnlockedLevelIdx) + kingPosOffset.x;
 		kingTrans.position = pos;
