@@ -99,7 +99,7 @@ public class WorldLevelItemController : LevelItemController
 
 	private void initLevelState()
 	{
-		bigLevelFinishedState.SetActive(true);
+		bigLevelFinishedState.SetActive(false);
 
 		string levelName = levelSpec.Id;
 		string[] names = levelName.Split('-');
