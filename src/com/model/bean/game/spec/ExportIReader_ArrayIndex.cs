@@ -5,11 +5,12 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Globalization;
 
 
 /// <summary>
-/// String-to-value converters called by the readers; parse failures throw, and the number parsers
-/// use the current culture.
+/// String-to-value converters called by the readers; parse failures throw, and the float and double
+/// parsers use the invariant culture.
 /// </summary>
 public class ConvertType
 {
@@ -23,13 +24,12 @@ public class ConvertType
 	}
 	public static float ToFloat(string value)
 	{
-		// float.Parse follows the current culture, so "1.5" can fail or be misread where a comma
-		// is the decimal separator.
-		return float.Parse(value);
+		// The invariant culture keeps "1.5" readable where a comma is the decimal separator.
+		return float.Parse(value, CultureInfo.InvariantCulture);
 	}
 	public static double ToDouble(string value)
 	{
-		return double.Parse(value);
+		return double.Parse(value, CultureInfo.InvariantCulture);
 	}
 	public static int[] ToArrayInt(string value)
 	{
@@ -58,7 +58,7 @@ public class ConvertType
 		float[] arr = new float[datas.Length];
 		for (int i = 0; i < datas.Length; i++)
 		{
-			arr[i] = float.Parse(datas[i]);
+			arr[i] = float.Parse(datas[i], CultureInfo.InvariantCulture);
 		}
 		return arr;
 	}
@@ -68,7 +68,7 @@ public class ConvertType
 		double[] arr = new double[datas.Length];
 		for (int i = 0; i < datas.Length; i++)
 		{
-			arr[i] = double.Parse(datas[i]);
+			arr[i] = double.Parse(datas[i], CultureInfo.InvariantCulture);
 		}
 		return arr;
 	}
@@ -121,7 +121,7 @@ public class ConvertType
 			rowDatas = datas[i].Split(',');
 			for (int j = 0; j < rowDatas.Length; j++)
 			{
-				arr2[i, j] = float.Parse(rowDatas[j]);
+				arr2[i, j] = float.Parse(rowDatas[j], CultureInfo.InvariantCulture);
 			}
 		}
 		return arr2;
@@ -136,7 +136,7 @@ public class ConvertType
 			rowDatas = datas[i].Split(',');
 			for (int j = 0; j < rowDatas.Length; j++)
 			{
-				arr2[i, j] = double.Parse(rowDatas[j]);
+				arr2[i, j] = double.Parse(rowDatas[j], CultureInfo.InvariantCulture);
 			}
 		}
 		return arr2;
@@ -189,7 +189,7 @@ public class ConvertType
 		foreach (string item in datas)
 		{
 			string[] kv = item.Split(':');
-			dic[kv[0]] = float.Parse(kv[1]);
+			dic[kv[0]] = float.Parse(kv[1], CultureInfo.InvariantCulture);
 		}
 		return dic;
 	}
@@ -200,7 +200,7 @@ public class ConvertType
 		foreach (string item in datas)
 		{
 			string[] kv = item.Split(':');
-			dic[kv[0]] = double.Parse(kv[1]);
+			dic[kv[0]] = double.Parse(kv[1], CultureInfo.InvariantCulture);
 		}
 		return dic;
 	}
@@ -281,7 +281,7 @@ namespace com.model.bean.game.spec{{
 			string fieldName = sr.ReadLine();
 			string[] filedNames = fieldName.Split(m_splitChars,StringSplitOptions.RemoveEmptyEntries);
 			for(int i=0;i<filedNames.Length;i++){{
-				filedNames[i] = filedNames[i].Substring(0,1).ToUpper()+filedNames[i].Substring(1);
+				filedNames[i] = filedNames[i].Substring(0,1).ToUpperInvariant()+filedNames[i].Substring(1);
 			}}
 			Dictionary<string,int> indexDict = new Dictionary<string,int>();
 			for(int i=0;i<filedNames.Length;i++){{
@@ -471,17 +471,20 @@ namespace com.model.bean.game.spec{{
 				else
 				{
 					Debug.LogError(type.Name + "'s field " + fieldName + " is not suitable in map parser.");
+					sb.AppendLine("i++;");
 				}
 			}
 			else if (v.PropertyType.IsEnum)
 			{
-				// Enum properties get a register line but no assignment line, so later assignments
-				// read the wrong column index.
+				// Enum properties get a register line and a skip in place of an assignment, so later
+				// assignments keep their column index.
 				Debug.LogError("enummmmmmmmmmmmmmm--------" + type.Name + "'s field " + fieldName + " is not suitable in map parser.");
+				sb.AppendLine("i++;");
 			}
 			else
 			{
 				Debug.LogError(type.Name + "'s field " + fieldName + " is not suitable in type parser.");
+				sb.AppendLine("i++;");
 			}
 		}
 		// infos.Length sizes indexArray, counting every property including unsupported ones.
