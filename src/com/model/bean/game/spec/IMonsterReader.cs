@@ -42,7 +42,7 @@ namespace com.model.bean.game.spec
 
                 // Only the first character is capitalised; for example "isBoss" becomes "IsBoss"
                 // and "hurtPercent" becomes "HurtPercent".
-                fileds[i] = fileds[i].Substring(0, 1).ToUpper() + fileds[i].Substring(1);
+                fileds[i] = fileds[i].Substring(0, 1).ToUpperInvariant() + fileds[i].Substring(1);
             }
 
             // An empty line ends the table, and any rows after it are skipped.
