@@ -65,7 +65,7 @@ public class ExportIReader_Switch {
 		"\t\t\t\t\tif(string.IsNullOrEmpty(filedNames[i])){{\n" +
 		"\t\t\t\t\t\tcontinue;\n" +
 		"\t\t\t\t\t}}\n" +
-		"\t\t\t\t\tfiledNames[i] = filedNames[i].Substring(0,1).ToUpper()+filedNames[i].Substring(1);\n" +
+		"\t\t\t\t\tfiledNames[i] = filedNames[i].Substring(0,1).ToUpperInvariant()+filedNames[i].Substring(1);\n" +
 		"\t\t\t\t}}\n" +
 		"\t\t\t\tstring line = sr.ReadLine();\n" +
 		"\t\t\t\twhile(!string.IsNullOrEmpty(line)){{\n" +

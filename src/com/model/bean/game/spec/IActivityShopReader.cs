@@ -23,7 +23,7 @@ namespace com.model.bean.game.spec {
 				// Capitalises the first letter so a header such as "propNum" matches the case
 				// label "PropNum". Empty columns are skipped because Substring(0, 1) throws on
 				// them.
-				fields[j] = fields[j].Substring(0, 1).ToUpper() + fields[j].Substring(1);
+				fields[j] = fields[j].Substring(0, 1).ToUpperInvariant() + fields[j].Substring(1);
 			}
 			// Reading stops at the first blank line or at end of file, so rows after a blank line
 			// are never loaded.

@@ -18,7 +18,7 @@ namespace com.model.bean.game.spec {
 			string[] fields = line.Split(m_splitChars);
 			for(int j = 0; j < fields.Length; j++) {
 				if(string.IsNullOrEmpty(fields[j])) continue;
-				fields[j] = fields[j].Substring(0, 1).ToUpper() + fields[j].Substring(1);
+				fields[j] = fields[j].Substring(0, 1).ToUpperInvariant() + fields[j].Substring(1);
 			}
 			for(string vLine = sr.ReadLine(); !string.IsNullOrEmpty(vLine); vLine = sr.ReadLine()) {
 				string[] strings = vLine.Split(m_splitChars);

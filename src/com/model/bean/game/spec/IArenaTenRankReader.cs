@@ -33,7 +33,7 @@ namespace com.model.bean.game.spec
                 }
                 // Upper-casing the first letter lets a header such as "heroId" match the case
                 // "HeroId". The rest of the name must already match exactly.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

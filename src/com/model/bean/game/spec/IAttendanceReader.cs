@@ -32,7 +32,7 @@ namespace com.model.bean.game.spec
                 // The first letter of each column name is capitalised so that lower-case headers
                 // still match the cases below. Empty header cells are left as they are and never
                 // match a case.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
                 }
                 // Only the first character of a column name is upper-cased. For example,
                 // "initCount" becomes "InitCount", which matches its case.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

@@ -31,7 +31,7 @@ namespace com.model.bean.game.spec
                 }
                 // Capitalising the first letter makes camelCase headers match the PascalCase cases
                 // below.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

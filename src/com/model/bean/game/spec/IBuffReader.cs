@@ -31,7 +31,7 @@ namespace com.model.bean.game.spec
                 }
                 // Upper-casing the first letter lets lower-case header names such as "param1"
                 // match "Param1".
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

@@ -31,7 +31,7 @@ namespace com.model.bean.game.spec
                 }
                 // Only the first character is upper-cased, so the rest of each header must match
                 // its case label exactly.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

@@ -32,7 +32,7 @@ namespace com.model.bean.game.spec
                 }
                 // The first letter is capitalised so that headers such as "buildPrice" match
                 // "BuildPrice". The remaining characters are compared exactly.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
                 }
                 // Upper-casing the first character lets "pfid" match "Pfid". The other characters
                 // must already match.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

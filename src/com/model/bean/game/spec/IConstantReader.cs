@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
                     continue;
                 }
                 // The first letter is capitalised so that "value" matches "Value".
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

@@ -31,7 +31,7 @@ namespace com.model.bean.game.spec
                 }
                 // The first letter is upper-cased so that headers such as "extraDiamond" match
                 // "ExtraDiamond".
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

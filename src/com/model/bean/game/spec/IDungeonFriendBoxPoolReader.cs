@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
                     continue;
                 }
                 // Only the first character of each header is upper-cased before matching.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

@@ -32,7 +32,7 @@ namespace com.model.bean.game.spec
                 // Upper-casing the first letter makes camelCase headers match these labels. The
                 // rest must match exactly, so "TiredKexp" and "FullKExp" differ in case and each
                 // must keep its own spelling.
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
                     continue;
                 }
                 // Capitalising the first letter lets "priceList" match "PriceList".
-                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpper() + strValueNames[i].Substring(1);
+                strValueNames[i] = strValueNames[i].Substring(0, 1).ToUpperInvariant() + strValueNames[i].Substring(1);
             }
 
 

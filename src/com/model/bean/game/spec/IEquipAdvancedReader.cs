@@ -33,7 +33,7 @@ namespace com.model.bean.game.spec
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Makes the first letter upper case so "quality" in the sheet matches case
 				// "Quality" below.
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			// Reading stops at the first empty line or end of stream, so rows after a blank line
 			// are never loaded.

@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 			{
 				// Empty column names stay empty and match no case, so that column is ignored.
 				if(string.IsNullOrEmpty(strProps[i])) continue;
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())
 			{

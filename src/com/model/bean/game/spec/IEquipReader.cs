@@ -33,7 +33,7 @@ namespace com.model.bean.game.spec
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Only the first letter changes: "starUpNeeds" becomes "StarUpNeeds", and any
 				// other casing must already match the case labels.
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			// A blank line ends the table, and so does end of stream, where ReadLine returns null.
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())

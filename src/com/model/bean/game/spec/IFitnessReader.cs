@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
 			{
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Upper-cases only the first character, so "multiple" matches "Multiple".
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())
 			{

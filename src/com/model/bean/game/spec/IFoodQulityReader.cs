@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Capitalizing the first letter lets sheet names in lower camel case match the
 				// case labels.
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			// Reading ends at the first empty or missing line.
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())

@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Only the first character is upper-cased, so "defaultflag" becomes "Defaultflag"
 				// and matches.
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			// An empty line ends the table, so a blank row in the middle truncates it.
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())

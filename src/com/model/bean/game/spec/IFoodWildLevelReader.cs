@@ -30,7 +30,7 @@ namespace com.model.bean.game.spec
 			{
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Turns "monsterOdds" into "MonsterOdds" so it matches the case labels.
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			// A blank line or end of stream stops reading.
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())

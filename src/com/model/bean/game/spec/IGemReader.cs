@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 			{
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Empty names are skipped here and match no case later.
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			// Stops at the first empty line.
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())

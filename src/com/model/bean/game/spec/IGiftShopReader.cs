@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 			{
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Upper-cases the first letter, so "backGround" matches "BackGround".
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			// An empty line ends loading.
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())

@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 			{
 				if(string.IsNullOrEmpty(strProps[i])) continue;
 				// Only the first letter changes, so "vipLvLimit" becomes "VipLvLimit".
-				strProps[i] = strProps[i].Substring(0,1).ToUpper()+strProps[i].Substring(1);
+				strProps[i] = strProps[i].Substring(0,1).ToUpperInvariant()+strProps[i].Substring(1);
 			}
 			// Reading stops at the first blank line.
 			for(string strLine=sr.ReadLine(); !string.IsNullOrEmpty(strLine); strLine=sr.ReadLine())

@@ -36,7 +36,7 @@ namespace com.model.bean.game.spec
                 // Only the first letter is upper-cased, so "maxLevel" and "MaxLevel" both match,
                 // but "maxlevel" does not. An empty header cell is skipped because Substring(0, 1)
                 // would throw on it.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // Reading stops at the first empty line or at end of stream, so any rows after a blank
             // line are ignored.

@@ -27,7 +27,7 @@ namespace com.model.bean.game.spec
                     continue;
                 // Only the first letter is upper-cased to match the case labels. Empty header
                 // cells are left alone because Substring would throw on them.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // The first blank line ends the table.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

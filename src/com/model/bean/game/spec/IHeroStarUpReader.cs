@@ -26,7 +26,7 @@ namespace com.model.bean.game.spec
                     continue;
                 // Only the first character of each header name is upper-cased. Empty cells are
                 // skipped so Substring does not throw.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // An empty line ends reading, even if more rows follow it.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

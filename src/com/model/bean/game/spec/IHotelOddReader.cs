@@ -25,7 +25,7 @@ namespace com.model.bean.game.spec
                 if (string.IsNullOrEmpty(columns[i]))
                     continue;
                 // Only the first letter is capitalised so header names match the case labels.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // Reading stops at the first empty line or at end of stream.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

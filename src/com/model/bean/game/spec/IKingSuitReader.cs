@@ -26,7 +26,7 @@ namespace com.model.bean.game.spec
                     continue;
                 // Only the first character is upper-cased, so the rest of each header name must
                 // match the case label exactly.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // An empty line, or end of stream, stops reading.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

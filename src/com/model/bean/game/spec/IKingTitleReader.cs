@@ -26,7 +26,7 @@ namespace com.model.bean.game.spec
                     continue;
                 // The first letter is upper-cased before matching. Empty header cells are skipped
                 // so Substring does not throw.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // Rows after the first blank line are never read.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

@@ -26,7 +26,7 @@ namespace com.model.bean.game.spec
                     continue;
                 // Only the leading character is capitalised, so "timeStartAI" matches but
                 // "TimestartAI" does not.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // Reading ends at the first empty line or at end of stream.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

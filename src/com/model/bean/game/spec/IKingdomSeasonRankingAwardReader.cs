@@ -27,7 +27,7 @@ namespace com.model.bean.game.spec
                     continue;
                 // The first letter of each header name is upper-cased so it matches the case
                 // labels.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // A blank line ends the table.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

@@ -26,7 +26,7 @@ namespace com.model.bean.game.spec
                     continue;
                 // Only the leading character is upper-cased. Empty header cells are skipped so
                 // Substring does not throw.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // Stops at the first empty line, so a blank row in the middle truncates the table.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

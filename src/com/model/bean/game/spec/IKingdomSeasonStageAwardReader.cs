@@ -25,7 +25,7 @@ namespace com.model.bean.game.spec
                 if (string.IsNullOrEmpty(columns[i]))
                     continue;
                 // The first letter is capitalised to match the case labels.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // An empty line, or end of stream, ends reading.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

@@ -26,7 +26,7 @@ namespace com.model.bean.game.spec
                 if (string.IsNullOrEmpty(columns[i]))
                     continue;
                 // Only the first character is upper-cased before matching.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // A blank line ends the table.
             for (var dataLine = sr.ReadLine(); !string.IsNullOrEmpty(dataLine); dataLine = sr.ReadLine())

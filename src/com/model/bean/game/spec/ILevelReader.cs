@@ -27,7 +27,7 @@ namespace com.model.bean.game.spec
                     continue;
                 // Only the leading letter is upper-cased, so the rest of each header name must
                 // match the case label exactly.
-                columns[i] = columns[i].Substring(0, 1).ToUpper() + columns[i].Substring(1);
+                columns[i] = columns[i].Substring(0, 1).ToUpperInvariant() + columns[i].Substring(1);
             }
             // Reading stops at the first empty line or at end of stream, so no blank rows may sit
             // between levels.

@@ -43,7 +43,7 @@ namespace com.model.bean.game.spec
 
                 // Upper-cases only the first letter, so a header "salePrice" matches the case
                 // "SalePrice". Empty header cells are left empty and never match a case.
-                fileds[i] = fileds[i].Substring(0, 1).ToUpper() + fileds[i].Substring(1);
+                fileds[i] = fileds[i].Substring(0, 1).ToUpperInvariant() + fileds[i].Substring(1);
             }
 
             // Reading stops at the first empty line or at end of stream, so rows after a blank

@@ -42,7 +42,7 @@ namespace com.model.bean.game.spec
 
                 // The first letter of each column name is upper-cased, so "triggerParam" matches
                 // "TriggerParam".
-                fileds[i] = fileds[i].Substring(0, 1).ToUpper() + fileds[i].Substring(1);
+                fileds[i] = fileds[i].Substring(0, 1).ToUpperInvariant() + fileds[i].Substring(1);
             }
 
             // Parsing stops at the first blank line or at end of file.

@@ -40,7 +40,7 @@ namespace com.model.bean.game.spec
                     continue;
 
                 // Capitalising the first letter lets "heroList" match "HeroList".
-                fileds[i] = fileds[i].Substring(0, 1).ToUpper() + fileds[i].Substring(1);
+                fileds[i] = fileds[i].Substring(0, 1).ToUpperInvariant() + fileds[i].Substring(1);
             }
 
             // A blank line or end of stream ends the rows.

@@ -42,7 +42,7 @@ namespace com.model.bean.game.spec
                 // A leading underscore is unaffected by ToUpper. So "_AwardNum" must already be
                 // written with a capital A after the underscore, while "awardNum" maps to the
                 // separate AwardNum column.
-                fileds[i] = fileds[i].Substring(0, 1).ToUpper() + fileds[i].Substring(1);
+                fileds[i] = fileds[i].Substring(0, 1).ToUpperInvariant() + fileds[i].Substring(1);
             }
 
             // Reading ends at the first empty line.

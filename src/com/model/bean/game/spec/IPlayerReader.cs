@@ -41,7 +41,7 @@ namespace com.model.bean.game.spec
 
                 // Only the first character of each name is changed; for example "bagNum" becomes
                 // "BagNum" and "exp1" becomes "Exp1".
-                fileds[i] = fileds[i].Substring(0, 1).ToUpper() + fileds[i].Substring(1);
+                fileds[i] = fileds[i].Substring(0, 1).ToUpperInvariant() + fileds[i].Substring(1);
             }
 
             // An empty line or end of stream stops parsing.

@@ -41,7 +41,7 @@ namespace com.model.bean.game.spec
 
                 // Capitalising the first letter maps "effectVale" to the case "EffectVale", so the
                 // header must use that exact spelling.
-                fileds[i] = fileds[i].Substring(0, 1).ToUpper() + fileds[i].Substring(1);
+                fileds[i] = fileds[i].Substring(0, 1).ToUpperInvariant() + fileds[i].Substring(1);
             }
 
             // A blank line or end of stream stops reading.

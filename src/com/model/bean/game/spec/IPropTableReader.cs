@@ -40,7 +40,7 @@ namespace com.model.bean.game.spec
                     continue;
 
                 // The first letter is upper-cased so "probability" matches "Probability".
-                fileds[i] = fileds[i].Substring(0, 1).ToUpper() + fileds[i].Substring(1);
+                fileds[i] = fileds[i].Substring(0, 1).ToUpperInvariant() + fileds[i].Substring(1);
             }
 
             // Reading stops at the first empty line.

@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 					continue;
 				// Only the first letter is raised, so a header "awardList" matches "AwardList" but
 				// "awardlist" matches nothing and is ignored.
-				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+				fields[i] = fields[i].Substring(0, 1).ToUpperInvariant() + fields[i].Substring(1); 
 			}
 
 			string line = sr.ReadLine();

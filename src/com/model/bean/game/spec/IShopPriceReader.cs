@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 					continue;
 				// Empty header cells stay in the array but match no case, so their columns are
 				// skipped.
-				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+				fields[i] = fields[i].Substring(0, 1).ToUpperInvariant() + fields[i].Substring(1); 
 			}
 
 			string line = sr.ReadLine();

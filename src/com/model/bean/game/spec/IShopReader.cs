@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 					continue;
 				// Capitalising the first letter lets lower-camel headers such as "propNum" match
 				// the cases below.
-				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+				fields[i] = fields[i].Substring(0, 1).ToUpperInvariant() + fields[i].Substring(1); 
 			}
 
 			string line = sr.ReadLine();

@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 					continue;
 				// Headers are matched after raising only their first letter, so the rest must
 				// already match the case labels exactly.
-				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+				fields[i] = fields[i].Substring(0, 1).ToUpperInvariant() + fields[i].Substring(1); 
 			}
 
 			string line = sr.ReadLine();

@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 					continue;
 				// Only the first letter is raised before matching, so "activeSkill" matches
 				// "ActiveSkill".
-				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+				fields[i] = fields[i].Substring(0, 1).ToUpperInvariant() + fields[i].Substring(1); 
 			}
 
 			string line = sr.ReadLine();

@@ -27,7 +27,7 @@ namespace com.model.bean.game.spec
 				if (String.IsNullOrEmpty(fields[i]))
 					continue;
 				// Header names match after raising their first letter, so "exp1" matches "Exp1".
-				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+				fields[i] = fields[i].Substring(0, 1).ToUpperInvariant() + fields[i].Substring(1); 
 			}
 
 			string line = sr.ReadLine();

@@ -27,7 +27,7 @@ namespace com.model.bean.game.spec
 				if (String.IsNullOrEmpty(fields[i]))
 					continue;
 				// Only the first character is changed, so "num" matches "Num".
-				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+				fields[i] = fields[i].Substring(0, 1).ToUpperInvariant() + fields[i].Substring(1); 
 			}
 
 			string line = sr.ReadLine();

@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 					continue;
 				// Header names match after raising only their first letter; "seeVipLv" matches
 				// "SeeVipLv", while "seeviplv" does not.
-				fields[i] = fields[i].Substring(0, 1).ToUpper() + fields[i].Substring(1); 
+				fields[i] = fields[i].Substring(0, 1).ToUpperInvariant() + fields[i].Substring(1); 
 			}
 
 			string line = sr.ReadLine();

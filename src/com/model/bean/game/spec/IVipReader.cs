@@ -32,7 +32,7 @@ namespace com.model.bean.game.spec
 					continue;
 				// Capitalises the first letter so a header like "exp" matches the "Exp" case
 				// below.
-				filedNames[i] = filedNames[i].Substring(0, 1).ToUpper() + filedNames[i].Substring(1);
+				filedNames[i] = filedNames[i].Substring(0, 1).ToUpperInvariant() + filedNames[i].Substring(1);
 			}
 			string line = sr.ReadLine();
 			// Reading stops at the first blank line or end of stream, so rows after a blank line

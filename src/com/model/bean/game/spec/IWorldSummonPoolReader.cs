@@ -27,7 +27,7 @@ namespace com.model.bean.game.spec
 			{
 				if (string.IsNullOrEmpty(filedNames[i]))
 					continue;
-				filedNames[i] = filedNames[i].Substring(0, 1).ToUpper() + filedNames[i].Substring(1);
+				filedNames[i] = filedNames[i].Substring(0, 1).ToUpperInvariant() + filedNames[i].Substring(1);
 			}
 			string line = sr.ReadLine();
 			// A blank line ends the table, so later rows are not read.

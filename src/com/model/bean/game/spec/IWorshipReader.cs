@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 					continue;
 				// Uppercases the first character so lower-case headers still match the cases
 				// below.
-				filedNames[i] = filedNames[i].Substring(0, 1).ToUpper() + filedNames[i].Substring(1);
+				filedNames[i] = filedNames[i].Substring(0, 1).ToUpperInvariant() + filedNames[i].Substring(1);
 			}
 			string line = sr.ReadLine();
 			while (!string.IsNullOrEmpty(line))

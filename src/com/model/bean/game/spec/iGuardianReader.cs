@@ -31,7 +31,7 @@ namespace com.model.bean.game.spec
 				}
 				// Only the first letter is capitalised, so "attackSpeed" and "AttackSpeed" both
 				// match the case labels below. Empty names stay empty and match nothing.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// Reading stops at the first empty line or at the end of the stream. Rows after a

@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 				}
 				// Capitalising the first letter lets a header such as "monsterHp" match the
 				// "MonsterHp" case. The rest of the name must already match exactly.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			while (!string.IsNullOrEmpty(str5)) 

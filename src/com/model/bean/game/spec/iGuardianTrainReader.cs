@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 				}
 				// An empty header cell is left as-is and never matches a case, so that column is
 				// skipped for every row.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// An empty line ends the table even if more rows follow it.

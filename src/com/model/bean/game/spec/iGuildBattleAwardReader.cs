@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 				}
 				// Only the first character is upper-cased. For example, "awardList" becomes
 				// "AwardList".
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// The loop ends at end of stream, where ReadLine returns null, or at a blank line.

@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 				}
 				// Capitalising the first letter lets "coefficient" in the header match the case
 				// label.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// A blank line ends reading, so any rows after it are dropped silently.

@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 				}
 				// Header names are normalised to a leading capital so that lower-case headers
 				// still match.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// Rows are read until the first empty line or the end of the stream.

@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 				}
 				// The first letter is upper-cased, so "propId" matches "PropId". Empty header
 				// cells are skipped.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// A blank line ends the table.

@@ -27,7 +27,7 @@ namespace com.model.bean.game.spec
 					continue;
 				}
 				// Only the first character changes case. For example, "curExp" becomes "CurExp".
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// Reading stops at the first empty line or at the end of the stream.

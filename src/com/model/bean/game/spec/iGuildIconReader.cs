@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 					continue;
 				}
 				// The leading capital lets lower-case header names match the case labels.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// An empty line ends the data, and any rows after it are not loaded.

@@ -32,7 +32,7 @@ namespace com.model.bean.game.spec
 				// Capitalising the first letter maps, for example, "openLvLimit" to "OpenLvLimit".
 				// The rest of each name must match the case labels exactly, including
 				// "GuildTechnologhUpTimes".
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// Reading ends at the first blank line or at the end of the stream.

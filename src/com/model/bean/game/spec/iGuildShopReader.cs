@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 					continue;
 				}
 				// Only the first letter is upper-cased, so "drawPrice" matches "DrawPrice".
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// A blank line ends reading, even if data follows it.

@@ -29,7 +29,7 @@ namespace com.model.bean.game.spec
 				}
 				// Empty header cells are left as-is and skipped. Other names get a leading
 				// capital, for example "lv" becomes "Lv".
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// Rows are read until an empty line or the end of the stream.

@@ -27,7 +27,7 @@ namespace com.model.bean.game.spec
 					continue;
 				}
 				// The leading capital lets "extendProperty" match "ExtendProperty".
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// An empty line ends the table, and rows after it are dropped.

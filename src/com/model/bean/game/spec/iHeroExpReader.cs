@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 				}
 				// Capitalising the first letter maps "exp1" to "Exp1". Digits and the remaining
 				// letters are unchanged.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// An empty line ends reading, so trailing rows after it are not loaded.

@@ -28,7 +28,7 @@ namespace com.model.bean.game.spec
 					continue;
 				}
 				// The leading capital lets lower-case headers such as "fetterHero" match.
-				strArray[i] = strArray[i].Substring(0, 1).ToUpper() + strArray[i].Substring(1);
+				strArray[i] = strArray[i].Substring(0, 1).ToUpperInvariant() + strArray[i].Substring(1);
 			}
 			string str5 = sr.ReadLine();
 			// Reading ends at a blank line or at the end of the stream.
