@@ -77,7 +77,7 @@ public class CompleteTask : UIDelegate
        MTaskOperation mes = MessageUtil.getResponseData(req) as MTaskOperation;
 
        // 当为领取任务奖励后，更新玩家相关信息
-       if (taskIconCtrl.taskData.State == 3)
+       if (taskIconCtrl.taskData.State == 3 && mes.Award != null)
        {
            K0Util.instance.updatePlayerDataList("HeroBagList", mes.Award.BagHeroList);
            K0Util.instance.updatePlayerDataList("HeroChipList", mes.Award.HeroChipList);
@@ -108,7 +108,7 @@ public class CompleteTask : UIDelegate
                K0Util.instance.updatePlayerData(mes.Award.BagProfile);
            }
        }
-       else
+       else if (mes.PlayerProfile != null)
        {
            K0Util.instance.updatePlayerData(mes.PlayerProfile);
            mainCtrl.updateTaskCount(mes.PlayerProfile);
