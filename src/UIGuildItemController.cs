@@ -39,7 +39,7 @@ public class UIGuildItemController : UIController
         guildDeclaration.text = guildData.Declaration;
 
         IGuardianEvolution spec = FennoDexApplication.getSpecItem<IGuardianEvolution>(guildData.CurGuardianOrderEtc.ToString());
-        if (guildData.CurGuardianRefId != string.Empty)
+        if (guildData.CurGuardianRefId != string.Empty && spec != null)
         {
             // Unlike the manage screen, this header has no space after "Lv".
             guardian.text = "Lv" + guildData.CurGuardianLv.ToString() + " " + JsonUtil.getString("ui.guild." + guildData.CurGuardianRefId + ".name"+spec.EvolutionStage.ToString()) + " +" + guildData.CurGuardianOrderEtc.ToString();
