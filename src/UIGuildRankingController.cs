@@ -43,7 +43,7 @@ public class UIGuildRankingController:UIController
         
 				// An empty CurGuardianRefId means no guardian, and the label is cleared. The
 				// string key is built as "ui.guild.<refId>.name<stage>".
-				if (guildData.CurGuardianRefId != string.Empty) {
+				if (guildData.CurGuardianRefId != string.Empty && guardianEvol != null) {
 						guardianInfo.text = "Lv" + guildData.CurGuardianLv.ToString () + " " + JsonUtil.getString ("ui.guild." + guildData.CurGuardianRefId + ".name" + guardianEvol.EvolutionStage.ToString (), new object[]{ }) + " +" + guildData.CurGuardianOrderEtc.ToString ();	
 				} else {
 						guardianInfo.text = string.Empty;	
