@@ -99,7 +99,7 @@ public class CompleteExchangeActivityDelegate : UIDelegate
 			K0Util.instance.updatePlayerDataList("MedicaList", combat.Award.MedicaList);
 			K0Util.instance.updatePlayerDataList("PropList", combat.Award.PropList);
 			K0Util.instance.updatePlayerDataList("FoodList", combat.Award.FoodList);
-		} else {
+		} else if (combat.PlayerProfile != null) {
 			K0Util.instance.updatePlayerData(combat.PlayerProfile);
 			mainCtrl.updateTaskCount(combat.PlayerProfile);
 			if (combat.PlayerProfile.Level_K > preLevel) {
