@@ -72,10 +72,14 @@ public class UIBlackDiamondItemController : UIController
     public void judgmentNum()
     {
         string[] propList = blackDiamondInfo.PropId;
-        // A button is only ever disabled here; it is never re-enabled.
+        // The button is disabled while the items are lacking, and enabled when they are there.
         if (!UIItemController.judgmentNum(propList))
         {
             buttonGo.GetComponent<UIButton>().isEnabled = false;
+        }
+        else
+        {
+            buttonGo.GetComponent<UIButton>().isEnabled = true;
         }
         
     }
