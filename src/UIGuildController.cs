@@ -48,7 +48,7 @@ public class UIGuildController : UIController {
 		IGuardianEvolution spec = FennoDexApplication.getSpecItem<IGuardianEvolution>( guild.CurGuardianOrderEtc.ToString() );
 		// The spec is looked up by the order value, and its evolution stage picks the guardian's
 		// localized name.
-		if( guild.CurGuardianRefId != string.Empty ) {
+		if( guild.CurGuardianRefId != string.Empty && spec != null ) {
 			guardian.text = JsonUtil.getString( "ui.guild.guardianlevel" ) + " Lv [ff9600]" + guild.CurGuardianLv + " [ffffff]" + JsonUtil.getString ( "ui.guild." + guild.CurGuardianRefId + ".name" + spec.EvolutionStage ) + " +[ff9600]" + guild.CurGuardianOrderEtc;
 		} else {
 			guardian.text = string.Empty;
