@@ -14,9 +14,9 @@ namespace FennoDex.Action {
 
         public override void execute(IEvent e) {
             if (e.Param.ContainsKey("delay")) {
-                // Parsed with the current culture. Without "delay", the previous value is kept,
-                // and it starts at 0.
-                delay = float.Parse(e.Param["delay"].ToString());
+                // Parsed with the invariant culture, so "0.3" reads alike everywhere. Without
+                // "delay", the previous value is kept, and it starts at 0.
+                delay = Convert.ToSingle(e.Param["delay"], System.Globalization.CultureInfo.InvariantCulture);
             }
             base.execute(e);
         }
