@@ -105,8 +105,9 @@ public class CombatFailedAction: TimingAction
 				
 				foreach (BattleMonsterController monster in battleCtrl.enemyList) {
 						double monsterHpPercent = monster.curBattle[2] / monster.getBattleProperty (3);
-						// Monsters are keyed by data.Id, not Id_I, and duplicates throw.
-						monsterHpMap.Add (monster.data.Id, monsterHpPercent);
+						// Monsters are keyed by data.Id, not Id_I; a later monster of the same id replaces an
+						// earlier one's value.
+						monsterHpMap [monster.data.Id] = monsterHpPercent;
 				}
 
 				DCity city = FennoDexApplication.Instance.Variables ["DCity"] as DCity;
