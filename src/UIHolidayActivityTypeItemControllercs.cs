@@ -51,7 +51,7 @@ public class UIHolidayActivityTypeItemControllercs:UIController {
 		foreach (DTask dt in profile.TaskList)
 		{
             ITask spec = FennoDexApplication.getSpecItem<ITask>(dt.RefId);
-            // Assumes every profile task has a spec; a missing one throws here.
+            if (spec == null) continue;
             int type = System.Int32.Parse(spec.ConditionParam[0]);
 			if (type==a&&spec.Type==6)
 			{	
