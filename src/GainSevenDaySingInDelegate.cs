@@ -76,7 +76,7 @@ public class GainSevenDaySingInDelegate : UIDelegate {
 		UIMainController.Instance.SetGoldAndDiamondAndFriend ();
 		UIMainController.Instance.updateRes ();
 		// Shows the level-up popup with the previous level when the award raised the level.
-		if (reqBody.Award.PlayerProfile.Level_K > beforePlayerLevel) {
+		if (reqBody.Award.PlayerProfile != null && reqBody.Award.PlayerProfile.Level_K > beforePlayerLevel) {
 			UIMainController.Instance.setUIKingdomLevelUp(beforePlayerLevel);
 		}
 		UIManager.waiting.hide ();
