@@ -24,11 +24,15 @@ public class ChangeKingEquipDelegate:UIDelegate
 		UIKingEquipDetailInfoController ctrl = uiRoot.GetComponent<UIKingEquipDetailInfoController> ();
 		List<DEquip> list = FennoDexApplication.Instance.Variables ["EquipList"] as List<DEquip>;
 		// Finds the owned equipment whose RefId matches the shown spec id.
+		equipData = null;
 		foreach (DEquip equip in list) {
 			if (equip.RefId == ctrl.equipInfo.Id) {
 				equipData = equip;
 				break;
 			}
+		}
+		if (equipData == null) {
+			return;
 		}
 		DBag bagData =FennoDexApplication.Instance.Variables["DBag"] as DBag;
 		DPlayerProfile dPlayerProfile =FennoDexApplication.Instance.Variables ["DPlayerProfile"] as DPlayerProfile;
@@ -38,8 +42,7 @@ public class ChangeKingEquipDelegate:UIDelegate
 		data.OpType = MKingdomOperationConstants.CHANGE_EQUIP;
 		data.BagId = bagData.Id_I;
 		data.PlayerId = dPlayerProfile.Id_I;
-		// If no equipment matched, equipData still holds its value from an earlier click, or is
-		// null.
+		// equipData holds the equipment matched on this click.
 		data.EquipId = equipData.Id_I;
 		HttpTransport.Instance.post (request);
 		UIManager.waiting.show ();
