@@ -68,7 +68,7 @@ public class NewbStepIkon : NewbStep
         {
             processImpl();
         }
-        else if (eve.type == NewbFSM.NewbEventType.NET_CLICK_UI)
+        else if (eve.type == NewbFSM.NewbEventType.NET_CLICK_UI && isShow)
         {
             fsm.executeNextStep(true);
         }
