@@ -72,8 +72,9 @@ public class UpdateCityAction : TimingAction {
         GameEvent event1 = LuaUtil.createGameEvent("Game.UpdateCity");
         LuaUtil.setGameEventParam(event1, "cityCtrl", cityCtrl);
         LuaUtil.setGameEventParam(event1, "delay", "5");  // 刷新周期性数据
-        // cityCtrl must be set here even when the request was skipped, or this line throws.
-        EventManager.Instance.pushEvent(event1, cityCtrl.gameObject);
+        if (cityCtrl != null) {
+            EventManager.Instance.pushEvent(event1, cityCtrl.gameObject);
+        }
     }
 
     private void handleHttpMessage(IRequest req) {
