@@ -205,7 +205,7 @@ public class UIGuildIManageController : UIController
         // The spec is looked up before the empty check, so that lookup still runs when no guardian
         // is set.
         IGuardianEvolution spec = FennoDexApplication.getSpecItem<IGuardianEvolution>( guildData.CurGuardianOrderEtc.ToString());
-       if(guildData.CurGuardianRefId == string.Empty)
+       if(guildData.CurGuardianRefId == string.Empty || spec == null)
        {
            guardian.text =  string.Empty;
        }else{
