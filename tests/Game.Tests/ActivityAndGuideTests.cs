@@ -119,7 +119,7 @@ namespace Game.Tests
 		{
 			StartServer(("MEveryDaySignInOperation_3.json", J("{'MaxDay': 2, 'SignInDay': 1, 'SignInMonth': 6}")),
 				("MEveryDaySignInOperation_1.json", J("{'PlayerProfile': " + Profile(30, "[]", ", 'SignInList': [1, 0], 'SignInNum': 1, 'HaveSignIn': 1") +
-					", 'Award': {'PlayerProfile': " + Profile(30) + ", 'GemList': [{'Id_I': 'g-9', 'RefId': 'gem-1', 'GemNum': 1, 'Mark': 1}]}}")));
+					", 'Award': {'GemList': [{'Id_I': 'g-9', 'RefId': 'gem-1', 'GemNum': 1, 'Mark': 1}]}}")));
 			ShipSignIn();
 
 			Click(new GameObject("signIn").AddComponent<OpenEveryDaySignInDelegate>());
@@ -234,6 +234,8 @@ namespace Game.Tests
 		{
 			StartServer();
 			ShipActivities();
+			// The player's only event is the level awards: its tab opens.
+			profile.TaskList.RemoveAt(0);
 			RecordingAction errors = OnApplication<RecordingAction>(FrameworkEventType.COMMON_ERROR);
 			UIActivityController screen = UIManager.pushUI("Home", "UIActivity", null).GetComponent<UIActivityController>();
 			UIActivityIconItemControllercs levels = screen.typeGridTrans.Find("LevelAward").GetComponent<UIActivityIconItemControllercs>();
@@ -327,6 +329,28 @@ namespace Game.Tests
 			// It hides after 4.3 s of unscaled time, well before the next turn.
 			Assert.False(Engine.RunFramesUntil(() => !tip.tip.activeSelf, 200));
 			RunUntil(() => !tip.tip.activeSelf, 30);
+		}
+
+		[Fact]
+		public void HolidayScreenShowsTheServersEventTasksWhenTheProfileStillHoldsATaskOfAnEndedEvent()
+		{
+			StartServer(("MTaskOperation_5.json", J("{'GlobalActivityList': [{'Id_I': 'ga-1', 'Name_K': 'Feast', 'Content': 'Charge', 'StartTime': '201901011230', 'CloseTime': '201901021230', 'WorldIdList': []}], "
+				+ "'GlobalActivityTaskList': [{'Id_I': 'ht-1', 'GlobalActivityId_K': 'ga-1', 'Type': 6, 'ConditionParam': ['1', '5'], 'AwardList': ['r0X100'], 'Content': 'Charge 5'}]}")));
+			Table<ITask>();
+			profile.TaskList = new List<DTask> { new DTask { Id_I = "task-h0", RefId = "ht-0", State = 2 }, new DTask { Id_I = "task-h1", RefId = "ht-1", State = 2, Progress = "0" } };
+			UIActivityVerticaltemControllercs row = Prefabs.Make<UIActivityVerticaltemControllercs>("ActivityRow");
+			row.itemObj = AwardCell();
+			UIHolidayActivityController screen = Prefabs.Make<UIHolidayActivityController>("UIHolidayActivity");
+			(screen.activityIconObj, screen.activityItem1) = (Prefabs.Make<UIHolidayActivityTypeItemControllercs>("HolidayIcon").gameObject, row.gameObject);
+			screen.typeGridTrans.gameObject.AddComponent<UIGrid>();
+			(screen.baseboard, screen.baseGridTran) = (new[] { Prefabs.Child(screen.gameObject, "board1") }, new[] { Prefabs.Child(Prefabs.Child(screen.gameObject, "scroll"), "grid").transform });
+			screen.baseGridTran[0].gameObject.AddComponent<UIGrid>().transform.parent.gameObject.AddComponent<UIScrollView>();
+			AssetBundle.RegisterAsset(screen.name, screen.gameObject);
+
+			screen = UIManager.pushUI("Home", "UIHolidayActivity", null).GetComponent<UIHolidayActivityController>();
+			RunUntil(() => !UIManager.waiting.isShow);
+			Assert.Equal(MTaskOperationConstants.GET_GMACTIVITYTASK, Sent<MTaskOperation>().OpType);
+			Assert.Equal(("ChargeFeedBack", "Feast", "ht-1"), (Assert.Single(screen.typeGridTrans.Cast<Transform>()).name, screen.activityName_1.text, Assert.Single(screen.baseGridTran[0].Cast<Transform>()).name));
 		}
 
 		// Area 16, job 3: tasks.

@@ -128,6 +128,17 @@ namespace Game.Tests
 			return root;
 		}
 
+		/// <summary>An earlier wave of the battle's monster, killed: the same spec, all its health taken.</summary>
+		private static void KilledWave(GameObject battle)
+		{
+			BattleMonsterController wave = Prefabs.Child(battle, "m-1 first").AddComponent<BattleMonsterController>();
+			wave.spec = wave.data = new IMonster { Id = "m-1" };
+			wave.battleProperty = new float[] { 50, 5, 1000, 0, 0, 0 };
+			wave.curBattle = new float[] { 50, 5, 0, 0, 0, 0 };
+			wave.damage = 1000;
+			battle.GetComponent<BattleController>().enemyList.Insert(0, wave);
+		}
+
 		/// <summary>The battle's end as BattleController.finishBattle raises it: the result event with a 3 s delay.</summary>
 		private static void Finish(GameObject battle, bool won)
 		{
@@ -142,6 +153,7 @@ namespace Game.Tests
 			StartServer(("MFinishBattle_1.json", J("{'Award': {'Res': [350], 'KingExp': 40, 'AwardIdList': ['r1X5', 'null'], 'PlayerProfile': {'Id_I': 'p-1', 'Mark': 2, 'Level_K': 5, 'CurPower': 30}}}")));
 			Player(4, 42);
 			GameObject battle = Battle(BattleType.BT_PVE_WORLD, 600, 0);
+			KilledWave(battle);
 
 			Finish(battle, true);
 			Engine.RunFrames(100);
@@ -150,8 +162,8 @@ namespace Game.Tests
 
 			MFinishBattle sent = Sent<MFinishBattle>();
 			Assert.Equal((MFinishBattleConstants.COMBAT_SUCCESSED, "lv-1", "city-1", 1000L, 61000L), (sent.OpType, sent.LevelId, sent.CityId, sent.StartTime, sent.EndTime));
-			// The hero's health and mana left as fractions; the damage the monster took.
-			Assert.Equal((0.75, 0.25, 1000.0), (sent.TeamHpMap["h-1"], sent.TeamMpMap["h-1"], sent.MonsterHpMap["m-1"]));
+			// The hero's health and mana left as fractions; the damage the monster's two waves took.
+			Assert.Equal((0.75, 0.25, 2000.0), (sent.TeamHpMap["h-1"], sent.TeamMpMap["h-1"], sent.MonsterHpMap["m-1"]));
 			Assert.Equal(5, Profile.Level_K);
 
 			UICombatSuccessController win = UIManager.Instance.uiAttach.Find("UICombatSuccess").GetComponent<UICombatSuccessController>();
@@ -204,6 +216,7 @@ namespace Game.Tests
 			StartServer(("MFinishBattle_2.json", J("{'ResPlayerProfile': {'Id_I': 'p-1', 'Mark': 2, 'Level_K': 4, 'CurPower': 36}}")));
 			Player(4, 42);
 			GameObject battle = Battle(BattleType.BT_PVE_WORLD, 0, 250);
+			KilledWave(battle);
 
 			Finish(battle, false);
 			RunUntil(() => TopUI() == "UICombatLose");
@@ -212,7 +225,7 @@ namespace Game.Tests
 			Assert.Equal(MFinishBattleConstants.COMBAT_FAILED, sent.OpType);
 			Assert.Equal("city-1", sent.CityId);
 			Assert.Equal(0.0, sent.TeamHpMap["h-1"]);
-			// The monster keeps a quarter of its health.
+			// The monster's last wave keeps a quarter of its health.
 			Assert.Equal(0.25, sent.MonsterHpMap["m-1"]);
 			Assert.Equal(36.0, Profile.CurPower);
 			Assert.False(UIManager.waiting.gameObject.activeSelf);

@@ -138,6 +138,15 @@ namespace Game.Tests
 			// Before and after: 7 to 1 of the old grade, none to 2 of the new one.
 			Assert.Equal(("7", "1", "0", "2"), (done.oldGemNum1.text, done.oldGemNum2.text, done.newGemNum1.text, done.newGemNum2.text));
 			Assert.Equal(("ruby", "star-ruby"), (done.oldGemIcon.spriteName, done.newGemIcon.spriteName));
+
+			// A whole stack upgraded: the reply holds no old gem, so the stack leaves the bag and the result shows none left.
+			WriteFile("server/MGemOperation_1.json", J("{'ResNewGem': {'Id_I': 'g-2', 'RefId': 'gem-2', 'GemNum': 3, 'Mark': 2}}"));
+			done.closeUI();
+			Cached<DGem>("GemList")[0].GemNum = 3;
+			UIManager.pushUI("Global", "UIGemUP", Cached<DGem>("GemList")[0]).GetComponent<UIGemUPController>().upgradeGem();
+			RunUntil(() => TopUI() == "UIGemUP-OK");
+			Assert.Equal(new[] { ("gem-2", 3) }, Cached<DGem>("GemList").Select(g => (g.RefId, g.GemNum)));
+			Assert.Equal(("3", "0"), (Top<UIGemUpFinishController>().oldGemNum1.text, Top<UIGemUpFinishController>().oldGemNum2.text));
 		}
 
 		[Theory]

@@ -291,6 +291,7 @@ namespace Game.Tests
 			RunUntil(() => eve.transform.localPosition.x == 200f);
 			Assert.Equal((MGuildOperationConstants.REFUSE_APPLY, "p-1", "p-4", null), (Op.OpType, Op.PlayerId, Op.MemberId, Op.GuildId));
 			Assert.Equal(new[] { "p-5" }, Cached<DGuild>("DGuild").ApplicantList);
+			Assert.Equal(2, manage.item4Trans.childCount);
 		}
 
 		[Fact]

@@ -204,6 +204,12 @@ namespace Game.Tests
 			Assert.Equal(("Aria", 0, false, true), (info.nameLabel.text, info.heroIndex, info.zuo.activeSelf, info.you.activeSelf));
 			// Aria has five stars and two tens of levels for one break: the break button shows, enabled.
 			Assert.True(info.normalRoot.Find("tupo").gameObject.activeSelf && info.normalRoot.Find("tupo").GetComponent<UIButton>().isEnabled);
+			// Another player's hero, in neither hero list, stays shown when its screen shows again as a covering screen closes.
+			info = UIManager.pushUI("Global", "UIHeroInfo_now", new Dictionary<string, object> { { "heroData", Hero("r1", "hero-b", 12) }, { "reason", "showHeroInfo" } }).GetComponent<UIHeroInfoController>();
+			Engine.RunFrames(1);
+			info.gameObject.SetActive(false);
+			info.gameObject.SetActive(true);
+			Assert.Equal(("r1", "12"), (info.heroData.Id_I, info.curLvUp.text));
 		}
 
 		[Fact]

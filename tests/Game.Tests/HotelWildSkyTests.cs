@@ -274,12 +274,13 @@ namespace Game.Tests
 		/// <summary>
 		/// The WildAdventure scene as its bundle holds it (camera, carriage, five backgrounds, the
 		/// carriage's loads, the monster and chest prefabs and anchors) and the adventure screen it
-		/// places, with its meet button; started on a level of area 3 whose layers hold a monster.
+		/// places, with its meet button; started on the level given (by default a level of area 3),
+		/// whose layers hold a monster unless monsterOdds says otherwise.
 		/// </summary>
-		private WildAdventureSceneController EnterAdventure()
+		private WildAdventureSceneController EnterAdventure(string level = "wild-3-1", int monsterOdds = 1)
 		{
-			Row("wild-3-1", new IFoodWildLevel { Id = "wild-3-1", Layer = 1, LayerType = 1, CarriageState = 2, MonsterOdds = 1 });
-			FoodCity.WildLevel = "wild-3-1";
+			Row("wild-3-1", new IFoodWildLevel { Id = "wild-3-1", Layer = 1, LayerType = 1, CarriageState = 2, MonsterOdds = monsterOdds });
+			FoodCity.WildLevel = level;
 			// The scene's UI root with its camera, which the scene camera finds by path.
 			UIManager.Instance.MainUICamera = Prefabs.Child(new GameObject("UIRoot"), "Camera").AddComponent<Camera>();
 			typeof(UIMainController).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Prefabs.Make<UIMainController>("MainUI"));
@@ -319,6 +320,30 @@ namespace Game.Tests
 			Assert.Equal((true, "monster"), (monster.Loaded, monster.tag));
 			// The monster's effect and arrow; no chest on a monster layer.
 			Assert.Equal((true, true, false), (scene.guai.Find("effect1") != null, scene.guai.Find("jiantou") != null, scene.guai.Find("chest") != null));
+		}
+
+		[Fact]
+		public void AChestMetBeforeTheFirstLayerIsOpenedForTheLayersAward()
+		{
+			StartServer(("MFoodWildBattle_2.json", J("{'ResFoodCity': {'Mark': 2, 'WildLevel': ''}}")), ("MFoodWildBattle_3.json", J("{'ResFoodCity': {'Mark': 3, 'WildLevel': 'wild-3-1', 'WildAwardList': ['prop-1X2']}}")));
+			app.Variables["current_attribute"] = 3;
+			WildAdventureSceneController scene = EnterAdventure("", 0);
+			Assert.True(!scene.h1.activeSelf && scene.BGArr[2].activeSelf);
+			Child(scene.chest.transform, "box", typeof(Animator)).AddComponent<AnimationEventListener>();
+			UIMainController main = UIMainController.Instance;
+			foreach (string label in new[] { "zuida", "xianyou", "Progress Bar" })
+				Child(main.powerRoot, label, label == "Progress Bar" ? typeof(UISlider) : typeof(UILabel));
+			Row("6", new IPlayer { Id = "6", Power = 60, Exp1 = 100 });
+			Row("5", new IPlayer { Id = "5" });
+			typeof(UIMainController).GetField("constInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(main, new IConstant { Value = 100000 });
+			RecordingAction popups = OnApplication<RecordingAction>("Game.PopUI");
+			Click(scene.wildAdventureUI.happenedMeetBtn.GetComponent<HappenedMeetDelegate>());
+			RunUntil(() => scene.guai.Find("chest") != null);
+			// The chest's open clip ends with "over1": the layer's award is asked for and shown.
+			scene.guai.Find("chest/box").GetComponent<AnimationEventListener>().handleAnimationEvent("over1");
+			RunUntil(() => popups.got.Count == 1);
+			Assert.Equal(MFoodWildBattleConstants.END_ONCE_LEVEL, Sent<MFoodWildBattle>().OpType);
+			Assert.Equal("prop-1X2", string.Join(",", (string[])((Dictionary<string, object>)popups.got[0]["param"])["collectList"]));
 		}
 
 		/// <summary>The adventure screen's give-up button, with the "CommonConfirm-2" dialog it asks through.</summary>

@@ -30,6 +30,14 @@ namespace Game.Tests
 			Assert.Equal("Main", panel.name);
 			ResourceManager.Instance.loadBundle("UI", name => calls.Add("loaded:" + name));
 			Assert.Equal("loaded:UI", calls[2]);
+			// Unloaded while it still loads, the bundle is dropped, and a later request loads it anew.
+			ResourceManager.Instance.unloadBundle("UI");
+			ResourceManager.Instance.loadBundle("UI", name => calls.Add("dropped:" + name));
+			ResourceManager.Instance.unloadBundle("UI");
+			Engine.RunFrames(5);
+			ResourceManager.Instance.loadBundle("UI", name => calls.Add("again:" + name));
+			RunUntil(() => calls.Count == 4);
+			Assert.Equal("again:UI", calls[3]);
 		}
 
 		[Fact]
