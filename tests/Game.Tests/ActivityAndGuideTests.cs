@@ -16,7 +16,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Sign-in, activities and tasks (Area 16) and the newbie and task guides (Area 17) against the
+	/// Sign-in, activities and tasks and the newbie and task guides against the
 	/// game server stand-in with each test's own data: the daily and seven-day sign-in
 	/// (MEveryDaySignInOperation), the activity screen's tabs and claims (MTaskOperation), star-up
 	/// with chips or stones (MHeroOperation), the task list, its detail and its rewards, the summon
@@ -100,7 +100,7 @@ namespace Game.Tests
 		private static string Profile(int level, string tasks = "[]", string more = "") =>
 			"{'Id_I': 'p1', 'Level_K': " + level + ", 'CurExp': 1050, 'CurPower': 40, 'Mark': 2, 'TaskList': " + tasks + ", 'CurRes': [900, 25, 5]" + more + "}";
 
-		// Area 16, job 1: the daily and seven-day sign-in.
+		// The daily and seven-day sign-in.
 
 		/// <summary>The sign-in screen of the Home bundle: a day cell whose box claims the day.</summary>
 		private void ShipSignIn()
@@ -168,7 +168,7 @@ namespace Game.Tests
 			Assert.False(button.GetComponent<UIButton>().isEnabled);
 		}
 
-		// Area 16, job 2: activities.
+		// Activities.
 
 		/// <summary>The activity screen: tab icons (ChangeActivityDelegate), task rows (CompleteActivityDelegate), two baseboards with grids.</summary>
 		private void ShipActivities()
@@ -353,7 +353,7 @@ namespace Game.Tests
 			Assert.Equal(("ChargeFeedBack", "Feast", "ht-1"), (Assert.Single(screen.typeGridTrans.Cast<Transform>()).name, screen.activityName_1.text, Assert.Single(screen.baseGridTran[0].Cast<Transform>()).name));
 		}
 
-		// Area 16, job 3: tasks.
+		// Tasks.
 
 		/// <summary>The task list whose rows open their detail, claim (CompleteTask) or lead to their place (TaskGuideDelegate), and the detail.</summary>
 		private UITaskController ShipTasks(int state, string stateName = "state-1")
@@ -479,7 +479,7 @@ namespace Game.Tests
 			Assert.Equal(("yaojiangAnimation", "pr-1", false), (canteen.animator.currentState, Assert.Single(Cached<DProp>("PropList")).Id_I, UIManager.waiting.isShow));
 		}
 
-		// Area 17, job 1: the newbie guide.
+		// The newbie guide.
 
 		/// <summary>The guide's rows and art (dialogue bubble, guided monster, hint icon), the mask root and the home scene's stage.</summary>
 		private GameObject ShipGuide(params INewb[] rows)
@@ -602,7 +602,7 @@ namespace Game.Tests
 			Assert.Equal((null, false, false), (CurStep(), NewbFSM.instance.isRunning, UIManager.interactionMask.isShow));
 		}
 
-		// Area 17, job 2: the task guide.
+		// The task guide.
 
 		[Fact]
 		public void GoButtonOfARunningTaskClosesTheScreensAndOpensItsPlace()

@@ -141,7 +141,7 @@ namespace Game.Tests
 		private (UIToggle[], UILabel[], UILabel[], UISprite[], GameObject) Tabs(Component screen) =>
 			(Enumerable.Range(1, 3).Select(i => Add<UIToggle>(screen.gameObject, i.ToString())).ToArray(), Row<UILabel>(screen.gameObject, "n", 3), Row<UILabel>(screen.gameObject, "m", 3), new UISprite[0], guardianPrefab);
 
-		// Area 12, job 1: choose and switch the guardian.
+		// Choose and switch the guardian.
 
 		[Fact]
 		public void SwitchScreenShowsTheGuardianPickedAndChoosingANewOneBuysItAndShowsItInTheGuildScene()
@@ -186,7 +186,7 @@ namespace Game.Tests
 			Settle(refusal);
 		}
 
-		// Area 12, job 2: train, buy training, cultivate, feed.
+		// Train, buy training, cultivate, feed.
 
 		[Fact]
 		public void TrainOpensTheGuardianBattlesPreparationAndBuyingATrainingAfterConfirmingShowsTheServersCount()
@@ -333,7 +333,7 @@ namespace Game.Tests
 			Assert.Equal((refusal, null), ((string)Assert.Single(Refusals()), TopUI()));
 		}
 
-		// Area 12, job 3: evolve with its preview, and revive.
+		// Evolve with its preview, and revive.
 
 		[Fact]
 		public void PreviewAndEvolutionScreensOpenAndEvolvingShowsTheGrownGuardianInTheSceneAndTheResult()
@@ -397,7 +397,7 @@ namespace Game.Tests
 			Assert.True(!screen.resurgenceButton.gameObject.activeSelf && screen.switchGuardianButton.GetComponent<UIButton>().isEnabled);
 		}
 
-		// Area 13: friends.
+		// Friends.
 
 		private static string F(string id, string name, int level, string players = "") =>
 			$"{{'Id_I': '{id}', 'NickName_K': '{name}', 'Level': {level}, 'VipLv': 12, 'Kingdom': {{'Id_I': 'k-{id}', 'KingdomImage': 1, 'Mark': 1}}, 'PlayerList': [{players}], 'RequestFriendList': [], 'Mark': 1}}";
@@ -463,7 +463,7 @@ namespace Game.Tests
 
 		private static T Item<T>(Transform grid, int index = 0) where T : Component => grid.GetChild(index).GetComponent<T>();
 
-		// Area 13, job 1: the friend list, a friend's info and home.
+		// The friend list, a friend's info and home.
 
 		[Fact]
 		public void FriendListShowsFriendsAndRecommendationsAndAFriendsInfoVisitsTheirHomeUntilTheWayBack()
@@ -526,7 +526,7 @@ namespace Game.Tests
 			Assert.Equal(("Ann wants to be friends", "Ann", "p-1", "kingdom-3"), (mail.SendMail.MailContent, mail.SendMail.NickName_K, mail.SendMail.OwnerId_K, mail.SendMail.Face));
 		}
 
-		// Area 13, job 2: add and manage friends.
+		// Add and manage friends.
 
 		[Fact]
 		public void RecommendedPlayerGetsAFriendRequestMailAndAFriendsHeroOpensItsInfoForTheHelperTeam()
@@ -558,7 +558,7 @@ namespace Game.Tests
 			Assert.True(cid.friendRequest.isEnabled && info.state[1].GetComponent<UIButton>().isEnabled);
 		}
 
-		// Area 13, job 3: diamonds, points and goodwill.
+		// Diamonds, points and goodwill.
 
 		[Fact]
 		public void DiamondsGivenAndCollectedDisableTheirButtonsGoodwillIsClaimedAtAHundredAndAPointIsMailed()
@@ -590,7 +590,7 @@ namespace Game.Tests
 			Assert.Equal(("f-1", 0, "", 0), (mail.PlayerId, mail.SendMail.Type, mail.SendMail.MailContent, mail.SendMail.Materials.Count));
 		}
 
-		// Area 13, job 4: friend help.
+		// Friend help.
 
 		[Theory]
 		[InlineData(3, "ui.food.friendfood.getfriendfood")]

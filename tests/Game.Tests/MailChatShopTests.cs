@@ -93,7 +93,7 @@ namespace Game.Tests
 			return action;
 		}
 
-		// Area 14, job 1: mail.
+		// Mail.
 
 		private MailBoxController mailbox;
 
@@ -202,7 +202,7 @@ namespace Game.Tests
 			Assert.Equal((3, MMailConstants.GET_MAIL_LIST, false), (server.Posts, Sent<MMail>().OpType, UIManager.waiting.gameObject.activeSelf));
 		}
 
-		// Area 14, job 2: chat.
+		// Chat.
 
 		private UIChatController chat;
 		private UIInput line;
@@ -318,7 +318,7 @@ namespace Game.Tests
 			Assert.Equal("c-2 c-3", Shown(chat.tableTrans));
 		}
 
-		// Area 14, job 3: the billboard and the notice bar.
+		// The billboard and the notice bar.
 
 		[Fact]
 		public void BillboardAsksForTheAnnouncementsOnceAndShowsTheServersAndTheTablesByPriority()
@@ -365,7 +365,7 @@ namespace Game.Tests
 			Assert.Equal((2, "Maintenance at noon"), (server.Posts, notice.noticeText.text));
 		}
 
-		// Area 15, job 1: buying from the shops.
+		// Buying from the shops.
 
 		private static void Set(object target, string property, object value) => target.GetType().GetProperty(property).SetValue(target, value);
 
@@ -446,7 +446,7 @@ namespace Game.Tests
 			Assert.Equal("heroSoul", pops.got[1]["param"]);
 		}
 
-		// Area 15, job 2: exchanges.
+		// Exchanges.
 
 		[Theory]
 		[InlineData(false)]
@@ -505,7 +505,7 @@ namespace Game.Tests
 			Assert.Equal(("ui.exchange.noenoughtime", 1), (errors.got.Last()["message"], server.Posts));
 		}
 
-		// Area 15, job 3: diamonds, gifts and the growth plan.
+		// Diamonds, gifts and the growth plan.
 
 		/// <summary>The purchase buttons of the diamond and gift shops, on a channel that takes payments.</summary>
 		private GameObject PayButton(bool gift, int type = 1)
@@ -573,7 +573,7 @@ namespace Game.Tests
 			Assert.DoesNotContain(AndroidNativeCallerImpl.Calls, c => c.StartsWith("pay "));
 		}
 
-		// Area 15, job 4: the VIP and black-diamond shops.
+		// The VIP and black-diamond shops.
 
 		[Fact]
 		public void VipButtonsOpenTheTopUpOrThePerksOfTheTierAndTheArrowsBrowseTheNextTier()
@@ -616,7 +616,7 @@ namespace Game.Tests
 			RunUntil(() => TopUI().name == "UIShop-heizhuan");
 		}
 
-		// Area 15, job 5: gift codes, and buying stamina or gold.
+		// Gift codes, and buying stamina or gold.
 
 		[Fact]
 		public void GiftCodePanelOpensOnTheKingsDetailAndSendsTheCodeTyped()
