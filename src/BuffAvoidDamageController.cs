@@ -21,7 +21,7 @@ public class BuffAvoidDamageController : BuffController
     void Start()
     {
         base.Start();
-        type = 18;
+        type = BuffType.TYPE_SPECIFIC_DEFENSE;
         float dura = duration;
         this.jobType = (int)buffSpec.Param1;
         this.attackType = (int)buffSpec.Param2;

@@ -11,7 +11,7 @@ public class BuffBattlePropertyValueByPVEController : BuffController
     void Start()
     {
         base.Start();
-        type = 13;
+        type = BuffType.TYPE_BATTLE_PROPERTYVALUE;
         init(0, duration);
         int elementType = (int)buffSpec.Param1;
         int battleType = (int)buffSpec.Param2;

@@ -11,7 +11,7 @@ public class BuffBubbleRateController : BuffController
     void Start()
     {
         base.Start();
-        type = 15;
+        type = BuffType.TYPE_ADD_BUBBLE_RATE;
         init(0, duration);
         int bubbleType = (int)buffSpec.Param1;
         float value = param [1];

@@ -13,7 +13,7 @@ public class BuffChanageAttackSpeedController : BuffController
     void Start()
     {
         base.Start();
-        type = 10;
+        type = BuffType.TYPE_CHANGE_ATTACKSPEED;
         float dura = duration;
         init(0, dura);
         float temValue = buffSpec.Param1;

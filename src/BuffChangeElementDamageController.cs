@@ -10,7 +10,7 @@ public class BuffChangeElementDamageController : BuffController
     void Start()
     {
         base.Start();
-        type = 11;
+        type = BuffType.TYPE_ELEMENT;
         float dura = duration;
         init(0, dura);
     }

@@ -9,7 +9,7 @@ public class BuffDamageByStrengthController : BuffController
     void Start()
     {
         base.Start();
-        type = 7;
+        type = BuffType.TYPE_DAMAGE_BY_STRENGTH;
         int strengAttri = (int)buffSpec.Param1;
         int strengthItem = (int)buffSpec.Param2;
         float strengBase = 0.0f;

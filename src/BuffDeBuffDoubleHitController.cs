@@ -13,7 +13,7 @@ public class BuffDeBuffDoubleHitController : BuffController
     void Start()
     {
         base.Start();
-        type = 30;
+        type = BuffType.TYPE_DEBUFF_DOUBLE_HIT;
         hurt = param [0];
         if (targetCtrl.curBattle [2] > 0 && !targetCtrl.getCurStateName().Equals("DIE")) {
             if (targetCtrl.getCurState().name.Contains("DIZZINESS")) {

@@ -14,7 +14,7 @@ public class BuffExchangeAttributeController : BuffController
     void Start()
     {
         base.Start();
-        type = 23;
+        type = BuffType.TYPE_EXCHANGE_ATTRIBUTE;
         float dura = duration;
         init(0, dura);
         int attrType = (int)buffSpec.Param1;

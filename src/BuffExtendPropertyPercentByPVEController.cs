@@ -15,7 +15,7 @@ public class BuffExtendPropertyPercentByPVEController : BuffController
     void Start()
     {
         base.Start();
-        type = 12;
+        type = BuffType.TYPE_ADDITION_MAP_PROPERTY;
         init(0, duration);
         int temType = (int)buffSpec.Param1;
         int attType = (int)buffSpec.Param2;

@@ -17,7 +17,7 @@ public class BuffInvincibleController : BuffController
     void Start()
     {
         base.Start();
-        type = 9;
+        type = BuffType.TYPE_INVINCIBLE;
         float dura = duration;
         init(0, dura);
     }

@@ -10,7 +10,7 @@ public class BuffLimitTimeController : BuffController
     void Start()
     {
         base.Start();
-        type = 20;
+        type = BuffType.TYPE_LIMIT_TIME;
         float dura = duration;
         init(0, dura);
         float value = param [0];

@@ -19,7 +19,7 @@ public class BuffNotBackBloodController : BuffController
     void Start()
     {
         base.Start();
-        type = 25;
+        type = BuffType.TYPE_NOT_BACK_BLOOD;
         bc = targetCtrl.ctrlRoot as BattleController;
         float dura = duration;
         init(0, dura);

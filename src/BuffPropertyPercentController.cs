@@ -8,7 +8,7 @@ public class BuffPropertyPercentController : BuffController {
 		base.Start (); 
 		
 		//加属性百分比,属性为buff属性，targetCtrl指向了携带buff的HeroController,加属性即将BuffController的该属性加到HeroController的所有英雄对应属性上
-		type = 6;
+		type = BuffType.TYPE_PROPERTYRATE;
 		float paramTime = duration;
 
 		init (0, paramTime);

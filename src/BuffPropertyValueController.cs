@@ -8,7 +8,7 @@ public class BuffPropertyValueController : BuffController {
 		base.Start (); 
 		
 		//加属性数值,属性为buff属性，targetCtrl指向了携带buff的HeroController,加属性即将BuffController的该属性加到HeroController的所有英雄对应属性上
-		type = 5;
+		type = BuffType.TYPE_PROEPRTYVALUE;
 		float paramTime = duration;
 		
 		init (0, paramTime);

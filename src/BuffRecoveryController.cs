@@ -7,7 +7,7 @@ public class BuffRecoveryController : BuffController {
 		base.Start (); 
 
 		//恢复属性
-		type = 3;
+		type = BuffType.TYPE_RECOVERY;
 		float paramTime = duration;
 		init (0, paramTime);
 	}

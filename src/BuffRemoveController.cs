@@ -8,7 +8,7 @@ public class BuffRemoveController : BuffController {
 		base.Start (); 
 
 		//增益/减益buff消除
-		type = 29;
+		type = BuffType.TYPE_REMOVE_BUFF;
 		//Param1为0增益buff , 1减益buff
 		int value = (int)buffSpec.Param1;
 		// Matches are collected first and destroyed afterwards, because destroying them may change

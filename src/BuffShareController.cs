@@ -7,7 +7,7 @@ public class BuffShareController : BuffController {
 		base.Start (); 
 
 		//分摊伤害
-		type = 4;
+		type = BuffType.TYPE_SHARE;
 		float paramTime = duration;
 		init (0, paramTime);
 	}

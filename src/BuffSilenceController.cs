@@ -5,7 +5,7 @@ public class BuffSilenceController : BuffController {
 	// Use this for initialization
 	private void Start () {
 		base.Start ();
-		type = 22;
+		type = BuffType.TYPE_SILENCE;
 		bc = targetCtrl.ctrlRoot as BattleController;
 		float paramTime = duration;
 		init (0, paramTime);

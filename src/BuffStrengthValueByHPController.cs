@@ -15,7 +15,7 @@ public class BuffStrengthValueByHPController : BuffController {
 	private void Start () {
 		base.Start (); 
 		
-		type = 19;
+		type = BuffType.TYPE_DAMAGE_AND_HURT;
 		float paramTime = duration;
 		init (0, paramTime);
 		hp = param[0];

@@ -10,7 +10,7 @@ public class BuffSumDamageShieldController : BuffController {
 		base.Start (); 
 
 		//护盾buff，属性1为护盾HP值。防御当前携带buff角色的一定量伤害值（等于护盾HP值），
-		type = 8;
+		type = BuffType.TYPE_SUM_DAMAGE_SHIELD;
 		float paramTime = duration;
 		sumDamage = param[0];
 		init (0, paramTime); 

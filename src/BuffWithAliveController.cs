@@ -7,7 +7,7 @@ public class BuffWithAliveController : BuffController {
 		base.Start (); 
 		
 		//按存活人数加属性数值,属性为buff属性，targetCtrl指向了携带buff的HeroController,加属性即将BuffController的该属性加到HeroController的所有英雄对应属性上
-		type = 21;
+		type = BuffType.TYPE_ADD_WITH_ALIVE;
 		//n1存活人数
 		bc = targetCtrl.ctrlRoot as BattleController;
 		float paramTime = duration;

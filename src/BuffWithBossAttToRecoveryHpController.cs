@@ -5,7 +5,7 @@ public class BuffWithBossAttToRecoveryHpController : BuffController {
 	// Use this for initialization
 	private void Start () {
 		base.Start (); 	
-		type = 26;
+		type = BuffType.TYPE_ADD_WITH_BOSSTYPE;
 		float paramTime = duration;
 		init (0, paramTime);		
 	}
