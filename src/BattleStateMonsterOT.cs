@@ -40,8 +40,7 @@ public class BattleStateMonsterOT : BattleState {
 		// CHASE and SKILL1 share this one parameter map.
 		chaseParams.Add("newSpeed", monsterRunSpeed);
 		chaseParams.Add("rate", rate);
-		// Despite its name, this holds the monster's current target, not the monster.
-		BattleHeroController MonsterCtrl = bc.monsterCtrl.curTargetCtrl as BattleHeroController;
+		BattleHeroController monsterTarget = bc.monsterCtrl.curTargetCtrl as BattleHeroController;
 		BattleHeroController curEnemyTarget = bc.curEnemyTarget;
 		// Only the last push, OT, runs onEnter now; the three below it wait unentered.
 		bc.monsterCtrl.pushState("ATTACK", null, false);
@@ -49,7 +48,7 @@ public class BattleStateMonsterOT : BattleState {
 		bc.monsterCtrl.pushState("SKILL1", chaseParams, false);
 		bc.monsterCtrl.pushState("OT", null, true);
 		bc.monsterCtrl.foreGround();
-		MonsterCtrl.battleBubble("ui.bubble-2");
+		monsterTarget.battleBubble("ui.bubble-2");
 		curEnemyTarget.battleBubble("ui.bubble-1");
 		tk2dSprite tk2dM_BlackMask = bc.blackMask.GetComponent<tk2dSprite>();
 		//触发状态后 先播放OT的两段QTE动画  然后再执行后面的动作
@@ -63,7 +62,7 @@ public class BattleStateMonsterOT : BattleState {
 		
 		bc.blackMask.gameObject.SetActive (true);
 		string effectName1 = "me-ot-2";
-		Transform effectCtrl1 = MonsterCtrl.avatorCtrl.getComponent("ae-3").transform;
+		Transform effectCtrl1 = monsterTarget.avatorCtrl.getComponent("ae-3").transform;
 		effectObj = ResourceManager.Instance.loadFromBundle("Battle", effectName1);
 		emit1 = UnityEngine.Object.Instantiate(effectObj) as GameObject;
 		LuaUtil.initGameObject(emit1, effectCtrl1, effectName1);
@@ -80,7 +79,7 @@ public class BattleStateMonsterOT : BattleState {
 				teamMember.pushState("NORMAL", null, false);
 				// The monster's target stays put, curEnemyTarget closes in on leftOTAttackPos at
 				// heroChaseSpeed, and the others scatter to the edges.
-				if(teamMember.data.Id_I.Equals(MonsterCtrl.data.Id_I))
+				if(teamMember.data.Id_I.Equals(monsterTarget.data.Id_I))
 				{
 					teamMember.pushState("NORMAL", null, false);
 				}
@@ -108,7 +107,7 @@ public class BattleStateMonsterOT : BattleState {
 				}
 			}
 		}
-		MonsterCtrl.foreGround();
+		monsterTarget.foreGround();
 	}
 	
 	//改变方向
@@ -213,9 +212,9 @@ public class BattleStateMonsterOT : BattleState {
 		bc.blackMask.gameObject.SetActive(false);
 		bc.monsterCtrl.backGround();
 		BattleHeroController curEnemyTarget = bc.curEnemyTarget;
-		BattleHeroController MonsterCtrl = bc.monsterCtrl.curTargetCtrl as BattleHeroController;
+		BattleHeroController monsterTarget = bc.monsterCtrl.curTargetCtrl as BattleHeroController;
 		GameObject.Destroy(curEnemyTarget.battleHerobubbleGameObject);
-		GameObject.Destroy(MonsterCtrl.battleHerobubbleGameObject);
+		GameObject.Destroy(monsterTarget.battleHerobubbleGameObject);
 		GameObject.Destroy(emit);
 		GameObject.Destroy(emit1);
 		
