@@ -8,11 +8,11 @@ public class BackLoginDelegate : UIDelegate
     {
         // bool.Parse throws if the stored value is anything other than "true" or "false".
         string useSdk = PlayerPrefs.GetString("EnableChannelSDK", "false");
-        bool iferror = bool.Parse(useSdk);
+        bool sdkEnabled = bool.Parse(useSdk);
 
         // When the channel SDK is on, logout goes through the native call; otherwise a game event
         // sends the player back to login.
-        if (iferror)
+        if (sdkEnabled)
         {
             TELROLIX.Native.NativeCaller.logout();
         }
