@@ -30,7 +30,7 @@ public class setDeclarationDelegate : UIDelegate
         reqMessage.OpType = MGuildOperationConstants.SET_ANNOUNCEMENT;
         reqMessage.GuildId = guild.Id_I;
         reqMessage.AnnouncementType = 2;
-        // The "*" check runs on the filtered text, while line 354 sends the raw input value.
+        // The "*" check runs on the filtered text, while the raw input value is what gets sent.
         string text = LuaUtil.stringtLegality(uiRootCtrl.guildDeclaration.text);
         if (text.Contains("*"))
         {
