@@ -21,7 +21,7 @@ public class BattleFSM : FSM
 	public override void pushState (FennoDex.StateMachine.State s, bool runEnter)                                                                                                                                                                                                                                                                                                                                              
 	{
 		if (stateStack.Count != 0) {
-			State top = stateStack.Peek () as State;
+			State top = stateStack.Peek ();
 			top.onExit ();
 		}
 		BattleState curState = s as BattleState;

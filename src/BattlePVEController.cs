@@ -265,7 +265,7 @@ public class BattlePVEController : BattleWithSkillBubbleController
 			finishBattle(false);
 		} else {
 			
-			battleUIScript.curHeroHp.value = (float)curEnemyTarget.curBattle[2] / (float)curEnemyTarget.battleProperty[2];
+			battleUIScript.curHeroHp.value = curEnemyTarget.curBattle[2] / curEnemyTarget.battleProperty[2];
 			battleUIScript.curTarget.mainTexture = curEnemyTarget.headTex;
 			monsterCtrl.curTargetCtrl = curEnemyTarget;
             curEnemyTarget.chaseTargetTrans = null;
@@ -279,7 +279,7 @@ public class BattlePVEController : BattleWithSkillBubbleController
 
 	protected override void teamBeHit(RoleController who, RoleController hiter)
 	{
-		float hp = (float)curEnemyTarget.curBattle[2] / (float)curEnemyTarget.battleProperty[2];
+		float hp = curEnemyTarget.curBattle[2] / curEnemyTarget.battleProperty[2];
 		battleUIScript.curHeroHp.value = hp;
     }
 
@@ -506,7 +506,7 @@ public class BattlePVEController : BattleWithSkillBubbleController
         {
             roadPos = -1;
         }
-        battleUIScript.curHeroHp.value = (float)heroCtrl.curBattle[2] / (float)heroCtrl.battleProperty[2];
+        battleUIScript.curHeroHp.value = heroCtrl.curBattle[2] / heroCtrl.battleProperty[2];
         battleUIScript.curTarget.mainTexture = heroCtrl.headTex;
         monsterCtrl.curTargetCtrl = heroCtrl;
         battleFsm.pushState(new BattleStateMonsterOT());

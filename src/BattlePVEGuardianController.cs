@@ -39,7 +39,7 @@ public class BattlePVEGuardianController : BattlePVEController
 
         JsonData configLabels = FennoDexApplication.Instance.Config["string"] as JsonData;
         battleUIScript.monstername.text = JsonUtil.getString("ui.guild." + cell.guardianSpec.Id + ".name" + cell.guardianEvoSpec.EvolutionStage);
-		battleUIScript.monsterHp.value = (float)cell.curBattle[2] / cell.battleProperty[2];
+		battleUIScript.monsterHp.value = cell.curBattle[2] / cell.battleProperty[2];
 
         // Buffs of the guardian's first skill are applied once at setup. "null" ids and unknown
         // specs are skipped.

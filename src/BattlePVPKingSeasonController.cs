@@ -75,14 +75,14 @@ public class BattlePVPKingSeasonController : BattlePVPController
         for (int i = 0; i < teamTable[1].Count - 1; i++) {
             var monster = teamTable [1] [i];
             var anchor = teamAnchors [0].FindChild ("m-" + (i + 1));
-            ((GameObject)monster.gameObject).initGameObject (anchor, monster.data.RefId);
+            monster.gameObject.initGameObject (anchor, monster.data.RefId);
             teamList.Add (monster);
         }
         // Job 3 fills the back anchor first, starting at r-1.
         for (int i = 0; i < teamTable[3].Count; i++) {
             var range = teamTable [3] [i];
             var anchor = teamAnchors [1].FindChild ("r-" + (i + 1));
-            ((GameObject)range.gameObject).initGameObject (anchor, range.data.RefId);
+            range.gameObject.initGameObject (anchor, range.data.RefId);
             teamList.Add (range);
         }
         // Job 2 slots continue after Job 3. With two Job 3 heroes, the first Job 2 hero goes to
@@ -90,7 +90,7 @@ public class BattlePVPKingSeasonController : BattlePVPController
         for (int i = 0; i < teamTable[2].Count; i++) {
             var wize = teamTable [2] [i];
             var anchor = teamAnchors [1].FindChild ("r-" + (i + 1 + teamTable [3].Count));
-            ((GameObject)wize.gameObject).initGameObject (anchor, wize.data.RefId);
+            wize.gameObject.initGameObject (anchor, wize.data.RefId);
             teamList.Add (wize);
         }
     }
@@ -144,19 +144,19 @@ public class BattlePVPKingSeasonController : BattlePVPController
         for (int i = 0; i < enemyTable[1].Count - 1; i++) {
             var monster = enemyTable [1] [i];
             var anchor = enemyAnchors [0].FindChild ("m-" + (i + 1));
-            ((GameObject)monster.gameObject).initGameObject (anchor, monster.data.RefId);
+            monster.gameObject.initGameObject (anchor, monster.data.RefId);
             enemyList.Add (monster);
         }
         for (int i = 0; i < enemyTable[3].Count; i++) {
             var range = enemyTable [3] [i];
             var anchor = enemyAnchors [1].FindChild ("r-" + (i + 1));
-            ((GameObject)range.gameObject).initGameObject (anchor, range.data.RefId);
+            range.gameObject.initGameObject (anchor, range.data.RefId);
             enemyList.Add (range);
         }
         for (int i = 0; i < enemyTable[2].Count; i++) {
             var wize = enemyTable [2] [i];
             var anchor = enemyAnchors [1].FindChild ("r-" + (i + 1 + enemyTable [3].Count));
-            ((GameObject)wize.gameObject).initGameObject (anchor, wize.data.RefId);
+            wize.gameObject.initGameObject (anchor, wize.data.RefId);
             enemyList.Add (wize);
         }
     }

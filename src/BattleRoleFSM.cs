@@ -13,7 +13,7 @@ public class BattleRoleFSM : FSM
 	public virtual void pushState (FennoDex.StateMachine.State s, bool runEnter)
 	{
 		if (stateStack.Count != 0) {
-			State top = stateStack.Peek () as State;
+			State top = stateStack.Peek ();
 			top.onExit ();
 		}
 		
@@ -29,7 +29,7 @@ public class BattleRoleFSM : FSM
 	public virtual void run ()
 	{
 		if (stateStack.Count != 0) {
-			State topState = stateStack.Peek () as State;
+			State topState = stateStack.Peek ();
 			
 			topState.run ();
 		}

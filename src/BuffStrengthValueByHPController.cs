@@ -26,7 +26,7 @@ public class BuffStrengthValueByHPController : BuffController {
 	public override bool destroy () {
 		if (base.destroy ()) {
 			if(targetCtrl is HeroController) {
-				HeroController hctrl = (HeroController)targetCtrl as HeroController;
+				HeroController hctrl = (HeroController)targetCtrl;
 				if (hasChanged) { 
 					// Removes the bonus only if the HP condition still held when the buff ended.
 					hctrl.fixedBattle[0] -= value; 
@@ -44,7 +44,7 @@ public class BuffStrengthValueByHPController : BuffController {
 		// means below, 3 means exactly equal.
 		base.Update ();
 		if (targetCtrl is HeroController) { 
-			HeroController hctrl = (HeroController)targetCtrl as HeroController;
+			HeroController hctrl = (HeroController)targetCtrl;
 			if (condition == 1 && hctrl.curBattle [2] > hp && !hasChanged) {
 				hctrl.fixedBattle [0] += value;
 				hasChanged = true; 

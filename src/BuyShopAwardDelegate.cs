@@ -25,7 +25,7 @@ public class BuyShopAwardDelegate :UIDelegate
 		shopDetailCtrl = uiRoot.GetComponent<UIGemDetailController> ();
 		cityData = FennoDexApplication.Instance.Variables ["DCity"] as DCity;
 		DPlayerProfile playerProfile =FennoDexApplication.Instance.Variables ["DPlayerProfile"] as DPlayerProfile;
-		GameObject root =((GameObject)uiRoot);
+		GameObject root =uiRoot;
 		IGem gemSpec = shopDetailCtrl.gemSpec;
 
 		// Only the diamond price at index 1 is compared with resource index 1.
