@@ -20,7 +20,7 @@ public class ChooseChipDelegate :UIDelegate
 	public void onClick(GameObject obj)
 	{
 		UIEquipChipIconController ctrl = uiRoot.GetComponent<UIEquipChipIconController> ();
-		UIEquipChipController parentClrl = ctrl.uiRoot.GetComponent<UIEquipChipController>() as UIEquipChipController;
+		UIEquipChipController parentClrl = ctrl.uiRoot.GetComponent<UIEquipChipController>();
 		string tag = obj.transform.parent.gameObject.name;
 		DChip equipDate = ctrl.equipData;
 		IEquip equipSpec = ctrl.equipSpec;

@@ -77,7 +77,7 @@ public class DogAIController : ReloadableController, IInteractional
             // yields 7-12, matching the enum.
             randomState = UnityEngine.Random.Range(1,7);
             dogState[] arr = Enum.GetValues(typeof(dogState)) as dogState[];
-            dogState enums = (dogState)(arr[randomState - 1]);
+            dogState enums = arr[randomState - 1];
             setDogState(enums);
             // Idle, bark, stare and mischief states stand still; only walk (2/8) and run (3/9)
             // move.
@@ -95,7 +95,7 @@ public class DogAIController : ReloadableController, IInteractional
      {
          randomState = UnityEngine.Random.Range(7, 13);
          dogState[] arr = Enum.GetValues(typeof(dogState)) as dogState[];
-         dogState enums = (dogState)(arr[randomState - 1]);
+         dogState enums = arr[randomState - 1];
          setDogState(enums);
          if (randomState == 7 || randomState == 10 || randomState == 11 || randomState == 12)
          {

@@ -113,7 +113,7 @@ public class DynamicResDownload : AssetResDownloadTool
         downLoadState = DownLoadState.PREDOWNLOADING;
         Debug.LogWarning("check update res");
 
-        var req = FileRequest.createInstance() as FileRequest;
+        var req = FileRequest.createInstance();
         req.Url = this.remoteServerPath;
         var dic = req.RequestData as Dictionary<string, string>;
         dic.Add("resName", this.assetFileToolName);

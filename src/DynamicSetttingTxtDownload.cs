@@ -83,7 +83,7 @@ public class DynamicSetttingTxtDownload : AssetResDownloadTool
         downLoadState = DownLoadState.PREDOWNLOADING;
         Debug.LogWarning("check settting txt");
 
-        var req = FileRequest.createInstance() as FileRequest;
+        var req = FileRequest.createInstance();
         req.Url = this.remoteServerPath;
         var dic = req.RequestData as Dictionary<string, string>;
         dic.Add("fileName", this.assetFileToolName);

@@ -195,7 +195,7 @@ public class ExportIReader_Switch {
 			debugField = fieldName;
 			
 				
-			PropertyInfo xcoordProperty =  fieldInfos[i] as PropertyInfo;
+			PropertyInfo xcoordProperty =  fieldInfos[i];
 			if(xcoordProperty==null){
 				Debug.LogError("not exist field:"+ fieldName);
 				continue;

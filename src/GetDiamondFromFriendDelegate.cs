@@ -47,7 +47,7 @@ public class GetDiamondFromFriendDelegate : UIDelegate
     /// </summary>
     private void handleMessage(IRequest req)
     {
-        MSocialOperation mGetDiamond = (com.message.thrift.city.MSocialOperation) MessageUtil.getResponseData(req) as MSocialOperation;
+        MSocialOperation mGetDiamond = (com.message.thrift.city.MSocialOperation) MessageUtil.getResponseData(req);
         
         if (mGetDiamond.Friend != null)
         {

@@ -37,7 +37,7 @@ public class GetGoodWillAwardDelegate : UIDelegate
     /// </summary>
     private void handleHttpMessage(IRequest req)
     {
-        MSocialOperation mMSocialOper = (com.message.thrift.city.MSocialOperation)MessageUtil.getResponseData(req) as MSocialOperation;
+        MSocialOperation mMSocialOper = (com.message.thrift.city.MSocialOperation)MessageUtil.getResponseData(req);
         if (mMSocialOper.PlayerProfile != null)
         {
             K0Util.instance.updatePlayerData(mMSocialOper.PlayerProfile);            

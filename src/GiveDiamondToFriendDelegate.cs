@@ -37,7 +37,7 @@ public class GiveDiamondToFriendDelegate : UIDelegate
     }
     private void handleMessage(IRequest req)
     {
-        MSocialOperation mGiveDiamond = (com.message.thrift.city.MSocialOperation) MessageUtil.getResponseData(req) as MSocialOperation;
+        MSocialOperation mGiveDiamond = (com.message.thrift.city.MSocialOperation) MessageUtil.getResponseData(req);
 
         if (mGiveDiamond.Friend != null)
         {

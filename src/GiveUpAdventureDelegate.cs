@@ -36,7 +36,7 @@ public class GiveUpAdventureDelegate : UIDelegate
 
     private void handleHttpMessage(IRequest req)
     {
-        MFoodWildBattle mWild = (com.message.thrift.city.MFoodWildBattle)MessageUtil.getResponseData(req) as MFoodWildBattle;
+        MFoodWildBattle mWild = (com.message.thrift.city.MFoodWildBattle)MessageUtil.getResponseData(req);
 
         // The city and hero data are updated before the scene switch, so the home scene loads the
         // post-adventure state.

@@ -30,7 +30,7 @@ public class HappenedMeetDelegate : UIDelegate
 
     private void handleHttpMessage(IRequest req)
     {
-        MFoodWildBattle mWild = (com.message.thrift.city.MFoodWildBattle)MessageUtil.getResponseData(req) as MFoodWildBattle;
+        MFoodWildBattle mWild = (com.message.thrift.city.MFoodWildBattle)MessageUtil.getResponseData(req);
        
         K0Util.instance.updatePlayerData(mWild.ResFoodCity);
 

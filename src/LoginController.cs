@@ -47,7 +47,7 @@ public class LoginController : FrameController {
             tmp2.gameObject.SetActive(false);
         }
 
-        HttpRequest req = HttpRequest.createInstance(typeof(MGetSeverList)) as HttpRequest;
+        HttpRequest req = HttpRequest.createInstance(typeof(MGetSeverList));
         req.HandleMessage = handleSeverListMessage;
         HttpTransport.Instance.post(req);
     }
@@ -321,7 +321,7 @@ public class LoginController : FrameController {
         GameDataStatistics.setAccountName((string)FennoDexApplication.Instance.Variables["account"]);
         GameDataStatistics.setGameServer(chooseWorld.Id_I);
         
-        HttpRequest req = HttpRequest.createInstance(typeof(MEnterGame)) as HttpRequest;
+        HttpRequest req = HttpRequest.createInstance(typeof(MEnterGame));
         req.HandleMessage = handleEnterGameMessage;
         MEnterGame msg = req.RequestData as MEnterGame;
         msg.WorldId = chooseWorld.Id_I;
