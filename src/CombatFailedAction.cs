@@ -335,7 +335,7 @@ public class CombatFailedAction: TimingAction
 				if (resultType == 3) {
 						//赛季结束请求失败
 						UIManager.waiting.hide();
-						UIManager.Instance.popConfirmDlg("ui.guildbattle.over",backHome,null,"CommonConfirm");
+						UIManager.Instance.popConfirmDlg("ui.guildbattle.over",backToGuildCombat,null,"CommonConfirm");
 						return;
 				}
 
@@ -363,7 +363,7 @@ public class CombatFailedAction: TimingAction
 				UIManager.waiting.hide ();
 		}
 
-		private void backHome()
+		private void backToGuildCombat()
 		{
 			FennoDexApplication.switchScene("GuildCombat",null);
 		}
@@ -428,7 +428,7 @@ public class CombatFailedAction: TimingAction
 				if (resultType == 3) {
 						//赛季结束请求失败
 						UIManager.waiting.hide();
-						UIManager.Instance.popConfirmDlg("ui.kingseason.over",backHome,null,"CommonConfirm");
+						UIManager.Instance.popConfirmDlg("ui.kingseason.over",backToGuildCombat,null,"CommonConfirm");
 						return;
 				}
 

@@ -622,7 +622,7 @@ public class CombatSuccessedAction : TimingAction
             UIManager.waiting.hide();
             UIManager.Instance.popConfirmDlg("ui.guildbattle.over", delegate()
             {
-                backHome();
+                backToGuildCombat();
             }, null, "CommonConfirm");
             return;
         }
@@ -659,7 +659,7 @@ public class CombatSuccessedAction : TimingAction
             UIManager.waiting.hide();
             UIManager.Instance.popConfirmDlg("ui.kingseason.over", delegate()
             {
-                backHome();
+                backToGuildCombat();
             }, null, "CommonConfirm");
             return;
         }
@@ -674,9 +674,9 @@ public class CombatSuccessedAction : TimingAction
     } 
 
     /// <summary>
-    /// Despite its name, this method switches to the guild-combat scene, not the home scene.
+    /// Switches to the guild-combat scene.
     /// </summary>
-    void backHome()
+    void backToGuildCombat()
     {
         FennoDexApplication.switchScene("GuildCombat", null);
     }

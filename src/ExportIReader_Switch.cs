@@ -195,63 +195,63 @@ public class ExportIReader_Switch {
 			debugField = fieldName;
 			
 				
-			PropertyInfo xcoordProperty =  fieldInfos[i];
-			if(xcoordProperty==null){
+			PropertyInfo property =  fieldInfos[i];
+			if(property==null){
 				Debug.LogError("not exist field:"+ fieldName);
 				continue;
 			}
 			
-			if(xcoordProperty.PropertyType == typeof(int[])){
+			if(property.PropertyType == typeof(int[])){
 				// Case labels use the property name as written; the generated reader capitalizes
 				// the first letter of each header column, so a header "id" matches a property "Id"
 				// but a property starting lowercase never matches.
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArrayInt(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(int[,])){
+			}else if(property.PropertyType == typeof(int[,])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArray2Int(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(int)){
+			}else if(property.PropertyType == typeof(int)){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToInt(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(long[])){
+			}else if(property.PropertyType == typeof(long[])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArrayLong(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(long[,])){
+			}else if(property.PropertyType == typeof(long[,])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArray2Long(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(long)){
+			}else if(property.PropertyType == typeof(long)){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToLong(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(float[])){
+			}else if(property.PropertyType == typeof(float[])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArrayFloat(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(float[,])){
+			}else if(property.PropertyType == typeof(float[,])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArray2Float(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(float)){
+			}else if(property.PropertyType == typeof(float)){
 				sb.AppendLine("case \""+fieldName+"\":obj." + fieldName + " = ConvertType.ToFloat(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(double[])){
+			}else if(property.PropertyType == typeof(double[])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArrayDouble(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(double[,])){
+			}else if(property.PropertyType == typeof(double[,])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArray2Double(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(double)){
+			}else if(property.PropertyType == typeof(double)){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToDouble(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(string[])){
+			}else if(property.PropertyType == typeof(string[])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArrayString(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(string[,])){
+			}else if(property.PropertyType == typeof(string[,])){
 				sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToArray2String(datas[i]);break;");
-			}else if(xcoordProperty.PropertyType == typeof(string)){
+			}else if(property.PropertyType == typeof(string)){
 				sb.AppendLine("case \""+fieldName+"\":obj." + fieldName + " = datas[i];break;");
-			}else if( typeof(System.Collections.IDictionary).IsAssignableFrom(xcoordProperty.PropertyType)){
+			}else if( typeof(System.Collections.IDictionary).IsAssignableFrom(property.PropertyType)){
 				// Only the value type is checked; the key is assumed to be string, matching the
 				// ToDicStr2 helpers. A non-generic IDictionary has no generic arguments, so
 				// indexing [1] would throw here.
-				if(xcoordProperty.PropertyType.GetGenericArguments()[1] == typeof(int)){
+				if(property.PropertyType.GetGenericArguments()[1] == typeof(int)){
 					sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToDicStr2Int(datas[i]);break;");
-				}else if(xcoordProperty.PropertyType.GetGenericArguments()[1] == typeof(long)){
+				}else if(property.PropertyType.GetGenericArguments()[1] == typeof(long)){
 					sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToDicStr2Long(datas[i]);break;");
-				}else if(xcoordProperty.PropertyType.GetGenericArguments()[1] == typeof(float)){
+				}else if(property.PropertyType.GetGenericArguments()[1] == typeof(float)){
 					sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToDicStr2Float(datas[i]);break;");
-				}else if(xcoordProperty.PropertyType.GetGenericArguments()[1] == typeof(double)){
+				}else if(property.PropertyType.GetGenericArguments()[1] == typeof(double)){
 					sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToDicStr2Double(datas[i]);break;");
-				}else if(xcoordProperty.PropertyType.GetGenericArguments()[1] == typeof(string)){
+				}else if(property.PropertyType.GetGenericArguments()[1] == typeof(string)){
 					sb.AppendLine("case \""+fieldName+"\":obj."+fieldName+" = ConvertType.ToDicStr2Str(datas[i]);break;");
 				}else{
 					Debug.LogError(type.Name+"'s field "+ fieldName +" is not suitable in map parser.");
 				}
-			}else if(xcoordProperty.PropertyType.IsEnum){
+			}else if(property.PropertyType.IsEnum){
 				Debug.LogError("enummmmmmmmmmmmmmm--------"+type.Name+"'s field "+ fieldName +" is not suitable in map parser.");
 			}else{
 				Debug.LogError(type.Name+"'s field "+ fieldName +" is not suitable in type parser.");

@@ -21,10 +21,10 @@ public class GiveUpAdventureDelegate : UIDelegate
     public void onClick(UnityEngine.GameObject obj)
     {
         // The request is sent only from the confirm callback. Cancelling the dialog sends nothing.
-        UIManager.Instance.popConfirmDlg("ui.explore.isgiveup", buy, null, "CommonConfirm-2");
+        UIManager.Instance.popConfirmDlg("ui.explore.isgiveup", giveUp, null, "CommonConfirm-2");
     }
 
-    private void buy()
+    private void giveUp()
     {
         HttpRequest httpReq = HttpRequest.createInstance(typeof(MFoodWildBattle));
         httpReq.HandleMessage = handleHttpMessage;

@@ -315,31 +315,31 @@ public class K0Util
 
         object resultObject = obj;
 
-        string list = obj.GetType().FullName;
-        string[] nameList = list.Split('.');
+        string typeName = obj.GetType().FullName;
+        string[] nameList = typeName.Split('.');
 
-        list = nameList[nameList.Length - 1];
+        typeName = nameList[nameList.Length - 1];
 
         PropertyInfo markProperty = obj.GetType().GetProperty("Mark");
         long mark = (long)markProperty.GetGetMethod().Invoke(obj, null);
 
-        object list2 = null;
-        if (container.TryGetValue(list, out list2))
+        object cached = null;
+        if (container.TryGetValue(typeName, out cached))
         {
-            long curMark = (long)markProperty.GetGetMethod().Invoke(list2, null);
+            long curMark = (long)markProperty.GetGetMethod().Invoke(cached, null);
             if (curMark >= mark)
             {
                 // for login, in case of write and read at same time.
-                resultObject = list2;
+                resultObject = cached;
             }
             else
             {
-                container[list] = obj;
+                container[typeName] = obj;
             }
         }
         else
         {
-            container.Add(list, obj);
+            container.Add(typeName, obj);
         }
 
         return resultObject;

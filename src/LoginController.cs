@@ -66,23 +66,23 @@ public class LoginController : FrameController {
         ver.text = "app:" + PlayerPrefs.GetString("VersionName") + 
                     " res:" + AssetFileToolManager.GetCurrentResVersion() +
                     " setting:" + AssetFileToolManager.GetCurrentSettingVersion();
-        string test = PlayerPrefs.GetString("WorldId");
-        bool existTest = false;
+        string savedWorldId = PlayerPrefs.GetString("WorldId");
+        bool savedWorldFound = false;
 
-        if (!test.Equals(String.Empty) && test != null)
+        if (!savedWorldId.Equals(String.Empty) && savedWorldId != null)
         {
             foreach (D.DWorld world in worldList)
             {
-                if (world.Id_I.Equals(test))
+                if (world.Id_I.Equals(savedWorldId))
                 {
-                    existTest = true;
+                    savedWorldFound = true;
                     chooseWorld = world;
                     break;
                 }
             }
         }
 
-        if (!existTest)
+        if (!savedWorldFound)
         {
             worldList.Sort (delegate(D.DWorld left, D.DWorld right) {
                 if (left.Priority.CompareTo(right.Priority) == 0)
