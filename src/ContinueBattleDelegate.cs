@@ -16,13 +16,12 @@ public class ContinueBattleDelegate : UIDelegate
         GameObject btlRootObj = FennoDexApplication.Instance.Variables["BattleRoot"] as GameObject;
         BattleController ctrl = btlRootObj.GetComponent<BattleController>();
         UIBattleBossController uiCtrl = uiRoot.GetComponent<UIBattleBossController>();
-        bool isPaused = uiCtrl.bcCtrl.paused;
-        // This runs only when the flag is false, and it then sets the flag to true, so the flag is
-        // read inverted from its name.
-        if (!isPaused)
+        bool running = uiCtrl.bcCtrl.running;
+        // Only a battle that is not running is resumed; it then runs again.
+        if (!running)
         {
             Time.timeScale = BattleController.battleTimeScale;
-            uiCtrl.bcCtrl.paused = true;
+            uiCtrl.bcCtrl.running = true;
             UIManager.Instance.popUI(1, false);
             for (int i = 0; i < ctrl.teamTable[2].Count; i++)
             {

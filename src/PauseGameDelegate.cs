@@ -27,9 +27,9 @@ public class PauseGameDelegate : UIDelegate
 			GameObject battleControllerRoot = FennoDexApplication.Instance.Variables ["BattleRoot"] as GameObject;
 			BattleController battleCtrl = battleControllerRoot.GetComponent<BattleController> ();
 			UIBattleController ctrl = uiRoot.GetComponent<UIBattleController> ();
-			// Acts only when the UI's paused flag is true and the battle cannot pause itself; in
-			// that case the boss popup is shown.
-			if (ctrl.paused && !battleCtrl.canPause) {
+			// Acts only when the battle is running (the UI's running flag) and cannot pause itself;
+			// in that case the boss popup is shown.
+			if (ctrl.running && !battleCtrl.canPause) {
 				GameEvent evt = LuaUtil.createGameEvent ("Game.PopUI");
 				evt.Param.Add ("uiName", "UIBattleBoss");
 				evt.Param.Add ("bundleName", "Battle");
@@ -63,7 +63,7 @@ public class PauseGameDelegate : UIDelegate
 					
 					// Setting the time scale to 0 freezes gameplay; the UI flag is then cleared.
 					Time.timeScale = 0;
-					ctrl.paused = false;
+					ctrl.running = false;
 				}
 			}
 		}

@@ -25,7 +25,7 @@ public class RunToWorldDelegate : UIDelegate {
 		
 		UIBattleBossController ctrl = uiRoot.GetComponent<UIBattleBossController>();
 		//停止计时
-		if(ctrl.bcCtrl.paused){
+		if(ctrl.bcCtrl.running){
 			Time.timeScale = 1;
 			UIManager.Instance.popUI(1,false);
 		}

@@ -75,7 +75,7 @@ public class UIBattleController : UIController
 	/// 被打断施法
 	/// </summary>
 	public bool interruptSkill{ get; set;}
-	public bool paused{ get; set;}
+	public bool running{ get; set;}
 
 	public DMedica medicaData1 { get; set;}
 	public DMedica medicaData2 { get; set;}
@@ -318,7 +318,7 @@ public class UIBattleController : UIController
 		if (ready != null) {
 			ready.SetActive (false);
 		}
-		paused = true;
+		running = true;
 	}
 
 	/// <summary>

@@ -142,7 +142,7 @@ namespace Game.Tests
 			Click(PauseButton());
 
 			Assert.Equal(0f, Time.timeScale);
-			Assert.False(battleUI.paused);
+			Assert.False(battleUI.running);
 			Assert.False(wizardBody.Playing);
 			Assert.True(wizardBall.Paused);
 			RunUntil(() => UIManager.Instance.getCurUI() != null);
@@ -160,7 +160,7 @@ namespace Game.Tests
 			Click(resume);
 
 			Assert.Equal(BattleController.battleTimeScale, Time.timeScale);
-			Assert.True(battleUI.paused);
+			Assert.True(battleUI.running);
 			Assert.False(wizardBall.Paused);
 			Assert.Null(UIManager.Instance.getCurUI());
 			Engine.RunFrames(1);
@@ -190,13 +190,13 @@ namespace Game.Tests
 			Click(pause);
 			Assert.Equal("ui.confirm.error.you are in newb", Assert.Single(errors.got)["message"]);
 			Assert.Equal(1f, Time.timeScale);
-			Assert.True(battleUI.paused);
+			Assert.True(battleUI.running);
 
 			FreshTutorial();
 			battle.canPause = true;
 			Click(pause);
 			battle.canPause = false;
-			battleUI.paused = false;
+			battleUI.running = false;
 			Click(pause);
 			Engine.RunFrames(2);
 
