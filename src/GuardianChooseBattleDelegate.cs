@@ -34,7 +34,7 @@ public class GuardianChooseBattleDelegate : UIDelegate
     void handleHttpMessage(IRequest req)
     {
         MGuildBattleOperation response = MessageUtil.getResponseData(req) as MGuildBattleOperation;
-        // The point and guardian caches are updated before the scene reads them at line 530.
+        // The point and guardian caches are updated before the scene reads them.
         K0Util.instance.updatePlayerData("guildBattlePointList", response.GuildBattleStrongPoint);
         K0Util.instance.updatePlayerData("GuardianList", response.ResGuardian);
         GuildBattleSceneController sceneCtrl = FennoDexApplication.Instance.Variables["SceneCtrl"] as GuildBattleSceneController;
