@@ -50,8 +50,7 @@ public class ConfirmAddHeroAction : ConfirmAction {
 			
 		msg.CityId = buildingCtrl.homeRoot.data.Id_I;
 		msg.OpType = MHeroOperationConstants.HEROTOBUILDING;
-		int pos = buildingCtrl.data.Position;
-		msg.Pos = pos;
+		msg.Pos = buildingCtrl.data.Position;
 		msg.ResHero = buildingCtrl.heroData;
 			
 		HttpTransport.Instance.post(request);

@@ -55,8 +55,7 @@ public class CreateBuildingDelegate : UIDelegate
             bdMessage.OpType = MBuildingOperationConstants.REBUILD;
             bdMessage.CityId = cityData.Id_I;
             bdMessage.Choice = int.Parse(choice)-1;
-            string oldBdId = oldBd.Id_I;
-            bdMessage.BuildingId = oldBdId;
+            bdMessage.BuildingId = oldBd.Id_I;
         }
         else
         {

@@ -36,8 +36,7 @@ public class DungeonStateAction : DungeonTimingAction {
 			MDungeonOperation msg = request.RequestData as MDungeonOperation;
 			msg.OpType = MDungeonOperationConstants.GET_DUMGEON_INFO;
 			msg.CityId = cityCtrl.data.Id_I;
-			string dunId = dungeonCtrl.data.Id_I;
-			msg.DungeonId = dunId;
+			msg.DungeonId = dungeonCtrl.data.Id_I;
 			msg.UseDiamond = useDiamond;
 			HttpTransport.Instance.post(request);
 			sendReq = true;

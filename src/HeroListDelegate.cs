@@ -53,12 +53,10 @@ public class HeroListDelegate : UIDelegate
                 {
                     foreach (DHero current2 in list)
                     {
-                        string id_I = current.Id_I;
-                        if (id_I.Equals(current2.Id_I))
+                        if (current.Id_I.Equals(current2.Id_I))
                         {
-                            string id_I2 = dDungeonHero.Id_I;
                             // The clicked slot's hero is picked out during the same pass.
-                            if (id_I2.Equals(current.Id_I))
+                            if (dDungeonHero.Id_I.Equals(current.Id_I))
                             {
                                 this.heroData = current2;
                             }
@@ -96,9 +94,8 @@ public class HeroListDelegate : UIDelegate
             // the friend list type.
             LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "heroList_click_type", "FriendHeroList");
             EventManager.Instance.pushEvent(gameEvent3, FennoDexApplication.Instance.gameObject);
-            int num = int.Parse(obj.name);
             // The slot index from the object name is stored for the picker to read.
-            LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "current_team_idx", num);
+            LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "current_team_idx", int.Parse(obj.name));
         }
         else if (str == "KingScene" && !flag)
         {
@@ -108,8 +105,7 @@ public class HeroListDelegate : UIDelegate
             gameEvent4.Param.Add("param", this.stringParam.getValue("type"));
             LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "heroList_click_type", "WorldHeroList");
             EventManager.Instance.pushEvent(gameEvent4, FennoDexApplication.Instance.gameObject);
-            int num2 = int.Parse(obj.name);
-            LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "current_team_idx", num2);
+            LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "current_team_idx", int.Parse(obj.name));
         }
         else if (str == "GuildCombat" && !flag)
         {
@@ -122,8 +118,7 @@ public class HeroListDelegate : UIDelegate
             gameEvent5.Param.Add("param", dGuildMember.GuildBattleTeam);
             LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "heroList_click_type", "WorldHeroList");
             EventManager.Instance.pushEvent(gameEvent5, FennoDexApplication.Instance.gameObject);
-            int num3 = int.Parse(obj.name);
-            LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "current_team_idx", num3);
+            LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "current_team_idx", int.Parse(obj.name));
         }
         else
         {
@@ -133,8 +128,7 @@ public class HeroListDelegate : UIDelegate
             gameEvent6.Param.Add("param", this.stringParam.getValue("type"));
             LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "heroList_click_type", "WorldHeroList");
             EventManager.Instance.pushEvent(gameEvent6, FennoDexApplication.Instance.gameObject);
-            int num4 = int.Parse(obj.name);
-            LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "current_team_idx", num4);
+            LuaUtil.setValueWithStringKeyToDictionary(FennoDexApplication.Instance.Variables, "current_team_idx", int.Parse(obj.name));
         }
     }
 }
