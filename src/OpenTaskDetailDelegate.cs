@@ -13,7 +13,7 @@ public class OpenTaskDetailDelegate : FennoDex.Delegate.UIDelegate {
 	public void onClick (GameObject obj)
 	{
 		UITaskController uiTaskController = GameObject.Find("UITask").GetComponent<UITaskController>();
-		string refId = ((GameObject)obj.transform.gameObject).name;
+		string refId = obj.transform.gameObject.name;
 		// If no task matches, the taskData found on an earlier click (or null) is what gets passed
 		// on.
 		foreach(DTask taskData in uiTaskController.taskData){

@@ -68,17 +68,17 @@ public class QuickGetAndGiveDiamondDelegate : UIDelegate
 		// Each block is guarded because any part of the reply may be absent; only the fields
 		// present overwrite the stored player data.
 		if (mc.Friend != null) {
-			K0Util.instance.updatePlayerData((object)mc.Friend);
+			K0Util.instance.updatePlayerData(mc.Friend);
 		}
 		if (mc.PlayerProfile != null) {
-			K0Util.instance.updatePlayerData ((object)mc.PlayerProfile);
+			K0Util.instance.updatePlayerData (mc.PlayerProfile);
 			UIMainController.Instance.updateRes();
 		}
 		if (mc.Award != null)
 		{
 			if (mc.Award.PlayerProfile != null)
 			{
-				K0Util.instance.updatePlayerData((object)mc.Award.PlayerProfile);
+				K0Util.instance.updatePlayerData(mc.Award.PlayerProfile);
 			}
 			if (mc.Award.EquipChipList != null)
 			{
@@ -111,7 +111,7 @@ public class QuickGetAndGiveDiamondDelegate : UIDelegate
 				K0Util.instance.updatePlayerDataList ("HeroBagList",mc.Award.BagHeroList);
 			}
 			if (mc.Award.BagProfile != null) {
-				K0Util.instance.updatePlayerData ((object)mc.Award.BagProfile);
+				K0Util.instance.updatePlayerData (mc.Award.BagProfile);
 			}
 		}
 		

@@ -37,7 +37,7 @@ public class RequestFriendOpenBedDelegate : UIDelegate
 		int bedId = bedNum + floorNum * 6;
 		
 		UIBuildingInfoItemController infoCtrl = uiRoot.GetComponent<UIBuildingInfoItemController>();
-		UIBuildingInfoItemController parentCtrl = ((GameObject)obj.transform.parent.parent.gameObject).GetComponent<UIBuildingInfoItemController>();		 
+		UIBuildingInfoItemController parentCtrl = obj.transform.parent.parent.gameObject.GetComponent<UIBuildingInfoItemController>();		 
 		
 		DPlayerProfile dplayer = FennoDexApplication.Instance.Variables ["DPlayerProfile"] as DPlayerProfile;
 		List<DFriend> friendList = FennoDexApplication.Instance.Variables ["FriendList"] as List<DFriend>;

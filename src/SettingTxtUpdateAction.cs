@@ -80,7 +80,7 @@ public class SettingTxtUpdateAction : NormalAction
 			string[] split = ac.path.Split ('.');
 			// The loader class comes from the file extension in title case: "a.json" gives
 			// "JsonLoader". An extension with no matching type fails here.
-			string clsName = ((string)Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase (split [split.Length - 1])) + "Loader";
+			string clsName = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase (split [split.Length - 1]) + "Loader";
 			BaseLoader loader = Activator.CreateInstance (Type.GetType (clsName)) as BaseLoader;
 			loader.FileName = ac.path;
 			if (File.Exists(ResourceManager.localSettingTxtPath+ac.saveFileName)){

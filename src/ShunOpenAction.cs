@@ -44,7 +44,7 @@ public class ShunOpenAction : ConfirmAction
 		HttpRequest req = HttpRequest.createInstance(typeof(MDungeonOperation));			
 		req.HandleMessage = new RequestCallback(handleHttpMessage);
 		
-		MDungeonOperation reqMsg = (req as HttpRequest).RequestData as MDungeonOperation;
+		MDungeonOperation reqMsg = req.RequestData as MDungeonOperation;
 		
 		reqMsg.OpType = MDungeonOperationConstants.GET_DUMGEON_INFO;
 		reqMsg.CityId = cityCtrl.data.Id_I;
