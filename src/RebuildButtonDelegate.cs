@@ -150,8 +150,7 @@ public class RebuildButtonDelegate : UIDelegate
         buildingIdDic.Add("buildId", dBuilding.RefId);
         TELROLIX.Native.GameDataStatistics.onEvent(TELROLIX.Native.GameDataStatistics.EVENTID_CREATE_BUILDING, buildingIdDic);
 
-        HomeController java = root.GetComponent<HomeController>();
-        UIMainController mainCtrl = java.mainUIObject.GetComponent<UIMainController>();
+        UIMainController mainCtrl = homeCtrl.mainUIObject.GetComponent<UIMainController>();
 
         mainCtrl.SetGoldAndDiamondAndFriend();
 
