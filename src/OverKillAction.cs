@@ -53,8 +53,7 @@ public class OverKillAction : ConfirmAction
 		data.OpType = MDungeonOperationConstants.SHUN_SHA;
 		// City and dungeon ids are read at confirm time from the controllers captured in execute.
 		data.CityId = homeCtrl.data.Id_I;
-		string dungeonId = this.dungeonCtrl.data.Id_I;
-		data.DungeonId = dungeonId;
+		data.DungeonId = this.dungeonCtrl.data.Id_I;
 		data.UseDiamond = true;
 		HttpTransport.Instance.post(req);
 		

@@ -61,13 +61,10 @@ public class RebuildButtonDelegate : UIDelegate
                     ctrl.reBuildButton.gameObject.GetComponent<UIButton>().isEnabled = true;
                     DBuilding dBuilding = (DBuilding)dataSelectedBuilding;
 					isRebuild = true;
-					string buildRefId = ctrl.objClick.name;
-					message.BuildingRefId = buildRefId;
+					message.BuildingRefId = ctrl.objClick.name;
 					message.OpType = MBuildingOperationConstants.REBUILD;
-					string cityId = cityData.Id_I;
-					message.CityId = cityId;
-					string bdId = dBuilding.Id_I;
-					message.BuildingId = bdId;
+					message.CityId = cityData.Id_I;
+					message.BuildingId = dBuilding.Id_I;
                 }
                 else
                 {
@@ -77,11 +74,9 @@ public class RebuildButtonDelegate : UIDelegate
                     if (dBuildingList.Count < globalProfile.BuildingLimit)
                     {
 						ctrl.buildButton.gameObject.GetComponent<UIButton>().isEnabled = true;
-						string buildRefId = ctrl.objClick.name;
-						message.BuildingRefId = buildRefId;
+						message.BuildingRefId = ctrl.objClick.name;
 						message.OpType = MBuildingOperationConstants.CREATE;
-						string cityId = cityData.Id_I;
-						message.CityId = cityId;
+						message.CityId = cityData.Id_I;
                     }
                     else
                     {

@@ -48,8 +48,7 @@ public class ShunOpenAction : ConfirmAction
 		
 		reqMsg.OpType = MDungeonOperationConstants.GET_DUMGEON_INFO;
 		reqMsg.CityId = cityCtrl.data.Id_I;
-		string id = dungeonCtrl.data.Id_I;
-		reqMsg.DungeonId = id;
+		reqMsg.DungeonId = dungeonCtrl.data.Id_I;
 		
 		reqMsg.UseDiamond = useDiamond;
 		
