@@ -1,4 +1,4 @@
-using System;   // IS-36929-1 For int.Parse() 1,000,000,000
+using System;
 using UnityEngine;
 using FennoDex.Util;
 using FennoDex.Cache;
@@ -25,7 +25,7 @@ public abstract class UIGameItemController : UIItemController {
 		var eh = param as Dictionary<string, object>;
 		if (eh.ContainsKey ("itemNum")) {
 			// The boxed value must be an int; the cast fails on a long or other type.
-			itemNum = (int)eh ["itemNum"];   // IS-36929-1 For int.Parse() 1,000,000,000
+			itemNum = (int)eh ["itemNum"];
 		}
 		if(eh.ContainsKey("worldChooseMedica")){
 			worldChooseMedicaName =(string)eh["worldChooseMedica"] ;
@@ -39,7 +39,7 @@ public abstract class UIGameItemController : UIItemController {
 				
 				// Counts in exponent form such as "1E9" go through double, so 1E9 becomes
 				// 1000000000.
-				if (temp[1].Contains("E"))	{							// IS-36929-1 For int.Parse() 1,000,000,000
+				if (temp[1].Contains("E"))	{
 					itemNum = (long)System.Convert.ToDecimal(System.Convert.ToDouble(temp[1]));
 				}	else {
 					itemNum = long.Parse(temp[1]);
