@@ -233,7 +233,7 @@ public class UIBackpackController : UIController
             if (i <= propNum)
             {
                 UnityEngine.Object itemPrefab = this.propItemPrefab;
-                TBase item = itemList[i - 1] as TBase;
+                TBase item = itemList[i - 1];
                 if (item is DGem)
                 {
                     itemPrefab = gemItemPrefab;

@@ -93,9 +93,9 @@ public class UIEquipChipSuccessController : UIController {
 
             // The three suit slots assume SuitFormula has at least three entries; fewer throws
             // here.
-            UILabel item1 = (UILabel)suit1.FindChild("mingzi").gameObject.GetComponent<UILabel>();
-            UILabel item2 = (UILabel)suit2.FindChild("mingzi").gameObject.GetComponent<UILabel>();
-            UILabel item3 = (UILabel)suit3.FindChild("mingzi").gameObject.GetComponent<UILabel>();
+            UILabel item1 = suit1.FindChild("mingzi").gameObject.GetComponent<UILabel>();
+            UILabel item2 = suit2.FindChild("mingzi").gameObject.GetComponent<UILabel>();
+            UILabel item3 = suit3.FindChild("mingzi").gameObject.GetComponent<UILabel>();
             item1.text = JsonUtil.getString("ui.equip.name." + specSuit.SuitFormula[0]);
             item2.text = JsonUtil.getString("ui.equip.name." + specSuit.SuitFormula[1]);
             item3.text = JsonUtil.getString("ui.equip.name." + specSuit.SuitFormula[2]);
@@ -176,7 +176,7 @@ public class UIEquipChipSuccessController : UIController {
                             // the total without the full suit.
                             if (specSuit.SuitFormula[i] == refid)
                             {
-                                UILabel itemname = (UILabel)starRoot.FindChild("xingdengji-" + (i + 1)).FindChild("mingzi").GetComponent<UILabel>();
+                                UILabel itemname = starRoot.FindChild("xingdengji-" + (i + 1)).FindChild("mingzi").GetComponent<UILabel>();
                                 itemname.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
                                 countRight = countRight + 1;
                             }

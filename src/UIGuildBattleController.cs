@@ -123,7 +123,7 @@ public class UIGuildBattleController : UIController {
             } else {
                 timeG = timeTrans[i].GetChild(0).gameObject;
             }
-            UIGuildBattlePointTimeController timeController = timeG.GetComponent<UIGuildBattlePointTimeController>() as UIGuildBattlePointTimeController;
+            UIGuildBattlePointTimeController timeController = timeG.GetComponent<UIGuildBattlePointTimeController>();
             timeController.setData(guildBattlePointList[i]);
         }
     }

@@ -56,7 +56,7 @@ public class UIGuildBattlePointTimeController : UIController {
         for (int i = 0; i < guildPoint.AwardList.Length; i++) {
             GameObject awardItemG = Instantiate(awardItem) as GameObject;
             awardItemG.initGameObject(awardItemTrans[i], string.Empty);
-            UIAwardItemController awardItemController = (UIAwardItemController)awardItemG.GetComponent<UIAwardItemController>();
+            UIAwardItemController awardItemController = awardItemG.GetComponent<UIAwardItemController>();
             Dictionary<string, object> param = new Dictionary<string, object>();
             param.Add("itemName", guildPoint.AwardList[i]);
             awardItemController.InitItem(param);
@@ -115,8 +115,8 @@ public class UIGuildBattlePointTimeController : UIController {
         }
         guildTimeL[0].text = time.ToString();
         guildTimeL[1].text = enemyTime.ToString();
-        heroResidueTimeL = (UILabel)headLIconS[2].transform.GetChild(0).GetComponent<UILabel>();
-        heroResidueTimeR = (UILabel)headRIconS[2].transform.GetChild(0).GetComponent<UILabel>();
+        heroResidueTimeL = headLIconS[2].transform.GetChild(0).GetComponent<UILabel>();
+        heroResidueTimeR = headRIconS[2].transform.GetChild(0).GetComponent<UILabel>();
         // With no occupation on either side the slider sits in the middle instead of dividing by
         // zero.
         if (time + enemyTime == 0) {

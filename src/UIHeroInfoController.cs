@@ -589,7 +589,7 @@ public class UIHeroInfoController : UIController
 		} else {
 			 tempHeroList = FennoDexApplication.Instance.Variables ["HeroBagList"] as IList;
 		}
-		 DHero foundHero = (LuaUtil.getValueWithIdFromList (tempHeroList, "Id_I", (heroData as DHero).Id_I)) as DHero;
+		 DHero foundHero = (LuaUtil.getValueWithIdFromList (tempHeroList, "Id_I", heroData.Id_I)) as DHero;
 		 if (foundHero != null) {
 			 heroData = foundHero;
 		 }
@@ -640,10 +640,10 @@ public class UIHeroInfoController : UIController
 
 	public void onRefreshList ()
 	{
-		IHero heroSpec = FennoDexApplication.getSpecItem <IHero> ((heroData as DHero).RefId);
+		IHero heroSpec = FennoDexApplication.getSpecItem <IHero> (heroData.RefId);
 
 		List<string> fettersList = new List<string>();
-		equipList = (heroData as DHero).Equip;
+		equipList = heroData.Equip;
 		int[] test = new int[4];
 		icon = new GameObject[equipList.Count];
 		SetAttributeTwoAndStar ();

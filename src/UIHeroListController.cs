@@ -444,8 +444,8 @@ public class UIHeroListController : UIController
 		for (int i = 0; i < rightProp.Length; ++i)
 			rightProp[i] = tempProp[i] + (float)right.BattleBuff[i];
 
-		int leftLayer = (int)(10000);
-		int rightLayer = (int)(10000);
+		int leftLayer = 10000;
+		int rightLayer = 10000;
 
 		// DungeonId is taken to be empty when it is null, "" or the literal text "null".
 		if (left.DungeonId != null && 

@@ -71,7 +71,7 @@ public class UIKingdomSeasonSceneController : UIController {
         this.applyGob.SetActive(false);
         this.kingdomSeasonInfo.text = JsonUtil.getString("ui.kingseason.season", season.Season);
         // State 3 means the season is over; ranking colours are applied only then.
-        if ((int)season.State == 3)
+        if (season.State == 3)
         {
             this.topThreeLineColor();
             this.kingdomSeasonInfo.text = JsonUtil.getString("ui.kingseason.finished");
@@ -178,7 +178,7 @@ public class UIKingdomSeasonSceneController : UIController {
         }
 
         // Checked after the branches above so a finished season always disables the battle button.
-        if((int)season.State == 3)
+        if(season.State == 3)
         {
             sixteenStartBattleButton.isEnabled = false;
         }
@@ -273,7 +273,7 @@ public class UIKingdomSeasonSceneController : UIController {
                     {
                         finalCtrl.setDate("null", String.Empty);
                     }
-                    else if((int)kingdomSeason.State == 3)
+                    else if(kingdomSeason.State == 3)
                     {
                         if(matching.WinnerId == String.Empty)
                         {
@@ -348,7 +348,7 @@ public class UIKingdomSeasonSceneController : UIController {
                         {
                             finalCtrl.setDate("null", String.Empty);
                         }
-                        else if ((int)kingdomSeason.State == 3)
+                        else if (kingdomSeason.State == 3)
                         {
                             if (matching1.WinnerId == String.Empty)
                             {
