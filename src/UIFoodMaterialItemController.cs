@@ -21,9 +21,8 @@ public class UIFoodMaterialItemController : UIController
 	public void setData(string name, int num)
 	{
 		this.refName = name;
-		// Despite its name, needNum ends up holding the owned count. It stays 0 when the item is
-		// missing from the list or the list is not stored.
-		int needNum = 0;
+		// ownedNum stays 0 when the item is missing from the list or the list is not stored.
+		int ownedNum = 0;
 		bool havaIngredient=false;
 		
 		// Only "food-" and "prop-" ids are handled. Any other prefix leaves the sprite unchanged
@@ -40,7 +39,7 @@ public class UIFoodMaterialItemController : UIController
                 foreach (DFood dFood in FennoDexApplication.Instance.Variables["FoodList"] as List<DFood>) {
                     if (dFood.RefId.Equals(name)) {   
                         //该食材在食材仓库里
-                        needNum = dFood.FoodNum;
+                        ownedNum = dFood.FoodNum;
                         havaIngredient=true;
                         // Only the first entry with this RefId is counted.
                         break;
@@ -58,7 +57,7 @@ public class UIFoodMaterialItemController : UIController
             if (FennoDexApplication.Instance.Variables["PropList"] is List<DProp>) {
                 foreach (DProp dProp in FennoDexApplication.Instance.Variables["PropList"] as List<DProp>) {
                     if (dProp.RefId.Equals(name)) {
-                        needNum = dProp.PropNum;
+                        ownedNum = dProp.PropNum;
                         havaIngredient=true;
                         break;
                     }
@@ -71,17 +70,17 @@ public class UIFoodMaterialItemController : UIController
 
         // fullNeed is true when the owned count is at least the required count, so a required
         // count of 0 always counts as met.
-        if (needNum < num) {
+        if (ownedNum < num) {
             color = "FF3030";
             this.fullNeed = false;
         }else{
             color = "32CD32";
             this.fullNeed = true;
         } 
-        if (needNum >= num) {
-            label.text = "[00FF00]" + needNum.ToString() + "[ffffff] / " + num.ToString();
+        if (ownedNum >= num) {
+            label.text = "[00FF00]" + ownedNum.ToString() + "[ffffff] / " + num.ToString();
         }else{
-            label.text = "[FF0000]" + needNum.ToString() + "[ffffff] / " + num.ToString();
+            label.text = "[FF0000]" + ownedNum.ToString() + "[ffffff] / " + num.ToString();
         }
 	}
 }
