@@ -303,10 +303,10 @@ public class UIBackpackController : UIController
             if (i <= foodNum)
             {
 
-                UnityEngine.Object xxx = this.foodItemPrefab;
+                UnityEngine.Object itemPrefab = this.foodItemPrefab;
                 DFood item = foodList[i - 1];
 
-                GameObject go = Instantiate(xxx) as GameObject;
+                GameObject go = Instantiate(itemPrefab) as GameObject;
 
                 go.initGameObject(foodItemTransform, i.ToString());
                 UIBackItemController itemCtr = go.GetComponent<UIBackItemController>();
@@ -336,10 +336,10 @@ public class UIBackpackController : UIController
             if (i <= foodMaterialNum)
             {
 
-                UnityEngine.Object xxx = this.foodMaterialItemPrefab;
+                UnityEngine.Object itemPrefab = this.foodMaterialItemPrefab;
                 DProp item = foodMateraialList[i - 1];
 
-                GameObject go = Instantiate(xxx) as GameObject;
+                GameObject go = Instantiate(itemPrefab) as GameObject;
 
                 go.initGameObject(foodMaterialItemTransform, i.ToString());
                 UIItemController itemCtr = go.GetComponent<UIItemController>();
