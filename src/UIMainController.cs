@@ -115,7 +115,7 @@ public class UIMainController : UIController {
 
             // _instance stays null until the prefab carries a UIMainController, so Instance
             // returns null before the first createMainUI call.
-            _instance = selfObj.GetComponent<UIMainController>() as UIMainController;
+            _instance = selfObj.GetComponent<UIMainController>();
         }
     }
 
@@ -744,7 +744,7 @@ public class UIMainController : UIController {
         else
         {
             
-            if (newActive == (bool)false)
+            if (newActive == false)
             {
                 firstChargeIcon.SetActive(false);
             }

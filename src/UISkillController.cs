@@ -112,7 +112,7 @@ public class UISkillController : UIController
         int curlevel = 1;
 
         Dictionary<string, object> dataDict = FennoDexApplication.Instance.Config["string"] as Dictionary<string, object>;
-        global::com.model.bean.game.spec.IHero curHeroSpec = (global::com.model.bean.game.spec.IHero)FennoDexApplication.getSpecItem<IHero>(heroData.RefId);
+        global::com.model.bean.game.spec.IHero curHeroSpec = FennoDexApplication.getSpecItem<IHero>(heroData.RefId);
         global::com.model.thrift.game.DPlayerProfile playerProfileData = FennoDexApplication.Instance.Variables["DPlayerProfile"] as global::com.model.thrift.game.DPlayerProfile;
         bool isSuo = false;
         skillIcon.spriteName = spec.Icon;
@@ -172,7 +172,7 @@ public class UISkillController : UIController
             {
                 awakenSkillLv = 1;
 				unlock.SetActive(true);
-				IConstant constantStrong = (IConstant)FennoDexApplication.getSpecItem<IConstant>("constant-6");
+				IConstant constantStrong = FennoDexApplication.getSpecItem<IConstant>("constant-6");
 				// Unlock level is (num + 1) times the constant, e.g. constant 20 gives 20, 40, 60
 				// for indexes 0, 1, 2.
 				content.text = JsonUtil.getString("ui.skill.openlevel", (int)((num + 1) * constantStrong.Value));
@@ -197,13 +197,13 @@ public class UISkillController : UIController
         if (spec.IsActive == 4)
         {
             juexing.SetActive(true);
-            global::com.model.bean.game.spec.IFood foodspec = (global::com.model.bean.game.spec.IFood)FennoDexApplication.getSpecItem<global::com.model.bean.game.spec.IFood>(curHeroSpec.HideSkillFood);
+            global::com.model.bean.game.spec.IFood foodspec = FennoDexApplication.getSpecItem<global::com.model.bean.game.spec.IFood>(curHeroSpec.HideSkillFood);
             foodIcon1.spriteName = foodspec.Icon;
             foodIcon2.spriteName = foodspec.Icon;
             foodIcon3.spriteName = foodspec.Icon;
             foodRefId = curHeroSpec.HideSkillFood;
             foodBox.spriteName = "pinzhik" + foodspec.Quality.ToString();
-            IConstant constant = (IConstant)FennoDexApplication.getSpecItem<IConstant>("constant-53");
+            IConstant constant = FennoDexApplication.getSpecItem<IConstant>("constant-53");
             int hideSkillLv = 1;
             // The hidden skill stays locked until the hero reaches the constant-53 level.
             if (heroData.Level < constant.Value)

@@ -84,14 +84,14 @@ public class UIStoveController : UIController {
                     endtime = 0;
                 }
 
-                global::com.model.bean.game.spec.IFood Food1Config = (global::com.model.bean.game.spec.IFood)FennoDexApplication.getSpecItem<global::com.model.bean.game.spec.IFood>(foodStoveData.FoodItemId);
+                global::com.model.bean.game.spec.IFood Food1Config = FennoDexApplication.getSpecItem<global::com.model.bean.game.spec.IFood>(foodStoveData.FoodItemId);
 
 
-                global::com.model.bean.game.spec.IHero heroConfig = (global::com.model.bean.game.spec.IHero)FennoDexApplication.getSpecItem<global::com.model.bean.game.spec.IHero>(foodStoveData.HeroRefId);
+                global::com.model.bean.game.spec.IHero heroConfig = FennoDexApplication.getSpecItem<global::com.model.bean.game.spec.IHero>(foodStoveData.HeroRefId);
 
                 int Quilty = heroConfig.Quality;
                 string Id1 = "quality-" + Quilty.ToString();
-                global::com.model.bean.game.spec.IFoodQulity Food1Math = (global::com.model.bean.game.spec.IFoodQulity)FennoDexApplication.getSpecItem<global::com.model.bean.game.spec.IFoodQulity>(Id1);
+                global::com.model.bean.game.spec.IFoodQulity Food1Math = FennoDexApplication.getSpecItem<global::com.model.bean.game.spec.IFoodQulity>(Id1);
 
                 // Full cook time in ms, with MakeTime in seconds and hero quality shortening it,
                 // e.g. 60 s and 0.25 gives 45000 ms.

@@ -57,7 +57,7 @@ public class UIfoodMenuItemController : UIController
         // MakeTime is in seconds and is converted to milliseconds for the split below. For
         // example, 3725 s becomes 3725000 ms and shows as 01:02:05.
         int timeNum = food.MakeTime * 1000;
-        string time = string.Format("{0:00}:{1:00}:{2:00}", ((int)(timeNum / 3600000)), ((int)((timeNum % 3600000) / 60000)), ((int)(((timeNum % 3600000) % 60000) / 1000)));
+        string time = string.Format("{0:00}:{1:00}:{2:00}", (timeNum / 3600000), ((timeNum % 3600000) / 60000), (((timeNum % 3600000) % 60000) / 1000));
         DishTime.text = JsonUtil.getString("ui.food.time") + " " + time;
         // Assumes HeroBuff has at least one entry; an empty array throws here.
         string skill1 = food.HeroBuff[0];

@@ -109,7 +109,7 @@ public class WildAdventureSceneController : SceneController {
 	// Use this for initialization
 	void Start () {
 
-		((Component)UIMainController.Instance).gameObject.SetActive(false);
+		UIMainController.Instance.gameObject.SetActive(false);
 
 		uiWildAdventureObj = UINode.create("WildAdventure", "UIWildAdventureScene", UIManager.Instance.uiMainAttach);
 
