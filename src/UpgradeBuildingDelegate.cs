@@ -50,8 +50,7 @@ public class UpgradeBuildingDelegate : UIDelegate {
         rdata.CityId = city.Id_I;
 		// The building comes from the panel's transData, which must be a BuildingController.
 		BuildingController buildingCtrl=ctrl.transData as BuildingController;
-		string Id_I=buildingCtrl.data.Id_I;
-        rdata.BuildingId = Id_I;
+        rdata.BuildingId = buildingCtrl.data.Id_I;
 
 
         HttpTransport.Instance.post(request);

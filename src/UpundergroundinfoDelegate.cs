@@ -47,9 +47,8 @@ public class UpundergroundinfoDelegate : UIDelegate {
 			rootCtrl.rootLayer=controller.data.Layer;
 		}
         int id =  rootCtrl.rootLayer- 1;
-		int aid=id;
         //小于1 禁掉
-		if(aid<1){
+		if(id<1){
 			return ;
 		}
 

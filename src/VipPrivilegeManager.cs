@@ -57,8 +57,7 @@ public class VipPrivilegeManager {
 	/// </summary>
     public float getVipDungeonCollectUp()
     {
-		float modulus = vipInfo.DungeonAward;
-		return modulus;
+		return vipInfo.DungeonAward;
 	}
     /// <summary>
     /// 购买技能点
