@@ -146,7 +146,7 @@ namespace Game.Tests
 		private static UIPvpPrepareItemController Item(Transform anchor, int i, bool nested = false) => (nested ? anchor.GetChild(i).GetChild(0) : anchor.GetChild(i)).GetComponent<UIPvpPrepareItemController>();
 		private static string[] Ids(Transform anchor, bool nested = false) => Enumerable.Range(0, anchor.childCount).Select(i => Item(anchor, i, nested).heroData?.Id_I).ToArray();
 
-		// Job 1: open the arena.
+		// Open the arena.
 
 		[Fact]
 		public void OpeningTheArenaMergesTheRandomEnemiesIntoTheTenStrongestRankFirstAndSwitchesToThePvpScene()
@@ -203,7 +203,7 @@ namespace Game.Tests
 			Assert.Equal(("900", "h-1"), (UIPvpController.Instance.fight.text, arena.roleAnchor[0].Find("role").GetComponent<UIHeroController>().data.Id_I));
 		}
 
-		// Job 2: prepare and enter a PvP fight; adjust the team.
+		// Prepare and enter a PvP fight; adjust the team.
 
 		[Fact]
 		public void TappingAnEnemyShowsBothTeamsAndTheFightAfterItsConfirmEntersThePvpBattle()
@@ -292,7 +292,7 @@ namespace Game.Tests
 			Assert.Equal(("Dan", "e-1"), (Top<UIPvpEnemyPrepareController>().profileData.Name, Item(Top<UIPvpEnemyPrepareController>().anchor2, 0, true).heroData.Id_I));
 		}
 
-		// Job 3: the result, the arena polling, guild member ranks, quitting.
+		// The result, the arena polling, guild member ranks, quitting.
 
 		[Fact]
 		public void AWonFightReportsTheBeatenEnemyAndTakesTheProfileTheReplyCarries()
@@ -398,7 +398,7 @@ namespace Game.Tests
 			Assert.Equal(0, server.Posts);
 		}
 
-		// Job 4: rankings and worship of the top three.
+		// Rankings and worship of the top three.
 
 		[Fact]
 		public void TheRankingButtonCachesTheSortedKingdomsAndTheKingRankingAndAnEnemyKingsInfoOpenOverTheCurrentScene()
@@ -478,7 +478,7 @@ namespace Game.Tests
 			Assert.Equal(("Worshipped", false), (vip.worshipContent.text, vip.worshipButton.isEnabled));
 		}
 
-		// Job 5: the rules, the way home and a hero's info.
+		// The rules, the way home and a hero's info.
 
 		[Fact]
 		public void TheRulesOpenOverTheArenaTheirCloseButtonTakesThemDownAndTheHomeButtonSwitchesHomeAtOnce()

@@ -125,7 +125,7 @@ namespace Game.Tests
 			return screen;
 		}
 
-		// Job 1: backpack tabs and details.
+		// Backpack tabs and details.
 
 		/// <summary>
 		/// The "UIBackpack" screen: its count and caption labels, grids, tabs, and the slots, whose
@@ -231,7 +231,7 @@ namespace Game.Tests
 			Assert.Equal(new object[] { spec["IFood"]["food-1"], "BagType" }, new[] { param[2]["foodInfo"], param[2]["reason"] });
 		}
 
-		// Job 2: enlarge the equipment bag.
+		// Enlarge the equipment bag.
 
 		[Fact]
 		public void AddBagButtonEnlargesTheEquipmentBagAndShowsTheDiamondsLeft()
@@ -243,7 +243,7 @@ namespace Game.Tests
 			Assert.Equal((MBagOperationConstants.ADD_BAG_NUM, "b1", "ibag-equip", "15"), (sent.OpType, sent.BagId, sent.BagRefId, UIMainController.Instance.diamondLabel.text));
 		}
 
-		// Job 3: strengthen, star up and refine.
+		// Strengthen, star up and refine.
 
 		/// <summary>
 		/// The equipment icon, the detail popup (UIBackpackDetail-3) with its buttons, and the
@@ -437,7 +437,7 @@ namespace Game.Tests
 			Assert.Equal("1 400 700", refine.equipData.Quality + " " + refine.goldNum.text + " " + refine.goldNumAll.text);
 		}
 
-		// Job 4: composing equipment from chips.
+		// Composing equipment from chips.
 
 		/// <summary>The chip list (UIEquipChip) with its icon, the compose screen and the success popup.</summary>
 		private void ShipChipScreens()

@@ -66,7 +66,7 @@ namespace Game.Tests
 			EventManager.Instance.pushEventAndExcute(e, target);
 		}
 
-		// Job 4: pause, continue and restart.
+		// Pause, continue and restart.
 
 		private BattlePVEMonsterController battle;
 		private UIBattleController battleUI;
@@ -207,7 +207,7 @@ namespace Game.Tests
 			Assert.False(wizardBall.Paused);
 		}
 
-		// Job 5: drops and emitted heroes.
+		// Drops and emitted heroes.
 
 		[Fact]
 		public void DroppingADungeonBoxSendsItsSlotHidesTheBoxTakesTheNewDungeonAndClosesTheDialog()
@@ -282,7 +282,7 @@ namespace Game.Tests
 			Assert.True(emit.Finished);
 		}
 
-		// Job 5: the move actions.
+		// The move actions.
 
 		/// <summary>
 		/// A hero standing at from, with a processor on its object holding the walk action; the walk

@@ -128,7 +128,7 @@ namespace Game.Tests
 		/// <summary>A tap on a building's button as the home scene's tap handling gives it: the button's name, then onClick.</summary>
 		private static void Tap(BuildButtonController buttons, string button) { buttons.seclectButtonName = button; buttons.onClick(); }
 
-		// Job 1: the home city shows its buildings; the camera glides through it.
+		// The home city shows its buildings; the camera glides through it.
 
 		[Fact]
 		public void HomeCityStandsItsBuildingsInTheirSlotsAndTheRightButtonGlidesTheCameraToTheFreeSlotAtItsEnd()
@@ -162,7 +162,7 @@ namespace Game.Tests
 			Assert.Equal((new Vector3(100, 320, -10), null), (home.cameraTrans.localPosition, home.cameraInst.fsm.getCurState()));
 		}
 
-		// Job 2: create, upgrade, rebuild, choose and set a building.
+		// Create, upgrade, rebuild, choose and set a building.
 
 		/// <summary>The create screen of "Home": its list deep in a scroll view (an item's click handler finds the screen six
 		/// parents up), list items with their click handler and selection frame, the material cells, the two build buttons.</summary>
@@ -421,7 +421,7 @@ namespace Game.Tests
 			Assert.Equal((MBuildingOperationConstants.GETSTATE, "b-0", true), (sent.OpType, sent.BuildingId, sent.UseDiamond));
 		}
 
-		// Job 3: building info, the recovery countdown, awards and the buildings' AI.
+		// Building info, the recovery countdown, awards and the buildings' AI.
 
 		/// <summary>The info screen of "Home": labels, the bonus line in its row, the attribute balls, five bed pages with the
 		/// bed item (its recovery countdown wired as the item prefab has it), the hero figure and avatar art.</summary>

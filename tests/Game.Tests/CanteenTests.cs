@@ -71,7 +71,7 @@ namespace Game.Tests
 			return action;
 		}
 
-		// Job 1: the kitchen's stoves and the canteen draw.
+		// The kitchen's stoves and the canteen draw.
 
 		/// <summary>
 		/// The "UIFood-1" screen of the Home bundle: its six stove cells named 1 to 6 and nine table
@@ -296,7 +296,7 @@ namespace Game.Tests
 			Assert.Equal(enters ? 0 : 2, errors.got.Count(e => (string)e["message"] == "ui.building.carriage.error"));
 		}
 
-		// Job 2: meals and food.
+		// Meals and food.
 
 		[Fact]
 		public void ReceiveMealEntryShowsWhileTheMealPageIsSetOpensItForThePlayerAndOnClosingTheBagTakesTheMeal()
@@ -382,7 +382,7 @@ namespace Game.Tests
 			Assert.Equal((1, "b-1"), (Stove(kitchen, 2).foodStoveData.State, Cached<DHero>("HeroList").Single().HomeId));
 		}
 
-		// Job 3: the restaurant's tables, the building slot and the field dialogs.
+		// The restaurant's tables, the building slot and the field dialogs.
 
 		/// <summary>The home scene's city with the slot's building mark, its label showing "slot".</summary>
 		private HomeController City()

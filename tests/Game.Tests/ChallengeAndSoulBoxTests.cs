@@ -77,7 +77,7 @@ namespace Game.Tests
 			return action;
 		}
 
-		// Job 5: challenge counts bought and reset.
+		// Challenge counts bought and reset.
 
 		/// <summary>The level screen as its init leaves it for a played level: the level's record (also in the cache) and its table row.</summary>
 		private UICombatLevelsController LevelScreen(int difficulty, int resetsLeft)
@@ -258,7 +258,7 @@ namespace Game.Tests
 			Assert.Equal(300 - 250, king.position.x);
 		}
 
-		// Job 6: the soul boxes under their VIP privilege.
+		// The soul boxes under their VIP privilege.
 
 		private static List<DHero> Heroes(params string[] refIds) => refIds.Select(r => new DHero { Id_I = "s-" + r, RefId = r }).ToList();
 
@@ -354,7 +354,7 @@ namespace Game.Tests
 			Assert.Equal(0, server.Posts);
 		}
 
-		// Job 7: leaving a battle back to the scene it came from.
+		// Leaving a battle back to the scene it came from.
 
 		/// <summary>The battle scene's controller under "BattleRoot" as the switch placed it, of the given type (its own frame work is not this job's).</summary>
 		private BattleController InBattle(BattleType type)

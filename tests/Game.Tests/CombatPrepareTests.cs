@@ -95,7 +95,7 @@ namespace Game.Tests
 
 		private static Dictionary<string, object> SceneParam(Dictionary<string, object> switchEvent) => (Dictionary<string, object>)switchEvent["param"];
 
-		// Job 1: combat preparation.
+		// Combat preparation.
 
 		[Fact]
 		public void FightInTheWorldShowsTheTeamAndStartSendsItAndSwitchesToTheMonsterBattle()
@@ -241,7 +241,7 @@ namespace Game.Tests
 			Assert.True(guardian.fetterTrans.gameObject.activeSelf);
 		}
 
-		// Job 5: king and kingdom-season battles.
+		// King and kingdom-season battles.
 
 		/// <summary>
 		/// The enemy king's popup in the King scene, its enemy stored as it stores it; inactive, as

@@ -74,7 +74,7 @@ namespace Game.Tests
 		private static string Cell(Transform anchor, string name) =>
 			anchor.Find(name).GetComponent<UIAwardItemController>().resIconSprite.spriteName + " " + anchor.Find(name).GetComponent<UIAwardItemController>().resItemNum.text;
 
-		// Job 2: start a PvE battle and finish it.
+		// Start a PvE battle and finish it.
 
 		/// <summary>The battle scene ("Battle" under the application, as ReplaceSceneAction places it) as a fight
 		/// leaves it: one hero, one monster, level and times. Its object is inactive so the controller's Start,
@@ -295,7 +295,7 @@ namespace Game.Tests
 			Assert.Equal(0, server.Posts);
 		}
 
-		// Job 3: sweep once and ten times, and the guardian.
+		// Sweep once and ten times, and the guardian.
 
 		/// <summary>The open level screen with its level, over the world scene whose UIWorld screen shows the stamina
 		/// (its object inactive: WorldController's Start builds the whole map); the sweep screen with its row prefabs.</summary>
@@ -464,7 +464,7 @@ namespace Game.Tests
 			Assert.Equal(0, server.Posts);
 		}
 
-		// Job 7: drops and resurrection.
+		// Drops and resurrection.
 
 		/// <summary>Opens the Global bundle's drop-detail list for a chip, as screens are opened (Game.PopUI).</summary>
 		private Transform DropDetail(string chipRefId)

@@ -181,7 +181,7 @@ namespace Game.Tests
 
 		private static string[] Team(UIUndergroundInfoController panel) => panel.heroDataTable.OrderBy(kv => kv.Key).Select(kv => kv.Value.data.Id_I).ToArray();
 
-		// Job 1: the chapter list and switching chapters.
+		// The chapter list and switching chapters.
 
 		/// <summary>The chapter list of "World": its grid and the entry, whose button switches to its chapter.</summary>
 		private void ShipChapterList()
@@ -252,7 +252,7 @@ namespace Game.Tests
 			Assert.Equal(new object[] { "World-Chapter1", "World-Chapter2" }, switches.got.Select(e => e["sceneName"]));
 		}
 
-		// Job 2: dungeon states.
+		// Dungeon states.
 
 		[Fact]
 		public void OpeningALayerTurnsItNormalOnTheServerBehindTheMaskAndSetsUpItsChallenge()
@@ -403,7 +403,7 @@ namespace Game.Tests
 			Assert.Equal("b-1", Assert.Single((List<DHero>)app.Variables["HeroBagList"]).Id_I);
 		}
 
-		// Job 3: fill and leave a layer's team.
+		// Fill and leave a layer's team.
 
 		[Fact]
 		public void AutoFillSendsTheFreeHeroesOnePerRoleInTurnBestFirstAndTheLayerShowsItsTeam()
@@ -499,7 +499,7 @@ namespace Game.Tests
 			Assert.Equal(1, server.Posts);
 		}
 
-		// Job 4: collect rewards.
+		// Collect rewards.
 
 		/// <summary>The reward pop-ups of "Global" with their award cell, its gold, diamond and black-diamond icons named in its inspector.</summary>
 		private static void ShipRewards()

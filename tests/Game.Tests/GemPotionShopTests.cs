@@ -105,7 +105,7 @@ namespace Game.Tests
 			return handler;
 		}
 
-		// Job 5: a gem's detail and its upgrade.
+		// A gem's detail and its upgrade.
 
 		[Fact]
 		public void GemInTheBagShowsItsDetailAndItsUpgradeMergesGemsIntoTheNextGrade()
@@ -188,7 +188,7 @@ namespace Game.Tests
 			Assert.Equal(("ui.confirmDlg.error.gold is not enough", 0), (Assert.Single(errors.got)["message"], server.Posts));
 		}
 
-		// Job 7: the shop draw.
+		// The shop draw.
 
 		/// <summary>The shop screen of the Global bundle on its normal tab as init leaves it: eleven slots,
 		/// each with a copy of the shop icon and its highlight frame ("UIShopKuang1").</summary>
@@ -290,7 +290,7 @@ namespace Game.Tests
 			Assert.Equal((1, 0, true), (buy.got.Count, server.Posts, shop.summonDiamondButton.isEnabled));
 		}
 
-		// Job 6: potions.
+		// Potions.
 
 		private UIBattleController battleUI;
 		private BattleHeroController hero;

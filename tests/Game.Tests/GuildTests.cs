@@ -97,7 +97,7 @@ namespace Game.Tests
 
 		private static void Click(Component c, string child = null) => (child == null ? c.transform : c.transform.Find(child)).SendMessage("OnClick");
 
-		// Job 1: create, search, join, open and quit.
+		// Create, search, join, open and quit.
 
 		private CreateGuildDelegate CreatePanel(string name)
 		{
@@ -222,7 +222,7 @@ namespace Game.Tests
 			Assert.Equal(("GuildScene", false), (switches.got[2]["sceneName"], switches.got[2].ContainsKey("param")));
 		}
 
-		// Job 2: members and applicants.
+		// Members and applicants.
 
 		/// <summary>The guild's management window with its member, applicant and log grids and the cached member list.</summary>
 		private UIGuildIManageController Manage(params DGuildMember[] members)
@@ -385,7 +385,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { 1 }, building.stragglerTable.Keys);
 		}
 
-		// Job 3: emblem, name and declaration.
+		// Emblem, name and declaration.
 
 		private static IGuildIcon Icon(string id, long diamonds, int vipLimit) => new IGuildIcon { Id = id, Res = new long[] { 0, diamonds }, VipLimit = vipLimit };
 
@@ -477,7 +477,7 @@ namespace Game.Tests
 			Assert.Equal(("Hold fast", "Hold fast"), (Cached<DGuild>("DGuild").Declaration, manage.guildDeclaration.text));
 		}
 
-		// Job 4: sign-in, technology and the log.
+		// Sign-in, technology and the log.
 
 		[Fact]
 		public void SignInBoardShowsTheRewardThenSigningInSendsTheGuildAndTakesTheServersMember()
@@ -534,7 +534,7 @@ namespace Game.Tests
 			Assert.Equal(("09:00", "Cy joined", "10:30", "Dan gave 40"), (first.logTime.text, first.logContent.text, second.logTime.text, second.logContent.text));
 		}
 
-		// Job 5: time-limited tasks.
+		// Time-limited tasks.
 
 		private UIGuildTimeLimitTaskItemController TaskRow(string ownerId, TaskState state)
 		{
@@ -580,7 +580,7 @@ namespace Game.Tests
 			Assert.Equal((MGuildOperationConstants.GIVE_UP_TASK, false), (Op.OpType, other.stateGob[1].activeSelf));
 		}
 
-		// Job 6: the guild scene, its poll, strongholds and the satiation award.
+		// The guild scene, its poll, strongholds and the satiation award.
 
 		/// <summary>
 		/// The guild scene as its prefab holds it: the camera, four red dots, the battle and task

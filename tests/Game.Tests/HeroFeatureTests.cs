@@ -104,7 +104,7 @@ namespace Game.Tests
 			return cell.resIconSprite.spriteName + " " + cell.resItemNum.text;
 		}
 
-		// Job 5: rebirth.
+		// Rebirth.
 
 		/// <summary>
 		/// The "UIRebirthHero" screen of the Global bundle: the rebirth half (choose, rebirth and
@@ -232,7 +232,7 @@ namespace Game.Tests
 				RunUntil(() => server.Posts == 1);
 		}
 
-		// Job 6: smelt heroes and chips.
+		// Smelt heroes and chips.
 
 		/// <summary>
 		/// The "UIHeroSmeltList" screen of the Global bundle with its confirm button, its chip item
@@ -363,7 +363,7 @@ namespace Game.Tests
 			Assert.Equal((true, false, 2), (list.chipToggle.value, list.heroToggle.value, list.selectTable["c-hero-1"]));
 		}
 
-		// Job 7: summon and recruit.
+		// Summon and recruit.
 
 		/// <summary>The tavern's summon screen: its summon-one button with the result view and the shown-hero item.</summary>
 		private SummonHeroDelegate SummonButton()
@@ -459,7 +459,7 @@ namespace Game.Tests
 			Assert.False(UIManager.waiting.isShow);
 		}
 
-		// Job 8: give equipment and place a hero in a building.
+		// Give equipment and place a hero in a building.
 
 		/// <summary>The home city: HomeController on the Home root with its camera, and the buildings b-1 and b-2 at positions 0 and 1.</summary>
 		private HomeController City()

@@ -177,7 +177,7 @@ namespace Game.Tests
 			AssetBundle.RegisterAsset("UIHeroInfo_now", info.gameObject);
 		}
 
-		// Job 1: hero list and info.
+		// Hero list and info.
 
 		[Fact]
 		public void BagButtonListsTheHeroesBestFirstAndAHeroOpensItsInfoPagedLeftAndRight()
@@ -259,7 +259,7 @@ namespace Game.Tests
 			Assert.Null(UIManager.Instance.getCurUI());
 		}
 
-		// Job 2: breaking a hero to its next level.
+		// Breaking a hero to its next level.
 
 		/// <summary>A hero info screen showing the hero, with the button of the given name on it.</summary>
 		private GameObject InfoButton(DHero hero, string button)
@@ -336,7 +336,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { true, true, true, false, false }, Enumerable.Range(1, 5).Select(i => starUp.starRoot.Find(i.ToString()).gameObject.activeSelf));
 		}
 
-		// Job 3: composing a hero from its chips.
+		// Composing a hero from its chips.
 
 		/// <summary>A backpack cell of Bran's chips, and the "UIHeroChipSynthetic" screen with its stars and compose button.</summary>
 		private GameObject ChipCell(int chipNum)
@@ -401,7 +401,7 @@ namespace Game.Tests
 			}
 		}
 
-		// Job 4: merging (devouring) one hero into another.
+		// Merging (devouring) one hero into another.
 
 		/// <summary>
 		/// Opens the "UIHeroChipItemIn-1" merge screen (stars, avatars, begin button, the merge action

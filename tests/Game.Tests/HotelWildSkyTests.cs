@@ -92,7 +92,7 @@ namespace Game.Tests
 			return action;
 		}
 
-		// Job 4: the hotel's summon.
+		// The hotel's summon.
 
 		/// <summary>
 		/// The Home bundle's tavern screen with its recruit option (five textures, the fifth the
@@ -198,7 +198,7 @@ namespace Game.Tests
 			Assert.True(bar.grid.Find("1/NullWidget").gameObject.activeSelf);
 		}
 
-		// Job 5: the wild adventure.
+		// The wild adventure.
 
 		/// <summary>
 		/// The Home bundle's area chooser ("UIyewaitanxian-xuanze") with its area item (sprites,
@@ -403,7 +403,7 @@ namespace Game.Tests
 			Assert.True(screen == null);
 		}
 
-		// Job 6: the underground info panel and the sky land.
+		// The underground info panel and the sky land.
 
 		/// <summary>
 		/// The home's underground with a layer object per dungeon (its monster in slot 1), laid out

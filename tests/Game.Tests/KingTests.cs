@@ -75,7 +75,7 @@ namespace Game.Tests
 			return action;
 		}
 
-		// Job 1: the king's detail and equipment.
+		// The king's detail and equipment.
 
 		[Theory]
 		[InlineData(false, "UIKingDetail-1", "Global")]
@@ -205,7 +205,7 @@ namespace Game.Tests
 			Assert.Equal(("UIKingEquipReplaceItem3", "e-2", worn, "50"), (compare.name, compare.equipData.Id_I, icon.equipData2, compare.fangyu.text));
 		}
 
-		// Job 2: titles.
+		// Titles.
 
 		/// <summary>A row of the king detail's title list, as the list's createTitleItem fills it: its get, wear and unload buttons.</summary>
 		private UIKingTitleItemController Title(UIKingDetailController list, string id, int state)
@@ -245,7 +245,7 @@ namespace Game.Tests
 			Assert.Equal(("ui.king.goodtitle.cannotuninstall", 2), (Assert.Single(errors.got)["message"], server.Posts));
 		}
 
-		// Job 3: the kingdom's name and friend requests.
+		// The kingdom's name and friend requests.
 
 		[Fact]
 		public void RulerPickedOpensTheNameScreenToSaveTheNameOfThatRuler()
@@ -277,7 +277,7 @@ namespace Game.Tests
 			Assert.Equal(("k-9", "Ann asks to be friends", "Ann", "p-1", 1, "kingdom-1", false), (mail.GetMailPlayerId, mail.MailContent, mail.NickName_K, mail.OwnerId_K, mail.Type, mail.Face, UIManager.waiting.gameObject.activeSelf));
 		}
 
-		// Job 4: the kingdom season.
+		// The kingdom season.
 
 		[Fact]
 		public void SeasonOpensWithTheServersStateCachedThenSwitchesToTheSeasonScene()
@@ -408,7 +408,7 @@ namespace Game.Tests
 			Assert.Equal(4, Sent<MKingdomSeasonOperation>().ResKingdomSeason.Season);
 		}
 
-		// Job 5: the king scene.
+		// The king scene.
 
 		/// <summary>The King scene's screen as the scene inits it: three rival card slots, the animator with its listener, the cards' head art.</summary>
 		private UIKingSceneController KingScene()

@@ -70,7 +70,7 @@ namespace Game.Tests
 			return server.Received.Find(m => m is T) as T;
 		}
 
-		// Job 1: log in with account and password.
+		// Log in with account and password.
 
 		[Fact]
 		public void LoginSendsTheAccountStoresTheSessionAndEntersTheGame()
@@ -144,7 +144,7 @@ namespace Game.Tests
 			Assert.Null(Sent<MEnterGame>());
 		}
 
-		// Job 2: quick login with the device id, and registering.
+		// Quick login with the device id, and registering.
 
 		[Fact]
 		public void QuickLoginAfterConfirmSendsTheDeviceIdToRegisterAndLogIn()
@@ -228,7 +228,7 @@ namespace Game.Tests
 			Assert.Null(Sent<MRegister>());
 		}
 
-		// Job 3: choose a server and enter the game.
+		// Choose a server and enter the game.
 
 		[Fact]
 		public void ChosenServerIsShownOnTheStartViewAndRememberedForLogin()
@@ -329,7 +329,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "logout" }, AndroidNativeCallerImpl.Calls);
 		}
 
-		// Job 4: announcements at login.
+		// Announcements at login.
 
 		[Fact]
 		public void AnnouncementButtonOpensTheBillboardWithTheServersAnnouncements()
@@ -364,7 +364,7 @@ namespace Game.Tests
 			Assert.Empty((List<DAnnouncement>)pops.got[0]["param"]);
 		}
 
-		// Job 5: name the ruler, rename the guild, and the guild announcement.
+		// Name the ruler, rename the guild, and the guild announcement.
 
 		/// <summary>The profile and bag the login leaves, and the banned words the config load reads from keyword.txt.</summary>
 		private DPlayerProfile Profile()
@@ -589,7 +589,7 @@ namespace Game.Tests
 			Assert.Equal("Raid at nine", manage.guildAnnouncement.text);
 		}
 
-		// Job 6: Facebook login and bind through the native SDK bridge.
+		// Facebook login and bind through the native SDK bridge.
 
 		[Fact]
 		public void FacebookLoginAndBindGoToTheNativeSdkWithTheLoginScreenKeptForItsAnswer()

@@ -63,7 +63,7 @@ namespace Game.Tests
 
 		private static T[] Widgets<T>(GameObject parent, params string[] names) where T : Component => System.Array.ConvertAll(names, n => Prefabs.Child(parent, n).AddComponent<T>());
 
-		// Job 4: skills.
+		// Skills.
 
 		/// <summary>
 		/// The king's skill choice popup of the Home bundle: a grid of skill items, each with its
@@ -262,7 +262,7 @@ namespace Game.Tests
 			Assert.Equal(0, server.Posts);
 		}
 
-		// Job 6: guild battle.
+		// Guild battle.
 
 		private static DGuildBattleStrongPoint Point(string refId, int state, long ownMs, long enemyMs) =>
 			new DGuildBattleStrongPoint { RefId = refId, PointState = state, WinnerId = "", GuildOccupyTime = new Dictionary<string, long> { { "g-1", ownMs }, { "g-2", enemyMs } } };

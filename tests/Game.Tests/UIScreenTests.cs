@@ -86,7 +86,7 @@ namespace Game.Tests
 			EventManager.Instance.pushEventAndExcute(e, target);
 		}
 
-		// Job 1: open a screen from a button or an event.
+		// Open a screen from a button or an event.
 
 		[Fact]
 		public void ButtonAndEventOpenTheirScreensWithTheirParam()
@@ -138,7 +138,7 @@ namespace Game.Tests
 			Assert.Equal("Arena rules", shown.title.text);
 		}
 
-		// Job 2: close screens.
+		// Close screens.
 
 		[Fact]
 		public void CloseButtonsCloseOneLayerOrDropTheRecipesAndCloseTheirLayers()
@@ -174,7 +174,7 @@ namespace Game.Tests
 			Assert.False(app.Variables.ContainsKey("caipu1"));
 		}
 
-		// Job 3: error and confirm dialogs.
+		// Error and confirm dialogs.
 
 		[Fact]
 		public void ServerErrorReachesThePlayerAsTheLocalizedMessageAndConfirmClosesIt()
