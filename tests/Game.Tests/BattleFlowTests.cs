@@ -75,7 +75,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A monster fight in progress as the pause and continue buttons read it: the battle
-		/// controller under "BattleRoot" (its frame work is not this job's, so it is disabled), its
+		/// controller under "BattleRoot" (its frame work is not tested here, so it is disabled), its
 		/// battle screen from the Battle bundle past the "ready" mark, one wizard (job 2) with its
 		/// body animation and skill ball on its avatar, and the monster fought. The team table,
 		/// target and screen links are what the battle's own setup leaves in its properties.

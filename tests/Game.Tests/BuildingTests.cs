@@ -105,7 +105,7 @@ namespace Game.Tests
 			figure.buildedButtonCtrl.transform.SetParent(figure.transform, false);
 			figure.buildedButtonCtrl.buildCtrl = figure;
 			home.buildingPrefab = figure.gameObject;
-			// The main screen's object stays inactive: its Start and init build the whole overlay; the jobs
+			// The main screen's object stays inactive: its Start and init build the whole overlay; the tests
 			// read its money labels, with the gold cap its init looks up.
 			main = Prefabs.Make<UIMainController>("MainUI");
 			foreach (string label in new[] { "zuida", "xianyou" })

@@ -14,7 +14,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The canteen and food area against the game server stand-in with each test's own data: the
+	/// The canteen and its food against the game server stand-in with each test's own data: the
 	/// kitchen's stoves (open, menu, cook, quick finish, give up, collect), the canteen draw's log and
 	/// prize and the king-scene openers (MFoodCityOperation, MActivityOperation, MKingdomOperation);
 	/// meals and food (the receive-meal entry and its bag reply, MBagOperation; the food picker and

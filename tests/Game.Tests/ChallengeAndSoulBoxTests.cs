@@ -356,7 +356,7 @@ namespace Game.Tests
 
 		// Leaving a battle back to the scene it came from.
 
-		/// <summary>The battle scene's controller under "BattleRoot" as the switch placed it, of the given type (its own frame work is not this job's).</summary>
+		/// <summary>The battle scene's controller under "BattleRoot" as the switch placed it, of the given type (its own frame work is not tested here).</summary>
 		private BattleController InBattle(BattleType type)
 		{
 			GameObject root = new GameObject("Battle");

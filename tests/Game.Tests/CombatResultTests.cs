@@ -15,7 +15,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Combat preparation's PvE jobs against the game server stand-in with each test's own data:
+	/// PvE battles against the game server stand-in with each test's own data:
 	/// starting a world battle (MEnterBattle) and finishing it (the battle's Game.CombatSuccessed /
 	/// Game.CombatFailed events reaching CombatSuccessedAction / CombatFailedAction, MFinishBattle,
 	/// the victory, defeat and level-up screens); sweeping a level once or ten times and sweeping
@@ -40,7 +40,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Sets state whose setter is not public as the object's own setup (a screen's init, a battle's
-		/// Start) would leave it: that setup builds far more (team grid, cameras, avatars) than the job reads.</summary>
+		/// Start) would leave it: that setup builds far more (team grid, cameras, avatars) than the tests read.</summary>
 		private static void Set(object target, string property, object value)
 		{
 			System.Reflection.PropertyInfo p = target.GetType().GetProperty(property);

@@ -14,7 +14,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The backpack's gem, potion and shop jobs against the game server stand-in with each test's
+	/// The backpack's gems, potions and shop against the game server stand-in with each test's
 	/// own data: a gem's detail and its upgrade (MGemOperation), experience potions fed while
 	/// pressed (MPropOperation), battle potions chosen and used (MMedicaOperation), and the shop
 	/// draw with its hopping frame (MShopOperation).
@@ -298,7 +298,7 @@ namespace Game.Tests
 		/// <summary>
 		/// A started fight as the potion buttons read it: the battle under "BattleRoot" and one hero at
 		/// 300 of 450 health with its avatar's anchors, both kept from running their own frame work (not
-		/// this job's) and linked as their Start links them; the battle screen with a potion in each
+		/// tested here) and linked as their Start links them; the battle screen with a potion in each
 		/// slot; the heal effect and floating number in the bundles.
 		/// </summary>
 		private void Fight()

@@ -14,7 +14,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The hero area's jobs 5 to 8 in the home city, against the game server stand-in with each
+	/// Hero features of the home city, against the game server stand-in with each
 	/// test's own data: rebirth of a hero (bag button, choice, MHeroOperation HERO_REBRITH, reset);
 	/// smelting heroes and chips (the smelt list's choice, auto choice, the souls shown); summon and
 	/// recruit (MHotelOperation, MTimeRecruitOperation, the preview lists); giving equipment (the
@@ -145,7 +145,7 @@ namespace Game.Tests
 			return top == null ? null : top.GetComponent<UIRebrithHeroController>();
 		}
 
-		/// <summary>The choice the hero list's button (UIHeroCommonListDelegate, job 1) leaves before it closes the list.</summary>
+		/// <summary>The choice the hero list's button (UIHeroCommonListDelegate) leaves before it closes the list.</summary>
 		private void ChooseInList(UIRebrithHeroController screen, DHero hero)
 		{
 			Click(screen.transform.Find("choose"));

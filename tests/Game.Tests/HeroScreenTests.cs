@@ -330,7 +330,7 @@ namespace Game.Tests
 				Assert.Null(UIManager.Instance.getCurUI());
 				return;
 			}
-			// Job 3's star-up screen: the hero, its stars and the star-up entry of its star and level.
+			// The star-up screen: the hero, its stars and the star-up entry of its star and level.
 			starUp = Screen<UIHeroStarUpController>();
 			Assert.Equal(("Bran", "star-3-1"), (starUp.heroName.text, starUp.starUpSpec.Id));
 			Assert.Equal(new[] { true, true, true, false, false }, Enumerable.Range(1, 5).Select(i => starUp.starRoot.Find(i.ToString()).gameObject.activeSelf));

@@ -14,7 +14,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The food area's jobs 4 to 6 against the game server stand-in with each test's own data:
+	/// The hotel, the wild adventure and the sky land against the game server stand-in with each test's own data:
 	/// the hotel's summon (HotelSummonHeroDelegate, the tavern screen, MHotelOperation, the preview
 	/// cells' HeroInfoForHotelDelegate); the wild adventure (OpenWildAdventureAction, the area
 	/// choice, MFoodWildBattle open, meet, give up, back home, the rules); the underground info

@@ -40,7 +40,7 @@ namespace Game.Tests
 			Row("eq-helm", new IEquip { Id = "eq-helm", Icon = "helm", Type = 4, SuitId = "null", BattleProperty = new float[] { 0, 30, 0 } });
 			Row("eq-crown", new IEquip { Id = "eq-crown", Icon = "crown", Type = 4, SuitId = "null", BattleProperty = new float[] { 0, 50, 0 } });
 			Row("kingdom-1", new IKingdom { Id = "kingdom-1", Equip = new[] { "eq-sword" } });
-			// The main screen as the home scene leaves it; its own Start and init build the overlay, not these jobs.
+			// The main screen as the home scene leaves it; its own Start and init build the overlay, not these tests.
 			typeof(UIMainController).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Prefabs.Make<UIMainController>("MainUI"));
 		}
 

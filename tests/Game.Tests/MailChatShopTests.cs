@@ -50,7 +50,7 @@ namespace Game.Tests
 			}
 			OnApplication<PopConfirmDlgAction>(UIManager.POP_CONFIRM_DLG);
 			errors = OnApplication<RecordingAction>(FrameworkEventType.COMMON_ERROR);
-			// The main screen, kept from its own Start and init: the jobs read its money labels.
+			// The main screen, kept from its own Start and init: the tests read its money labels.
 			Table(new IPlayer { Id = "10", Power = 60, Exp1 = 100 }, new IPlayer { Id = "9", Exp2 = 0 }, new IConstant { Id = "constant-20", Value = 100000 }, new IConstant { Id = "constant-37", Value = 5 });
 			main = Prefabs.Make<UIMainController>("MainUI");
 			foreach (string label in new[] { "zuida", "xianyou" })
@@ -459,7 +459,7 @@ namespace Game.Tests
 			DHero hero = new DHero { Id_I = "h-1", RefId = "hero-1", Level = 4, Mark = 1 };
 			DEquip equip = new DEquip { Id_I = "eq-1", RefId = "equip-1", Mark = 1 };
 			(app.Variables["HeroList"], app.Variables["EquipList"], app.Variables["HeroInfoData"]) = (new List<DHero> { hero }, new List<DEquip> { equip }, hero);
-			// The home root the hero screen reopens on, recording it (the hero screen's init is not this job's).
+			// The home root the hero screen reopens on, recording it (the hero screen's init is not tested here).
 			RecordingAction reopen = On<RecordingAction>((GameObject)(app.Variables["HomeRoot"] = new GameObject("Home")), "Game.PopUI");
 			GameObject row = new GameObject("row"), button = new GameObject("swap");
 			if (fromHeroInfo)

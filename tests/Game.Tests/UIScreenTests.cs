@@ -306,7 +306,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Game.playerInfo.error" }, listener.finished);
 		}
 
-		// The rules the jobs rest on.
+		// The rules these screens rest on.
 
 		[Fact]
 		public void HelpAndSettingsButtonsOpenTheirGlobalScreensOnTheNextFrame()
