@@ -281,7 +281,7 @@ namespace Game.Tests
 		/// <summary>The detail of the worn sword, as its icon on the hero's screen opens it.</summary>
 		private UIEquipDetailController OpenDetail()
 		{
-			UIEquipIconController icon = ((GameObject)UnityEngine.Object.Instantiate(ShipEquipScreens())).GetComponent<UIEquipIconController>();
+			UIEquipIconController icon = UnityEngine.Object.Instantiate(ShipEquipScreens()).GetComponent<UIEquipIconController>();
 			icon.setInfo(worn, sword);
 			icon.heroData = hero;
 			Click(icon);

@@ -104,7 +104,7 @@ namespace Game.Tests
 			EnterBattle(0f);
 			BattleHeroController first = battle.teamList[0], second = battle.teamList[1];
 			battle.startBattle();
-			BattleMonsterController enemy = (BattleMonsterController)battle.monsterCtrl;
+			BattleMonsterController enemy = battle.monsterCtrl;
 
 			// The monster reaches its target, waits its attack time and swings: 1000 - 15 kills.
 			AwaitSwing(enemy);

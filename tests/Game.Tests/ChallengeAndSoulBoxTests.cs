@@ -155,7 +155,7 @@ namespace Game.Tests
 		public void BuyingArenaChallengesShowsTheCountTheServerGivesOnTheArenaScreen()
 		{
 			StartServer(("MArenaOperation_5.json", J("{'ReArena': {'Name': 'Ann', 'ChallentNum': 6}}")));
-			GameObject arena = Object.Instantiate(Prefabs.Make<UIPvpController>("UIPvp").gameObject) as GameObject;
+			GameObject arena = Object.Instantiate(Prefabs.Make<UIPvpController>("UIPvp").gameObject);
 			arena.transform.SetParent(UIManager.Instance.uiMainAttach, false);
 			Click(Button<BuyChallentNumDelegate>());
 			RunUntil(() => server.Posts == 1 && !UIManager.waiting.gameObject.activeSelf);
@@ -226,7 +226,7 @@ namespace Game.Tests
 			world.kingPrefab = Prefabs.Make<UIKingdomController>("UIKingdomRoot").gameObject;
 			for (int i = 1; i <= 2; i++)
 				Prefabs.Child(world.levelAnchor.gameObject, i.ToString()).transform.localPosition = new Vector3(300 * i, 0, 0);
-			GameObject scene = Object.Instantiate(world.gameObject) as GameObject;
+			GameObject scene = Object.Instantiate(world.gameObject);
 			LuaUtil.initGameObject(scene, appObject.transform, "World");
 			Engine.RunFrames(2);
 			return scene.GetComponent<WorldController>();

@@ -58,7 +58,7 @@ namespace Game.Tests
 		/// <summary>A live copy of a prefab made by Prefabs.Make, as the screen holding it shows it.</summary>
 		private static T Live<T>(string name) where T : Component
 		{
-			GameObject copy = (GameObject)Object.Instantiate(Prefabs.Make<T>(name).gameObject);
+			GameObject copy = Object.Instantiate(Prefabs.Make<T>(name).gameObject);
 			copy.name = name;
 			return copy.GetComponent<T>();
 		}

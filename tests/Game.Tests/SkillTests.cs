@@ -356,7 +356,7 @@ namespace Game.Tests
 		[Fact]
 		public void EffectPlaysPausesResumesAndIsPutAwayAfterItsLifeTime()
 		{
-			GameObject avatar = Object.Instantiate(Avatar("RA", false)) as GameObject;
+			GameObject avatar = Object.Instantiate(Avatar("RA", false));
 			SkillEffectController prefab = Effect("se-cast", 0.5f);
 			AssetBundle.RegisterAsset("se-cast", prefab.gameObject);
 			SkillEffectController cached = Object.Instantiate(prefab, avatar.transform);
