@@ -348,17 +348,14 @@ public class UIFriendListController : UIController {
     //对好友进行排序
     public void sortFriendList(SortCondition sortCondition) {
         List<DFriend> containers = null;
-        GameObject itemPrefab = null;
         Transform GridTrans = null;
 
         if (this.friendListType == FriendListType.FLT_OWN) {
             containers = this.ownFriendList;
-            itemPrefab = this.itemPrefab1;
             GridTrans = this.gridTrans1;
         }
         else if (this.friendListType == FriendListType.FLT_RECOMMEND) {
             containers = this.recommendFriendList;
-            itemPrefab = this.itemPrefab2;
             GridTrans = this.gridTrans2;
         }
 
@@ -386,27 +383,12 @@ public class UIFriendListController : UIController {
             this.getDiamondFriendIdList.Clear();
         }
 
-        for (int i = 0, n = containers.Count; i < n; i++) {
-            DFriend player = containers[i];
-
-            GameObject obj;
-            obj = Instantiate(itemPrefab) as GameObject;
-            LuaUtil.initGameObject(obj, GridTrans, i.ToString());
-
-            // Items are passed the same parameter dictionary used in myFriends and
-            // recommendFriends.
-            UIFriendListItemController ctrl = obj.GetComponent<UIFriendListItemController>();
-            ctrl.friendListType = this.friendListType;
-            Dictionary<string, object> _param = new Dictionary<string, object>();
-            _param.Add("playerData", player);
-            _param.Add("UICtrl", this);
-            if (this.friendListType == FriendListType.FLT_OWN) {
-                myfriendListItme[player.Id_I] = ctrl as UIMyFriendListItemController;
-                _param.Add("initGiveButton", adjustGiveDiamond(player));
-                _param.Add("initGetButton", adjustGetDiamond(player));
-            }
-            ctrl.InitItem(_param);
-
+        // The items are built as at init, with the parameters their controllers read.
+        if (this.friendListType == FriendListType.FLT_OWN) {
+            myFriends();
+        }
+        else {
+            recommendFriends();
         }
 
         GridTrans.GetComponent<UIGrid>().Reposition();
