@@ -410,7 +410,7 @@ public class BattleHeroController : HeroController {
 		if(curBattle[propertyType - 1] < 0.0f) {
 			// For example, health 30 hit by -50 goes to -20, so val becomes -30 and health is set
 			// to 0.
-			val += curBattle[propertyType - 1];
+			val -= curBattle[propertyType - 1];
 			curBattle[propertyType - 1] = 0f;
 		} else if(curBattle[propertyType - 1] > battleProperty[propertyType - 1]) {
 			val -= curBattle[propertyType -1] - battleProperty[propertyType - 1];

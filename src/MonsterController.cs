@@ -292,131 +292,129 @@ public class MonsterController : RoleController
 		// one.
 		int nv = (int)val;
 		
-		if(avatorCtrl != null) {
-			curBattle[propertyType - 1] += val;
-			if(curBattle[propertyType - 1] < 0) {
-				// Overkill: with 30 HP left and a hit of -50, current becomes -20, so val becomes
-				// -30 and current is set to 0.
-				val += curBattle[propertyType - 1];
-				curBattle[propertyType - 1] = 0;
+		curBattle[propertyType - 1] += val;
+		if(curBattle[propertyType - 1] < 0) {
+			// Overkill: with 30 HP left and a hit of -50, current becomes -20, so val becomes
+			// -30 and current is set to 0.
+			val -= curBattle[propertyType - 1];
+			curBattle[propertyType - 1] = 0;
+		}
+		else if(curBattle[propertyType - 1] > this.battleProperty[propertyType - 1]) {
+			val -= curBattle[propertyType - 1] - this.battleProperty[propertyType - 1];
+			curBattle[propertyType - 1] = this.battleProperty[propertyType - 1];
+		}
+
+		if (propertyType - 1 == 2 && val < 0)
+		{
+			// damage adds up only HP loss that was actually applied, after clamping.
+			damage += -val;
+		}
+		
+		if(avatorCtrl != null && (val < -0.001f || val > 0.001f)) {
+			Transform defaultLabel = avatorCtrl.getComponent("ae-5").transform;
+
+			GameObject effectTitle = CacheManager.loadGameObject("Global", "EffectTitle");
+
+			// Each attacking hero slot has its own label anchor. The isRevBlood, isSkills and
+			// isBuff flags send the number to other anchors and are reset once used.
+			if (!isRevBlood && !isSkills && !isBuff && index == 1)
+			{
+				Transform label = avatorCtrl.getComponent("ae-8").transform;
+
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
 			}
-			else if(curBattle[propertyType - 1] > this.battleProperty[propertyType - 1]) {
-				val -= curBattle[propertyType - 1] - this.battleProperty[propertyType - 1];
-				curBattle[propertyType - 1] = this.battleProperty[propertyType - 1];
+			else if (!isRevBlood && !isSkills && !isBuff && index == 2)
+			{
+				Transform label = avatorCtrl.getComponent("ae-11").transform;
+				
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+			}
+			else if (!isRevBlood && !isSkills && !isBuff && index == 3)
+			{
+				Transform label = avatorCtrl.getComponent("ae-9").transform;
+
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+			}
+			else if (!isRevBlood && !isSkills && !isBuff && index == 4)
+			{
+				Transform label = avatorCtrl.getComponent("ae-10").transform;
+				
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+			}
+			else if (!isRevBlood && !isSkills && !isBuff && index == 5)
+			{
+				Transform label = avatorCtrl.getComponent("ae-7").transform;
+				
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+			}
+			else if (!isSkills && !isBuff && index == 6)
+			{
+				Transform label = avatorCtrl.getComponent("ae-6").transform;
+				
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+			}
+			else if (!isRevBlood && !isSkills && !isBuff && index == 7)
+			{
+				Transform label = avatorCtrl.getComponent("ae-12").transform;
+				
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+			}
+			else if (!isRevBlood && !isSkills && !isBuff && index == 8)
+			{
+				Transform label = avatorCtrl.getComponent("ae-13").transform;
+				
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+			}
+			else if (!isRevBlood && !isSkills && !isBuff && index == 9)
+			{
+				Transform label = avatorCtrl.getComponent("ae-5").transform;
+				
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+			}
+			else if (isRevBlood && !isSkills && !isBuff)
+			{
+				Transform label = avatorCtrl.getComponent("ae-12").transform;
+
+				LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
+
+				isRevBlood = false;
+			}
+			else
+			{
+				LuaUtil.initGameObject(effectTitle, defaultLabel, "EffectTitle");
+				isSkills = false;
+				isBuff = false;
 			}
 
-			if (propertyType - 1 == 2 && val < 0)
-			{
-				// damage adds up only HP loss that was actually applied, after clamping.
-				damage += -val;
+			effectTitle.transform.localScale = new Vector3(0.8f, 0.8f, 1.0f);
+
+			if(this.isRight) {
+				effectTitle.transform.localPosition = new Vector3(0, 0, 0.6f);
+			}
+			else {
+				effectTitle.transform.localPosition = new Vector3(0, 0, -0.6f);
 			}
 			
-			if(val < -0.001f || val > 0.001f) {
-				Transform defaultLabel = avatorCtrl.getComponent("ae-5").transform;
+			EffectTitleController effectTitleCtrl = effectTitle.GetComponent<EffectTitleController>();
 
-				GameObject effectTitle = CacheManager.loadGameObject("Global", "EffectTitle");
-
-				// Each attacking hero slot has its own label anchor. The isRevBlood, isSkills and
-				// isBuff flags send the number to other anchors and are reset once used.
-				if (!isRevBlood && !isSkills && !isBuff && index == 1)
-				{
-					Transform label = avatorCtrl.getComponent("ae-8").transform;
-
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (!isRevBlood && !isSkills && !isBuff && index == 2)
-				{
-					Transform label = avatorCtrl.getComponent("ae-11").transform;
-					
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (!isRevBlood && !isSkills && !isBuff && index == 3)
-				{
-					Transform label = avatorCtrl.getComponent("ae-9").transform;
-
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (!isRevBlood && !isSkills && !isBuff && index == 4)
-				{
-					Transform label = avatorCtrl.getComponent("ae-10").transform;
-					
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (!isRevBlood && !isSkills && !isBuff && index == 5)
-				{
-					Transform label = avatorCtrl.getComponent("ae-7").transform;
-					
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (!isSkills && !isBuff && index == 6)
-				{
-					Transform label = avatorCtrl.getComponent("ae-6").transform;
-					
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (!isRevBlood && !isSkills && !isBuff && index == 7)
-				{
-					Transform label = avatorCtrl.getComponent("ae-12").transform;
-					
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (!isRevBlood && !isSkills && !isBuff && index == 8)
-				{
-					Transform label = avatorCtrl.getComponent("ae-13").transform;
-					
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (!isRevBlood && !isSkills && !isBuff && index == 9)
-				{
-					Transform label = avatorCtrl.getComponent("ae-5").transform;
-					
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-				}
-				else if (isRevBlood && !isSkills && !isBuff)
-				{
-					Transform label = avatorCtrl.getComponent("ae-12").transform;
-
-					LuaUtil.initGameObject(effectTitle, label, "EffectTitle");
-
-					isRevBlood = false;
-				}
-				else
-				{
-					LuaUtil.initGameObject(effectTitle, defaultLabel, "EffectTitle");
-					isSkills = false;
-					isBuff = false;
-				}
-
-				effectTitle.transform.localScale = new Vector3(0.8f, 0.8f, 1.0f);
-
-				if(this.isRight) {
-					effectTitle.transform.localPosition = new Vector3(0, 0, 0.6f);
-				}
-				else {
-					effectTitle.transform.localPosition = new Vector3(0, 0, -0.6f);
-				}
-				
-				EffectTitleController effectTitleCtrl = effectTitle.GetComponent<EffectTitleController>();
-
-				if(nv < 0) {
-					nv *= -1;
-				}
-
-				// Healing uses the "lv" prefix. Damage uses "hong" when critical, shown larger,
-				// and "huang" otherwise.
-				if(val > 0) {
-					effectTitleCtrl.Prefix = "lv";
-				}
-				else if(critical) {
-					effectTitleCtrl.Prefix = "hong";
-					effectTitle.transform.localScale = new Vector3(1f, 1f, 1f);
-				}
-				else {
-					effectTitleCtrl.Prefix = "huang";
-				}
-
-				effectTitleCtrl.Title = nv.ToString();
+			if(nv < 0) {
+				nv *= -1;
 			}
+
+			// Healing uses the "lv" prefix. Damage uses "hong" when critical, shown larger,
+			// and "huang" otherwise.
+			if(val > 0) {
+				effectTitleCtrl.Prefix = "lv";
+			}
+			else if(critical) {
+				effectTitleCtrl.Prefix = "hong";
+				effectTitle.transform.localScale = new Vector3(1f, 1f, 1f);
+			}
+			else {
+				effectTitleCtrl.Prefix = "huang";
+			}
+
+			effectTitleCtrl.Title = nv.ToString();
 		}
 	}
 

@@ -106,10 +106,11 @@ namespace Game.Tests
 			battle.startBattle();
 			BattleMonsterController enemy = battle.monsterCtrl;
 
-			// The monster reaches its target, waits its attack time and swings: 1000 - 15 kills.
+			// The monster reaches its target, waits its attack time and swings: 1000 - 15 kills,
+			// and only the 450 health the hero had counts as damage taken.
 			AwaitSwing(enemy);
 			Swing(enemy);
-			Assert.Equal("DIE", first.getCurStateName());
+			Assert.Equal(("DIE", 0f, 450f), (first.getCurStateName(), first.curBattle[2], first.damage));
 			Assert.Same(second, battle.curEnemyTarget);
 			Assert.Same(second, enemy.curTargetCtrl);
 			Assert.Empty(failed.got);

@@ -186,6 +186,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AHitPastTheHealthLeftCountsOnlyThatHealthAndLandsWhileTheAvatarIsUnloaded()
+		{
+			MonsterController monster = Monster(100);
+			// No camera sees it any more: its avatar is released.
+			monster.refCameraTrans = null;
+			Engine.RunFrames(1);
+			Assert.Null(monster.avatorCtrl);
+
+			monster.beHit(hero, -30, false, AttackType.NORMAL_ATTACK);
+			monster.beHit(hero, -150, false, AttackType.NORMAL_ATTACK);
+			Assert.Equal((0f, 100f), (monster.curBattle[2], monster.damage));
+		}
+
+		[Fact]
 		public void ShieldAbsorbsUntilUsedUpAndInvincibleTakesNoDamageButHealing()
 		{
 			MonsterController monster = Monster(1000);
