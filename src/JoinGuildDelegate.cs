@@ -31,8 +31,8 @@ public class JoinGuildDelegate : UIDelegate {
 		request.HandleMessage = handleMessage;
 		MGuildOperation gop = request.RequestData as MGuildOperation;
 		gop.OpType = MGuildOperationConstants.APPLY_JOIN;
-		// No PlayerId is set here, while the search variant sets one.
 		gop.GuildId = this.uiRootCtrl.guildData.Id_I;
+		gop.PlayerId = dp.Id_I;
 		
 		HttpTransport.Instance.post(request);
 

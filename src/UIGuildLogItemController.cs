@@ -19,17 +19,16 @@ public class UIGuildLogItemController : UIController
         this.uiRootCtrl = uiRootCtrl;
         JsonData stringData = FennoDexApplication.Instance.Config["string"] as JsonData;
 
-        // Entries are split on each of '<', 'G', 'M' and ';' separately. temp[0] is the time,
-        // temp[4] picks the "ui.guild.log" text key, and the arguments come from temp[8], temp[12]
-        // and so on. With 13 parts, (13-8)/4+1 = 2 arguments, taken from temp[8] and temp[12].
-        string[] temp = content.Split(new char[] { '<', 'G', 'M', ';' });
+        // Entries are split on the whole "<GM;" separator. temp[0] is the time, temp[1] picks the
+        // "ui.guild.log" text key, and the arguments come from temp[2], temp[3] and so on.
+        string[] temp = content.Split(new string[] { "<GM;" }, System.StringSplitOptions.None);
 
         logTime.text = temp[0];
-        object[] tempParams = new object[temp.Length < 8 ? 0 : (temp.Length - 8) / 4 + 1];
+        object[] tempParams = new object[temp.Length < 2 ? 0 : temp.Length - 2];
         for (int i = 0; i < tempParams.Length; i++)
         {
-            tempParams[i] = temp[ i * 4 + 8];
+            tempParams[i] = temp[i + 2];
         }
-        logContent.text = JsonUtil.getString("ui.guild.log" + temp[4], tempParams);
+        logContent.text = JsonUtil.getString("ui.guild.log" + temp[1], tempParams);
     }
 }

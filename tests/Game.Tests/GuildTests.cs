@@ -176,7 +176,7 @@ namespace Game.Tests
 			Dictionary<string, object> found = (Dictionary<string, object>)popUps.got[0]["param"];
 			Assert.Equal("gd-1", ((DGuardian)found["guardian"]).Id_I);
 
-			// The result panel's join button sends the player; a list row's sends only the guild.
+			// The result panel's join button and a list row's both send the guild and the player.
 			UIGuildSearchController panel = Prefabs.Make<UIGuildSearchController>("UIGuildsousuo-1");
 			panel.guild = (DGuild)found["guild"];
 			JoinSearchGuildDelegate joinFound = Button<UIButton>(panel.gameObject, "join").gameObject.AddComponent<JoinSearchGuildDelegate>();
@@ -190,7 +190,7 @@ namespace Game.Tests
 			Click(row.joinButton);
 			Assert.False(row.joinButton.isEnabled);
 			RunUntil(() => server.Posts == 4 && !UIManager.waiting.gameObject.activeSelf);
-			Assert.Equal(("g-6", null, false), (Op.GuildId, Op.PlayerId, row.joinButton.isEnabled));
+			Assert.Equal(("g-6", "p-1", false), (Op.GuildId, Op.PlayerId, row.joinButton.isEnabled));
 		}
 
 		[Fact]
@@ -504,7 +504,7 @@ namespace Game.Tests
 		[Fact]
 		public void TechnologyUpgradeNamesItsCurrencyAndLevelAndTheLogListsTheGuildsEntries()
 		{
-			StartServer(("MGuildOperation_19.json", "{\"HaveSkillUp\": 1, \"Guild\": {\"Id_I\": \"g-1\", \"SkillLvList\": [1, 1, 14, 1], \"ApplicantList\": [\"p-7\"], \"LogList\": [\"09:00<GM;3<GM;Cy\", \"10:30<GM;5<GM;Dan<GM;40\"]}, \"ResMember\": {\"Id_I\": \"p-1\", \"UseContributionValue\": 42.7, \"RedFlag\": 2}}"));
+			StartServer(("MGuildOperation_19.json", "{\"HaveSkillUp\": 1, \"Guild\": {\"Id_I\": \"g-1\", \"SkillLvList\": [1, 1, 14, 1], \"ApplicantList\": [\"p-7\"], \"LogList\": [\"09:00<GM;3<GM;Gemma\", \"10:30<GM;5<GM;Dan<GM;40\"]}, \"ResMember\": {\"Id_I\": \"p-1\", \"UseContributionValue\": 42.7, \"RedFlag\": 2}}"));
 			Guild();
 			Strings("{\"ui.guild.log3\": \"{0} joined\", \"ui.guild.log5\": \"{0} gave {1}\"}");
 			UIGuildIManageController manage = Manage(member);
@@ -531,7 +531,7 @@ namespace Game.Tests
 			Click(manage, "log");
 			Assert.Equal(2, manage.item5Trans.childCount);
 			UIGuildLogItemController first = manage.item5Trans.GetChild(0).GetComponent<UIGuildLogItemController>(), second = manage.item5Trans.GetChild(1).GetComponent<UIGuildLogItemController>();
-			Assert.Equal(("09:00", "Cy joined", "10:30", "Dan gave 40"), (first.logTime.text, first.logContent.text, second.logTime.text, second.logContent.text));
+			Assert.Equal(("09:00", "Gemma joined", "10:30", "Dan gave 40"), (first.logTime.text, first.logContent.text, second.logTime.text, second.logContent.text));
 		}
 
 		// Time-limited tasks.
