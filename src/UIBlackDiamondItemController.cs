@@ -53,20 +53,19 @@ public class UIBlackDiamondItemController : UIController
             }
             if ((propList.Length < 3))
                 add2.gameObject.SetActive(false);
-
-            int blackDiamondNum = shopInfo.BlackDiamondNum;
-
-            // This runs inside the item loop, so a price item is added for each listed prop, not
-            // once.
-            GameObject heiZuanObj = Instantiate(awardItem) as GameObject;
-            LuaUtil.initGameObject(heiZuanObj, heiZuanTrans, null);
-            heiZuanObj.transform.FindChild("di-1").GetComponent<UIDragScrollView>().enabled = false;
-            UIItemController heiZuanCtrl = heiZuanObj.GetComponent<UIItemController>();
-            Dictionary<string, object> heiZuanDic = new Dictionary<string, object>();
-            // The price item name joins "r2X" with the diamond count.
-            heiZuanDic.Add("itemName", "r2X" + blackDiamondNum);
-            heiZuanCtrl.InitItem(heiZuanDic);
         }
+
+        int blackDiamondNum = shopInfo.BlackDiamondNum;
+
+        // One price item for the entry, after its props.
+        GameObject heiZuanObj = Instantiate(awardItem) as GameObject;
+        LuaUtil.initGameObject(heiZuanObj, heiZuanTrans, null);
+        heiZuanObj.transform.FindChild("di-1").GetComponent<UIDragScrollView>().enabled = false;
+        UIItemController heiZuanCtrl = heiZuanObj.GetComponent<UIItemController>();
+        Dictionary<string, object> heiZuanDic = new Dictionary<string, object>();
+        // The price item name joins "r2X" with the diamond count.
+        heiZuanDic.Add("itemName", "r2X" + blackDiamondNum);
+        heiZuanCtrl.InitItem(heiZuanDic);
     }
 
     public void judgmentNum()

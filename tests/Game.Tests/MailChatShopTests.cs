@@ -497,12 +497,23 @@ namespace Game.Tests
 			Assert.Equal((MShopOperationConstants.EXCHANGE_BLACK_DIAMOND, "item-1"), (Sent<MShopOperation>().OpType, Sent<MShopOperation>().AwardId));
 			Assert.Equal(("ui.shop.ExchangeSuccess", 1, "7"), (errors.got[0]["message"], Cached<DProp>("PropList").Single().PropNum, main.heizuanLabel.text));
 			Assert.False(item.buttonGo.GetComponent<UIButton>().isEnabled);
+			// An entry of two props lists both, with one price after them.
+			UIBlackDiamondItemController listed = Prefabs.Make<UIBlackDiamondItemController>("item-2");
+			listed.awardItem.AddComponent<PlainCell>();
+			Prefabs.Child(listed.awardItem, "di-1").AddComponent<UIDragScrollView>();
+			listed.setData(shop, new IBlackDiamondShop { Id = "item-2", PropId = new[] { "prop-1X2", "prop-2X1" }, BlackDiamondNum = 7 });
+			Assert.Equal((2, 1, false), (listed.awardTrans.childCount, listed.heiZuanTrans.childCount, listed.add2.activeSelf));
 			// An activity exchange whose redemptions are used up (progress at the third condition) is refused.
 			UIHolidayActivityItemController task = new GameObject("task-7").AddComponent<UIHolidayActivityItemController>();
 			(task.dt, task.taskSpec) = (new DTask { RefId = "task-7", Progress = "3" }, new ITask { Id = "task-7", ConditionParam = new[] { "prop-1X2", "r1X10", "3" } });
 			Button<CompleteExchangeActivityDelegate>(task.gameObject, "redeem").taskVertical = task;
 			Click(task.transform.Find("redeem").gameObject);
 			Assert.Equal(("ui.exchange.noenoughtime", 1), (errors.got.Last()["message"], server.Posts));
+		}
+
+		/// <summary>An item cell that shows nothing.</summary>
+		private class PlainCell : UIItemController
+		{
 		}
 
 		// Diamonds, gifts and the growth plan.
