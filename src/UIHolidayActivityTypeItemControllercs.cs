@@ -101,11 +101,10 @@ public class UIHolidayActivityTypeItemControllercs:UIController {
 								break;
 							}
 						}
-						// Checked per param, so isShow can turn true before a later param fails.
-						if(isEnough)
-						{
-							isShow = true;
-						}
+					}
+					if(isEnough)
+					{
+						isShow = true;
 					}
 				}
 			}

@@ -353,6 +353,21 @@ namespace Game.Tests
 			Assert.Equal(("ChargeFeedBack", "Feast", "ht-1"), (Assert.Single(screen.typeGridTrans.Cast<Transform>()).name, screen.activityName_1.text, Assert.Single(screen.baseGridTran[0].Cast<Transform>()).name));
 		}
 
+		[Fact]
+		public void HolidayIconMarksAnExchangeOnlyWhenEveryItemListOfItIsHeld()
+		{
+			// Gold 1000 and diamonds 20: the first list is held, the second asks 50 diamonds.
+			ITask exchange = new ITask { Id = "ex-1", Type = 6, ConditionParam = new[] { "5", "r0X100,r1X10", "r0X100,r1X50" } };
+			Table(exchange);
+			profile.TaskList = new List<DTask> { new DTask { Id_I = "task-e1", RefId = "ex-1", State = 2 } };
+			UIHolidayActivityTypeItemControllercs icon = Prefabs.Make<UIHolidayActivityTypeItemControllercs>("HolidayIcon");
+			icon.setData(5, "Feast", null);
+			Assert.False(icon.iconMark.activeSelf);
+			exchange.ConditionParam[2] = "r0X100,r1X20";
+			icon.setData(5, "Feast", null);
+			Assert.True(icon.iconMark.activeSelf);
+		}
+
 		// Tasks.
 
 		/// <summary>The task list whose rows open their detail, claim (CompleteTask) or lead to their place (TaskGuideDelegate), and the detail.</summary>
