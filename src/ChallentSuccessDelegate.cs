@@ -10,7 +10,8 @@ using FennoDex.UI;
 using FennoDex.Util;
 
 /// <summary>
-/// Sends a challenge-success kingdom operation and replaces the local kingdom list with the reply.
+/// Sends a challenge-success kingdom operation against the stored "EnemyKingdom" and replaces the
+/// local kingdom list with the reply.
 /// </summary>
 public class ChallentSuccessDelegate:UIDelegate
 {
@@ -20,8 +21,7 @@ public class ChallentSuccessDelegate:UIDelegate
 		request.HandleMessage=handleHttpMessage;
 		MKingdomOperation data =request.RequestData as MKingdomOperation;
 		data.OpType=MKingdomOperationConstants.CHALLENGE_SUCCESS;
-		// The enemy id is a fixed value here.
-		data.EnemyId="237a94d6-d63c-40bc-bd9d-7123cfcee9f6";
+		data.EnemyId=(FennoDexApplication.Instance.Variables["EnemyKingdom"] as DKingdom).Id_I;
 		HttpTransport.Instance.post(request);
 		UIManager.waiting.show();
 	}

@@ -189,14 +189,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ChallengeSuccessReportsItsFixedEnemyAndMergesTheKingdomsTheServerGives()
+		public void ChallengeSuccessReportsTheStoredEnemyAndMergesTheKingdomsTheServerGives()
 		{
 			StartServer(("MKingdomOperation_13.json", J("{'ResKingdomList': [{'Id_I': 'k-2', 'Mark': 2, 'KingCompetitionNum': 1}]}")));
 			app.Variables["KingdomList"] = new List<DKingdom> { new DKingdom { Id_I = "k-2", Mark = 1 }, new DKingdom { Id_I = "k-3", Mark = 1 } };
+			app.Variables["EnemyKingdom"] = new DKingdom { Id_I = "k-9" };
 			Click(Button<ChallentSuccessDelegate>());
 			RunUntil(() => ((List<DKingdom>)app.Variables["KingdomList"]).Any(k => k.Mark == 2));
 			MKingdomOperation sent = Sent<MKingdomOperation>();
-			Assert.Equal((MKingdomOperationConstants.CHALLENGE_SUCCESS, "237a94d6-d63c-40bc-bd9d-7123cfcee9f6"), (sent.OpType, sent.EnemyId));
+			Assert.Equal((MKingdomOperationConstants.CHALLENGE_SUCCESS, "k-9"), (sent.OpType, sent.EnemyId));
 			Assert.Equal(new[] { ("k-3", 0), ("k-2", 1) }, ((List<DKingdom>)app.Variables["KingdomList"]).Select(k => (k.Id_I, k.KingCompetitionNum)));
 		}
 
