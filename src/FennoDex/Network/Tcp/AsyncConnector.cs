@@ -204,7 +204,13 @@ namespace FennoDex.Network.Tcp {
 			lock (sendLocker) {
 			
 
-			int size = socket.EndSend(iar);
+			int size;
+			try {
+				size = socket.EndSend(iar);
+			} catch {
+				reconnect();		// socket might be closed or any exception, trying reconnect
+				return;
+			}
 			object o = sendQueue.Peek();
 			byte[] data = (byte[])o;
 			// sendBits counts how many bytes of the head packet have gone out across partial
