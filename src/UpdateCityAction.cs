@@ -38,7 +38,8 @@ public class UpdateCityAction : TimingAction {
             data.OpType = MCityOperationConstants.UPDATE;
 
 			// isFriendHome must be set to a bool; a missing key or null throws. In a friend's home
-			// no request is sent, but the timer is still re-armed below.
+			// no request is sent; the action stays unfinished, so its timer fires again after the
+			// delay.
 			bool isFriendHome = (bool)FennoDexApplication.Instance.Variables["isFriendHome"];
 			if (isFriendHome) {
 				return;
