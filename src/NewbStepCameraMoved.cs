@@ -42,6 +42,13 @@ public class NewbStepCameraMoved : NewbStep
 
         if (sw == true)
         {
+            // A target not in the scene completes the step at once, as NewbStepCameraFollow does.
+            if (target == null)
+            {
+                fsm.executeNextStep(true);
+                return;
+            }
+
             // The arrival checks below compare with the target's place of this frame, not the
             // zero it holds before its first move.
             pos = cameraTransform.parent.InverseTransformPoint(target.position);
@@ -99,7 +106,7 @@ public class NewbStepCameraMoved : NewbStep
 
     /// <summary>
     /// This runs once, guarded by sw, and resolves the camera from the current scene's root object.
-    /// The target stays null if the path finds nothing.
+    /// The target stays null if the path finds nothing, and run then completes the step.
     /// </summary>
     private void processImpl()
     {

@@ -555,6 +555,16 @@ namespace Game.Tests
 			Assert.Equal((null, false), (CurStep(), UIManager.interactionMask.isShow));
 		}
 
+		[Fact]
+		public void CameraMoveToATargetNotInTheSceneEndsAtOnce()
+		{
+			ShipGuide(Step(2, 0, "Scene/Home/stage/nobody", "x", "5"), Step(3, 1, "guide-head", "newb.talk.1", "newb.name.1", "1", "0", "0"));
+			NewbFSM.instance.init();
+			NewbFSM.instance.startNewb();
+			Engine.RunFrames(2);
+			Assert.Equal("3", CurStep());
+		}
+
 		[Theory]
 		[InlineData(false, "Home", null)]
 		[InlineData(true, "World", "3")]
