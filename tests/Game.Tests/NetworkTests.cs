@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using com.fennodex.framework.message.common;
 using com.message.thrift.battle;
@@ -140,8 +141,12 @@ namespace Game.Tests
 				got += stream.Read(buffer, got, buffer.Length - got);
 		}
 
-		[Fact]
-		public void TcpReplyReachesTheRegisteredHandlerOnTheMainThread()
+		/// <summary>Each connector reads a container a frame; one cut short is dropped and the frame after it still arrives.</summary>
+		[Theory]
+		[InlineData("AsyncConnector", false)]
+		[InlineData("AsyncConnector", true)]
+		[InlineData("SyncConnector", true)]
+		public void TcpReplyReachesTheRegisteredHandlerOnTheMainThread(string connector, bool cutFrameFirst)
 		{
 			TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
 			peer.Start();
@@ -169,6 +174,13 @@ namespace Game.Tests
 					byte[] bytes = frame.GetBuffer();
 					byte[] head = BitConverter.GetBytes(bytes.Length);
 					Array.Reverse(head);
+					if (cutFrameFirst)
+					{
+						byte[] cut = BitConverter.GetBytes(bytes.Length / 2);
+						Array.Reverse(cut);
+						stream.Write(cut, 0, 4);
+						stream.Write(bytes, 0, bytes.Length / 2);
+					}
 					stream.Write(head, 0, 4);
 					stream.Write(bytes, 0, bytes.Length);
 					Thread.Sleep(2000);
@@ -176,6 +188,7 @@ namespace Game.Tests
 			});
 			serve.IsBackground = true;
 			serve.Start();
+			typeof(TcpTransport).GetField("connector", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(TcpTransport.Instance, Activator.CreateInstance(typeof(TcpTransport).Assembly.GetType("FennoDex.Network.Tcp." + connector)));
 			RecordingHandler handler = new GameObject("Handler").AddComponent<RecordingHandler>();
 			TcpTransport.Instance.registerHandler(typeof(MGemOperation).FullName, handler);
 			app.Variables["Token"] = "t-1";

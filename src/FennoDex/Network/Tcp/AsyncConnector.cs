@@ -312,10 +312,15 @@ namespace FennoDex.Network.Tcp {
 							MemoryStream stream = new MemoryStream(msgData);
 							TProtocol protocol = new TBinaryProtocol(new TMemoryBuffer(msgData));
 
+							// A frame that fails to decode is dropped; the frames after it still
+							// follow.
 							CommonThriftContainer data = new CommonThriftContainer();
-							data.Read(protocol);
-							
-							recvQueue.Enqueue(data);
+							try {
+								data.Read(protocol);
+								recvQueue.Enqueue(data);
+							} catch (Exception e) {
+								Logger.e(e.Message);
+							}
 
 							long tailLength = msgBuffer.Length - length - 4;
 							byte[] dataTail = null;

@@ -109,7 +109,8 @@ namespace FennoDex.Network.Tcp {
 				IPEndPoint serverEnd = new IPEndPoint(ipAddress, port);
 				socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 				socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, true);
-				socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontLinger, true);
+				// Closing without lingering; set as a LingerState, since Linux sockets refuse the DontLinger option.
+				socket.LingerState = new LingerOption(false, 0);
 				
 				// sync connect
 				try {
@@ -239,13 +240,15 @@ namespace FennoDex.Network.Tcp {
 								MemoryStream stream = new MemoryStream(msgData);
 								TProtocol protocol = new TBinaryProtocol(new TMemoryBuffer(msgData));
 
-								// Each frame here holds a single MessageWrapper, which is decoded
-								// straight to a message object and queued.
-								MessageWrapper data = new MessageWrapper(); 
-								data.Read(protocol);
-								TBase msg = MessageUtil.getMessageData(data);
-
-								recvQueue.Enqueue(msg);
+								// Each frame holds a CommonThriftContainer, queued whole as in
+								// AsyncConnector; one that fails to decode is dropped.
+								CommonThriftContainer data = new CommonThriftContainer();
+								try {
+									data.Read(protocol);
+									recvQueue.Enqueue(data);
+								} catch (Exception e) {
+									Logger.e(e.Message);
+								}
 
 								long tailLength = msgBuffer.Length - length - 4;
 								byte[] dataTail = null;
